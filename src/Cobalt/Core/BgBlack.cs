@@ -1,0 +1,9 @@
+namespace Cobalt.Core;
+
+public class BGBlack : BG
+{
+	public override void Render(G g, double t, Vec offset)
+	{
+		Draw.Fill(Colors.black);
+	}
+}

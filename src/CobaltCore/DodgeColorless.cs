@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+
+namespace CobaltCore;
+
+/// <summary>
+/// Kept out of offers through dontOffer, so it only appears when added directly.
+/// </summary>
+[CardMeta(dontOffer = true, rarity = Rarity.common, upgradesTo = new[] { Upgrade.A, Upgrade.B }, deck = Deck.colorless)]
+public class DodgeColorless : Card
+{
+	public override string Name()
+		=> "Basic Dodge";
+
+	public override CardData GetData(State state)
+		=> new CardData
+		{
+			cost = upgrade switch
+			{
+				Upgrade.None => 1,
+				Upgrade.A => 0,
+				Upgrade.B => 0,
+			},
+			artTint = "7a78ff",
+			art = Spr.cards_Dodge,
+			exhaust = upgrade switch
+			{
+				Upgrade.None => false,
+				Upgrade.A => false,
+				Upgrade.B => true,
+			}
+		};
+
+	// None and A play the same; A differs only in costing 0.
+	public override List<CardAction> GetActions(State s, Combat c)
+		=> upgrade switch
+		{
+			Upgrade.None => new()
+			{
+				new AStatus
+				{
+					status = Status.evade,
+					statusAmount = 1,
+					targetPlayer = true
+				}
+			},
+			Upgrade.A => new()
+			{
+				new AStatus
+				{
+					status = Status.evade,
+					statusAmount = 1,
+					targetPlayer = true
+				}
+			},
+			Upgrade.B => new()
+			{
+				new AStatus
+				{
+					// Twice the evade of the other upgrades, which is the payoff for exhausting.
+					status = Status.evade,
+					statusAmount = 2,
+					targetPlayer = true
+				}
+			},
+		};
+}
