@@ -221,7 +221,7 @@ public class BGColdStart : BG
 					_ => (Spr?)null
 				};
 				if (_sprite is Spr sprite)
-					Draw.Sprite(sprite, tx, ty, xFlip: xFlip, yFlip: yFlip, color: new Color(1, 0.2, 1, 1).gain(1));
+					Draw.Sprite(sprite, tx, ty, flipX: xFlip, flipY: yFlip, color: new Color(1, 0.2, 1, 1).gain(1));
 			}
 	}
 

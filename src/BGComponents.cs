@@ -43,10 +43,10 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8 + new Vec(0, 1000),
-            rotationDir: null,
-            parallaxStrength: null,
-            blendState: null,
+            offset: (offset * 6) / 8 + new Vec(0, 1000),
+            spriteOriginRel: null,
+            scaleMin: null,
+            blend: null,
             color: planetTint
         );
     }
@@ -84,15 +84,15 @@ public static class BGComponents
                 1.0,
                 G.screenSize * 3,
                 G.screenSize / 2,
-                parallax: offset + new Vec(100, 0) + -(new Vec(Mutil.Rand(interval + 1), Mutil.Rand(interval + 2)) * 256).round(),
-                rotationDir: new Vec(1, 0),
-                parallaxStrength: null,
-                blendState: BlendMode.Add,
+                offset: offset + new Vec(100, 0) + -(new Vec(Mutil.Rand(interval + 1), Mutil.Rand(interval + 2)) * 256).round(),
+                spriteOriginRel: new Vec(1, 0),
+                scaleMin: null,
+                blend: BlendMode.Add,
                 color: col.gain(2 * opacity)
             );
 
             // Ambient illumination pass
-            Draw.Fill(col.gain(0.2 * opacity), blendState: BlendMode.Add);
+            Draw.Fill(col.gain(0.2 * opacity), blend: BlendMode.Add);
         }
     }
 
@@ -108,9 +108,9 @@ public static class BGComponents
             12,
             G.screenSize / 2,
             G.screenSize,
-            parallax: (offset * 4) / 8,
-            edgeSnap: false,
-            additiveAndMultipliedByTime: true
+            offset: (offset * 4) / 8,
+            warpTrails: false,
+            doTwinkle: true
         );
     }
 
@@ -167,10 +167,10 @@ public static class BGComponents
             0,
             G.screenSize,
             G.screenSize / 2,
-            parallax: offset * 6 / 8 + new Vec(100, 0),
-            rotationDir: new Vec(1, 0),
-            parallaxStrength: null,
-            blendState: null,
+            offset: offset * 6 / 8 + new Vec(100, 0),
+            spriteOriginRel: new Vec(1, 0),
+            scaleMin: null,
+            blend: null,
             color: color
         );
 
@@ -183,17 +183,17 @@ public static class BGComponents
             1,
             G.screenSize,
             G.screenSize / 2,
-            parallax: offset * 7 / 8,
-            rotationDir: new Vec(0.5, 0),
-            parallaxStrength: null,
-            blendState: null,
+            offset: offset * 7 / 8,
+            spriteOriginRel: new Vec(0.5, 0),
+            scaleMin: null,
+            blend: null,
             color: color.gain(0.7),
-            rascallyCoords: true,
-            faceNoCoords: false,
-            snapAngle: true,
-            cockpitCoords: false,
-            rightWallCoords: false,
-            leftWallCoords: false
+            rotateRandom90deg: true,
+            rotateRandomFree: false,
+            flipRandomX: true,
+            flipRandomY: false,
+            flipX: false,
+            flipY: false
         );
     }
 
@@ -214,11 +214,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -228,11 +228,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 7) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 7) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color.gain(0.75),
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
     }
 
@@ -249,11 +249,11 @@ public static class BGComponents
             2.0,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -263,11 +263,11 @@ public static class BGComponents
             2.0,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 7) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 7) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color.gain(0.75),
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
     }
 
@@ -289,11 +289,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -303,11 +303,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 7) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 7) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color.gain(0.75),
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
     }
 
@@ -325,11 +325,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -339,11 +339,11 @@ public static class BGComponents
             1.5,
             G.screenSize,
             G.screenSize / 2,
-            parallax: (offset * 7) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 7) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color.gain(0.75),
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
     }
 
@@ -364,11 +364,11 @@ public static class BGComponents
             3,
             G.screenSize * 2,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -378,11 +378,11 @@ public static class BGComponents
             1.5,
             G.screenSize * 2,
             G.screenSize / 2,
-            parallax: (offset * 6) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 6) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
 
         Voronois.ScatterVoronoi(
@@ -392,11 +392,11 @@ public static class BGComponents
             3,
             G.screenSize * 2,
             G.screenSize / 2,
-            parallax: (offset * 7) / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: (offset * 7) / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color.gain(0.75),
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
         );
     }
 
@@ -425,17 +425,17 @@ public static class BGComponents
                     0,
                     G.screenSize,
                     G.screenSize / 2,
-                    parallax: ((offset * new Vec(1, 1.25)) + (G.screenSize / 2) + new Vec(15 + (16 * lft), -0)),
-                    rotationDir: new Vec(1, 0.5),
-                    parallaxStrength: null,
-                    blendState: null,
+                    offset: ((offset * new Vec(1, 1.25)) + (G.screenSize / 2) + new Vec(15 + (16 * lft), -0)),
+                    spriteOriginRel: new Vec(1, 0.5),
+                    scaleMin: null,
+                    blend: null,
                     color: null,
-                    rascallyCoords: false,
-                    faceNoCoords: false,
-                    snapAngle: false,
-                    cockpitCoords: false,
-                    rightWallCoords: false,
-                    leftWallCoords: false
+                    rotateRandom90deg: false,
+                    rotateRandomFree: false,
+                    flipRandomX: false,
+                    flipRandomY: false,
+                    flipX: false,
+                    flipY: false
                 );
 
             // The right wall starts 31 units left of where the left wall would start for the same
@@ -448,17 +448,17 @@ public static class BGComponents
                     0,
                     G.screenSize,
                     G.screenSize / 2,
-                    parallax: ((offset * new Vec(1, 1.25)) + (G.screenSize / 2) + new Vec(-16 + (16 * rgt), rightWallYOffset)),
-                    rotationDir: new Vec(0, 0.5),
-                    parallaxStrength: null,
-                    blendState: null,
+                    offset: ((offset * new Vec(1, 1.25)) + (G.screenSize / 2) + new Vec(-16 + (16 * rgt), rightWallYOffset)),
+                    spriteOriginRel: new Vec(0, 0.5),
+                    scaleMin: null,
+                    blend: null,
                     color: null,
-                    rascallyCoords: false,
-                    faceNoCoords: false,
-                    snapAngle: false,
-                    cockpitCoords: false,
-                    rightWallCoords: true,
-                    leftWallCoords: false
+                    rotateRandom90deg: false,
+                    rotateRandomFree: false,
+                    flipRandomX: false,
+                    flipRandomY: false,
+                    flipX: true,
+                    flipY: false
                 );
         }
     }
@@ -474,7 +474,7 @@ public static class BGComponents
         if (DB.circles.TryGetValue((int)Math.Floor((size + 1)), out Spr base128))
         {
             // The glow sprite is 128 wide, so scaling by size/128 makes it size units across.
-            Draw.Sprite(Spr.effects_circle_128_edgeGlow, pos.x, pos.y, false, false, 0, null, new Vec(0.5, 0.5), Vec.One * size / 128, color: color, blendState: BlendMode.Screen);
+            Draw.Sprite(Spr.effects_circle_128_edgeGlow, pos.x, pos.y, false, false, 0, null, new Vec(0.5, 0.5), Vec.One * size / 128, color: color, blend: BlendMode.Screen);
             Draw.Sprite(base128, pos.x, pos.y, false, false, 0, null, new Vec(0.5, 0.5), color: color.gain(1));
         }
     }
@@ -483,7 +483,7 @@ public static class BGComponents
         Color sunColor
     )
     {
-        Draw.Sprite(Spr.effects_circle_512_edgeGlow, sunPos.x, sunPos.y, false, false, 0, null, new Vec(0.5, 0.5), color: sunColor.gain(0.83), blendState: BlendMode.Screen);
+        Draw.Sprite(Spr.effects_circle_512_edgeGlow, sunPos.x, sunPos.y, false, false, 0, null, new Vec(0.5, 0.5), color: sunColor.gain(0.83), blend: BlendMode.Screen);
         Draw.Sprite(Spr.effects_circles_circle_512, sunPos.x, sunPos.y, false, false, 0, null, new Vec(0.5, 0.5), color: sunColor);
     }
 

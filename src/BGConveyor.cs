@@ -34,11 +34,11 @@ public class BGConveyor : BG
             0,
             G.screenSize,
             G.screenSize / 2,
-            parallax: offset * 4 / 8,
-            rotationDir: new Vec(0.5, 0.5),
+            offset: offset * 4 / 8,
+            spriteOriginRel: new Vec(0.5, 0.5),
             color: color,
-            rascallyCoords: true,
-            snapAngle: true
+            rotateRandom90deg: true,
+            flipRandomX: true
             );
 
         // This is a half-alpha dark fill drawn over the greebles, so the glow and conveyor drawn
@@ -60,8 +60,8 @@ public class BGConveyor : BG
             0,
             G.screenSize,
             G.screenSize / 2,
-            parallax: hallOffset + new Vec(0, 79),
-            rotationDir: new Vec(0, 0),
+            offset: hallOffset + new Vec(0, 79),
+            spriteOriginRel: new Vec(0, 0),
             color: color.gain(4)
             );
         // This is called from Render because GetDrawsOwnWalls returns true. The walls are drawn

@@ -33,7 +33,7 @@ public class BGTrailerFlashing : BG
 		}
 		else if (num3++ == expected)
 		{
-			BGVault.DrawVaultBg(g, default(Vec), 1.0, openDoor: true, opendRight: true, closed: false, drawSplat: true);
+			BGVault.DrawVaultBg(g, default(Vec), 1.0, cobaltExploded: true, cobaltExplodedFg: true, showOverlook: false, extraDark: true);
 		}
 		else if (num3++ == expected)
 		{

@@ -56,7 +56,7 @@ public class BGTrain : BG
 		Vec vec = offset * 8.0 / 8.0;
 		Draw.Fill(new Color("b78b56"));
 		Nebula.Render(g, Spr.bg_desertStuff_desert_combat_bg, new Vec(1024.0, 512.0), vec, Colors.white);
-		Voronois.ScatterVoronoi(g, desertStuff, Vec.One * 32.0, 0.85, G.screenSize, G.screenSize / 2.0, vec, new Vec(0.5, 0.5), null, null, null, shake: false, singleSeed: false, clouds: true);
+		Voronois.ScatterVoronoi(g, desertStuff, Vec.One * 32.0, 0.85, G.screenSize, G.screenSize / 2.0, vec, new Vec(0.5, 0.5), null, null, null, rotateRandom90deg: false, rotateRandomFree: false, flipRandomX: true);
 		// Track cells are 1000 px tall, so a single row tiles horizontally every 16 px, 41 px
 		// below the centre.
 		Voronois.ScatterVoronoi(g, trainTracks, new Vec(16.0, 1000.0), 0.0, G.screenSize, G.screenSize / 2.0, vec + new Vec(0.0, 41.0), new Vec(0.0, 0.0));

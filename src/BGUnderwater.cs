@@ -22,6 +22,6 @@ public class BGUnderwater : BG
 		// The glow gain swings between 1.7 and 2.3 as game time passes, so the light above
 		// breathes.
 		Glow.Draw(vec, num, col.gain(2.0 + 0.30000001192092896 * Math.Sin(g.state.time * 3.0)));
-		Voronois.ScatterVoronoi(g, bubbles, Vec.One * 48.0, 2.0, G.screenSize * 1.2, G.screenSize / 2.0, offset * 6.0 / 8.0, new Vec(0.5, 0.5), null, BlendMode.Screen, new Color("06335e"), shake: false, singleSeed: false, clouds: true);
+		Voronois.ScatterVoronoi(g, bubbles, Vec.One * 48.0, 2.0, G.screenSize * 1.2, G.screenSize / 2.0, offset * 6.0 / 8.0, new Vec(0.5, 0.5), null, BlendMode.Screen, new Color("06335e"), rotateRandom90deg: false, rotateRandomFree: false, flipRandomX: true);
 	}
 }

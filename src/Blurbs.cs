@@ -1,6 +1,7 @@
 public static class Blurbs
 {
-	public static Rect Render(G g, string str, double x, double y, BlurbDir dir, double align = 0.0, double? progress = null, Color? textColor = null, Color? borderColor = null, double? maxWidth = null, bool showStem = true)
+	// isMonospace is accepted from callers; the text font has no monospace form, so it changes nothing.
+	public static Rect Render(G g, string str, double x, double y, BlurbDir dir, double align = 0.0, double? progress = null, Color? textColor = null, Color? borderColor = null, double? maxWidth = null, bool showStem = true, bool isMonospace = false)
 	{
 		// While text reveals, the bubble starts up to 3 px lower and rises as progress reaches 3.
 		double bottomPad = (progress.HasValue ? System.Math.Max(0.0, 3.0 - progress.Value) : 0.0);

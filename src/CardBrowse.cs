@@ -129,6 +129,50 @@ public partial class CardBrowse: Route, OnInputPhase, OnMouseDown, OnMouseDownRi
 		}
 	}
 	
+	public void OnMouseDown(G g, Box b)
+	{
+		if(b.key is {} k && k.ValueFor(UK.card) is {} uuid && 
+		   _listCache.FirstOrDefault(c => c.uuid == uuid) is { } card)
+		{
+			Audio.Play(Event.Click);
+			// Deleting asks ConfirmCard and upgrading opens CardUpgrade; TryCloseSubRoute reads
+			// their results. A card action takes the card and closes the browser; plain browsing
+			// shows the card's details.
+			if (mode == Mode.DeleteCard)
+				OnPickDeleteCard(g, uuid);
+			else if (mode == Mode.UpgradeCard)
+				OnPickUpgradeCard(g, card);
+			else if (browseAction != null)
+			{
+				OnPickCardAction(g, card, browseAction);
+				g.CloseRoute(this, CBResult.Done);
+			}
+			else
+				OnShowCardDetails(g, card);
+		}
+		// Each sort button carries its own SortMode as the key's value.
+		if (b.key?.ValueFor(UK.cardbrowse_sort) is int sort)
+		{
+			Audio.Play(Event.Click);
+			sortMode = (SortMode)sort;
+		}
+		if (b.key == UK.cardbrowse_hideUnknown)
+		{
+			Audio.Play(Event.Click);
+			hideUnknownCards = !hideUnknownCards;
+		}
+		if (b.key == UK.cardbrowse_back)
+		{
+			Audio.Play(Event.Click);
+			g.CloseRoute(this, CBResult.Done);
+		}
+		if (b.key == UK.cardbrowse_cancel)
+		{
+			Audio.Play(Event.Click);
+			g.CloseRoute(this, CBResult.Cancel);
+		}
+	}
+
 	public void OnMouseDownRight(G g, Box b)
 	{
 		if(b.key is {} k && k.ValueFor(UK.card) is {} uuid && 
@@ -265,7 +309,7 @@ public partial class CardBrowse: Route, OnInputPhase, OnMouseDown, OnMouseDownRi
 			int y = i / MAX_PER_ROW;
 			
 			cards[i].drawAnim = 1.0;
-			cards[i].UpdateAnimation(g, includeDrawAnim: true);
+			cards[i].UpdateAnimation(g, isInHand: true);
 
 			// The hover animation resets only on the first rendered frame, so cards do not enter
 			// already hovered.
@@ -338,11 +382,11 @@ public partial class CardBrowse: Route, OnInputPhase, OnMouseDown, OnMouseDownRi
 		
 		if (GetBackButtonMode() == BackMode.Done)
 		{
-			SharedArt.ButtonText(g, new Vec(390, 228), (UIKey)UK.cardbrowse_back, Loc.T("uiShared.btnBack"), onMouseDown: this, onGpPress: Btn.B, width: 50);
+			SharedArt.ButtonText(g, new Vec(390, 228), (UIKey)UK.cardbrowse_back, Loc.T("uiShared.btnBack"), onMouseDown: this, platformButtonHint: Btn.B, maxTextWidth: 50);
 		}
 		if (GetBackButtonMode() == BackMode.Cancel)
 		{
-			SharedArt.ButtonText(g, new Vec(390, 228), (UIKey)UK.cardbrowse_cancel, Loc.T("uiShared.btnCancel"), onMouseDown: this, onGpPress: Btn.B, width: 50);
+			SharedArt.ButtonText(g, new Vec(390, 228), (UIKey)UK.cardbrowse_cancel, Loc.T("uiShared.btnCancel"), onMouseDown: this, platformButtonHint: Btn.B, maxTextWidth: 50);
 		}
 
 		if (browseSource == Source.Codex)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using daisyowl.text;
+using torberel.text;
 
 public class Character
 {
@@ -53,7 +53,7 @@ public class Character
 		}
 		// The default focus key combines the deck index and type, so two characters of the same
 		// type but different decks get separate keys. A null deckType falls back to index 0.
-		Box box = g.Push(overrideKey ?? new UIKey(mini ? UK.mini : UK.character_panel, (int)deckType.GetValueOrDefault(), type), !mini ? new Rect(x, y, 64.0, 60.0) : new Rect(x, y, 35.0, 33.0), null, autoFocus, noZone: false, onlyRenderWhenTargeted: false, ReticleMode.Quad, onMouseDown, null, null, null, 0, rightHint, leftHint, upHint, downHint);
+		Box box = g.Push(overrideKey ?? new UIKey(mini ? UK.mini : UK.character_panel, (int)deckType.GetValueOrDefault(), type), !mini ? new Rect(x, y, 64.0, 60.0) : new Rect(x, y, 35.0, 33.0), null, autoFocus, noHoverSound: false, gamepadUntargetable: false, ReticleMode.Quad, onMouseDown, null, null, null, 0, rightHint, leftHint, upHint, downHint);
 		Vec add = box.rect.xy;
 		if (canFocus && box.IsHover())
 		{
@@ -116,7 +116,7 @@ public class Character
 			// shifts the phase so panels side by side don't flicker in step. Mod keeps the index
 			// within noiseSprites even when the floored value is negative.
 			int index = (int)Mutil.Mod(Math.Floor(g.state.time * 12.0 + (double)x + (double)y), noiseSprites.Count);
-			Draw.Sprite(noiseSprites[index], add.x + (double)(flipX ? 1 : 4) + (double)(mini ? (-1) : 0), add.y + 1.0, flipX: false, flip: false, 0.0, null, null, null, null, Colors.textMain);
+			Draw.Sprite(noiseSprites[index], add.x + (double)(flipX ? 1 : 4) + (double)(mini ? (-1) : 0), add.y + 1.0, flipX: false, flipY: false, 0.0, null, null, null, null, Colors.textMain);
 		}
 		if (isExploding || isEscaping)
 		{
@@ -127,7 +127,7 @@ public class Character
 			if ((!isEscaping && canExplode && num < 0.5) || isDoneExploding)
 			{
 				int index2 = (int)Mutil.Mod(Math.Floor(g.state.time * 12.0 + (double)x + (double)y), noiseSprites.Count);
-				Draw.Sprite(noiseSprites[index2], add.x + (double)(flipX ? 1 : 4) + (double)(mini ? (-1) : 0), add.y + 1.0, flipX: false, flip: false, 0.0, null, null, null, mini ? new Rect(0.0, 0.0, 29.0, 29.0) : null, Colors.textMain);
+				Draw.Sprite(noiseSprites[index2], add.x + (double)(flipX ? 1 : 4) + (double)(mini ? (-1) : 0), add.y + 1.0, flipX: false, flipY: false, 0.0, null, null, null, mini ? new Rect(0.0, 0.0, 29.0, 29.0) : null, Colors.textMain);
 			}
 		}
 		Marker current = g.state.map.GetCurrent();
@@ -241,7 +241,7 @@ public class Character
 			face = color3;
 			textColor = color3.gain(mini ? 0.4 : 1.0);
 		}
-		Draw.Sprite(panel, x, y, flipX2, flip: false, 0.0, null, null, null, null, textColor);
+		Draw.Sprite(panel, x, y, flipX2, flipY: false, 0.0, null, null, null, null, textColor);
 		if (isSelected == true)
 		{
 			Draw.Rect(x + 5.0, y + 3.0, 27.0, 27.0, color.gain(0.5), BlendMode.Screen);
@@ -331,13 +331,13 @@ public class Character
 		{
 			if (!flipX2)
 			{
-				Draw.Sprite(spr, x + 4.0, y + 1.0, flipX: false, flip: false, 0.0, null, null, null, null, face);
+				Draw.Sprite(spr, x + 4.0, y + 1.0, flipX: false, flipY: false, 0.0, null, null, null, null, face);
 			}
 			else
 			{
 				// A flipped face is anchored at its right edge, at x+60 with pivot (1,0), so it
 				// mirrors inside the panel.
-				Draw.Sprite(spr, x + 60.0, y + 1.0, flipX: true, flip: false, 0.0, null, new Vec(1.0, 0.0), null, null, face);
+				Draw.Sprite(spr, x + 60.0, y + 1.0, flipX: true, flipY: false, 0.0, null, new Vec(1.0, 0.0), null, null, face);
 			}
 		}
 		if (!renderLocked)
@@ -346,11 +346,11 @@ public class Character
 		}
 		if (mini)
 		{
-			Draw.Sprite(Spr.icons_char_lock, x + 1.0, y + 18.0, flipX: false, flip: false, 0.0, null, null, null, null, color3);
+			Draw.Sprite(Spr.icons_char_lock, x + 1.0, y + 18.0, flipX: false, flipY: false, 0.0, null, null, null, null, color3);
 		}
 		else
 		{
-			Draw.Sprite(Spr.icons_char_lock_big, x + 1.0, y + 46.0, flipX: false, flip: false, 0.0, null, null, null, null, color3);
+			Draw.Sprite(Spr.icons_char_lock_big, x + 1.0, y + 46.0, flipX: false, flipY: false, 0.0, null, null, null, null, color3);
 		}
 	}
 

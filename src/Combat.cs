@@ -237,7 +237,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 				DrainCardActions(g);
 			}
 
-			otherShip.Update(g, dontUpdateLerps: false);
+			otherShip.Update(g, enableParticles: false);
 
 			otherShip.ai?.Update(g, s, this, otherShip);
 
@@ -1768,6 +1768,81 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 		g.Pop();
 	}
 
+	public void OnMouseDown(G g, Box b)
+	{
+		if (b.key == UK.eyeball)
+		{
+			Audio.Play(Event.Click);
+			eyeballPeek = !eyeballPeek;
+			return;
+		}
+		// While a sub-route is open, even when peeked at, the combat itself takes no clicks.
+		if (routeOverride != null)
+			return;
+		Card card = TryGetHandCardFromBox(b);
+		if (card != null)
+		{
+			OnHandCardClick(g, card);
+			return;
+		}
+		if (b.key == UK.combat_endTurn)
+			EndTurn(g);
+		if (b.key == UK.btn_move_left || b.key == UK.btn_move_right)
+		{
+			Audio.Play(Event.Click);
+			DoEvade(g, b.key == UK.btn_move_left ? -1 : 1);
+		}
+		if (b.key == UK.btn_moveDrones_left || b.key == UK.btn_moveDrones_right)
+		{
+			Audio.Play(Event.Click);
+			DoDroneShift(g, b.key == UK.btn_moveDrones_left ? -1 : 1);
+		}
+		CardBrowse.Source? pile = b.key == UK.combat_deck ? CardBrowse.Source.DrawPile
+			: b.key == UK.combat_discard ? CardBrowse.Source.DiscardPile
+			: b.key == UK.combat_exhaust ? CardBrowse.Source.ExhaustPile
+			: null;
+		if (pile != null)
+		{
+			Audio.Play(Event.Click);
+			routeOverride = new CardBrowse { mode = CardBrowse.Mode.Browse, browseSource = pile.Value };
+		}
+	}
+
+	/// <summary>
+	/// Gamepad shortcuts shown by Render: Y peeks or ends the turn, X toggles card tooltips, the
+	/// triggers evade and the bumpers shift drones. Called for the root, the peek listener and
+	/// each hand card; only the first two act.
+	/// </summary>
+	public void OnInputPhase(G g, Box b)
+	{
+		if (b.key == UK.eyeball_gamepad_listener)
+		{
+			if (Input.GetGpDown(Btn.Y))
+			{
+				Audio.Play(Event.Click);
+				eyeballPeek = !eyeballPeek;
+			}
+			return;
+		}
+		if (b.key != UK.combat_root || routeOverride != null || eyeballPeek)
+			return;
+		if (Input.GetGpDown(Btn.X) && TutorialAllowsTooltipReminderYet(g))
+			hideCardTooltips = !hideCardTooltips;
+		if (Input.GetGpDown(Btn.Y) && TutorialAllowsEndTurnYet(g) && !FinaleDisabledEndTurn(g))
+			EndTurn(g);
+		// The same conditions under which RenderMoveButtons and RenderDroneShiftButtons show.
+		if (!isPlayerTurn || g.state.ship.hull <= 0 || otherShip.hull <= 0)
+			return;
+		if (Input.GetGpDown(Btn.TriggerL))
+			DoEvade(g, -1);
+		if (Input.GetGpDown(Btn.TriggerR))
+			DoEvade(g, 1);
+		if (stuff.Count > 0 && Input.GetGpDown(Btn.BumperL))
+			DoDroneShift(g, -1);
+		if (stuff.Count > 0 && Input.GetGpDown(Btn.BumperR))
+			DoDroneShift(g, 1);
+	}
+
 	public void OnMouseDownRight(G g, Box b)
 	{
 		Card c = TryGetHandCardFromBox(b);
@@ -1894,7 +1969,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 		bool hasUsedAllCards = energy <= 0 && !hand.Any((c)=>c.GetCurrentCost(g.state)==0) && PlayerCanAct(g.state);
 		if (!Input.gamepadIsActiveInput && PlatformIcons.GetPlatform() == Platform.PC)
 		{
-			if (SharedArt.ButtonText(g, endTurnPos + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, 0.45), 0), UK.combat_endTurn, Loc.T("combat.endTurn"), color: hasUsedAllCards ? Colors.textMain : Colors.textFaint, onMouseDown: this, isPressed: Input.GetGpHeld(Btn.Y)).isHover)
+			if (SharedArt.ButtonText(g, endTurnPos + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, 0.45), 0), UK.combat_endTurn, Loc.T("combat.endTurn"), textColor: hasUsedAllCards ? Colors.textMain : Colors.textFaint, onMouseDown: this, showAsPressed: Input.GetGpHeld(Btn.Y)).isHover)
 			{
 				isHoveringEndTurn = 2;
 			}

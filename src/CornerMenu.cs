@@ -94,7 +94,7 @@ public partial class CornerMenu : OnMouseDown, OnInputPhase
 
         if (gamepad) 
         {
-            Spr selectIcon = PlatformIcons.GetPlatformIcon(Btn.Select);
+            Spr? selectIcon = PlatformIcons.GetPlatformIcon(Btn.Select);
             Draw.Sprite(
             	selectIcon, 
             	47, 
@@ -126,6 +126,21 @@ public partial class CornerMenu : OnMouseDown, OnInputPhase
 	}
 
 	public int GetExtraOffset() => Input.gamepadIsActiveInput ? 10 : 0;
+
+	public void OnMouseDown(G g, Box b)
+	{
+		if (b.key == UK.corner_mainmenu)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			g.metaRoute = new MainMenu();
+		}
+		// The map and deck toggles play the click themselves and open or close their screen as
+		// the state's route override.
+		if (b.key == UK.corner_map)
+			g.state.ToggleMap(g);
+		if (b.key == UK.corner_deck)
+			g.state.ToggleDeckView(g);
+	}
 
 	public void OnInputPhase(G g, Box b) 
 	{

@@ -55,7 +55,7 @@ public class CrystalBoss : AI
 		{
 			// Only indices 1 to 10 are drawn, so parts 0 and 11 always stay cannons. Three
 			// distinct slots become empty, which leaves nine cannons.
-			foreach (int i in new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }.Shuffle().Take(3).ToList())
+			foreach (int i in Extensions.Shuffle(new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 }).Take(3).ToList())
 			{
 				result.parts[i] = new Part
 				{

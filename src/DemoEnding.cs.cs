@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using daisyowl.text;
+using torberel.text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
@@ -74,14 +74,14 @@ public class DemoEnding : Route, OnMouseDown
         BGComponents.RegularNebula(g, vec, new Color(0.0, 0.5, 1.0).gain(0.15));
         Glow.Draw(new Vec(550.0, 270.0), 1000.0, new Color(1.0, 0.0, 1.0).gain(0.3));
         Draw.Sprite(Spr.miscUI_demo_ending_zones, 105.0);
-        Draw.Text(Loc.T("zone.zone_first"), 138.0, 8.0, null, null, null, null, null, null, shake: false, null, Colors.black);
-        Draw.Text(Loc.T("zone.zone_lawless"), 238.0, 8.0, null, null, null, null, null, null, shake: false, null, Colors.black);
-        Draw.Text(Loc.T("zone.zone_three"), 338.0, 8.0, null, null, null, null, null, null, shake: false, null, Colors.black);
+        Draw.Text(Loc.T("zone.zone_first"), 138.0, 8.0, null, null, null, null, null, null, dontDraw: false, null, Colors.black);
+        Draw.Text(Loc.T("zone.zone_lawless"), 238.0, 8.0, null, null, null, null, null, null, dontDraw: false, null, Colors.black);
+        Draw.Text(Loc.T("zone.zone_three"), 338.0, 8.0, null, null, null, null, null, null, dontDraw: false, null, Colors.black);
         Draw.Sprite(Spr.hero_logo_with_post, 140.0, 75.0, flipX: false, flipY: false, 0.0, null, new Vec(0.0, 0.5));
         Draw.Sprite(Spr.hero_bitly_qr_small, 440.0, 65.0, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), new Vec(2.0, 2.0));
-        Draw.Text(Loc.T("demoEnding.wishlistUs", "<c=81b5ff>Coming</c> <c=boldPink>November 8th 2023!</c>\nWishlist us on Steam!"), 468.0, 100.0, DB.pinch, Colors.textBold, null, null, null, TAlign.Right, shake: false, null, Colors.black);
-        Draw.Text(Loc.T("demoEnding.thanksForPlaying", "Thanks for playing!"), 140.0, 130.0, DB.thicket, Colors.boldPink, null, null, null, null, shake: false, null, Colors.black);
-        Draw.Text(Loc.T("demoEnding.moreInfo", "<c=white>This is a small slice of the final game, which has:</c>\n- <c=keyword>200</c>+ cards, with 2 unique upgrades per card\n- <c=keyword>80</c>+ artifacts\n- <c=keyword>8</c> playable characters\n- <c=keyword>3</c> full length sectors\n- <c=keyword>5</c> playable ships\n- More!"), 140.0, 150.0, DB.pinch, Colors.textMain, null, null, null, null, shake: false, null, Colors.black);
+        Draw.Text(Loc.T("demoEnding.wishlistUs", "<c=81b5ff>Coming</c> <c=boldPink>November 8th 2023!</c>\nWishlist us on Steam!"), 468.0, 100.0, DB.pinch, Colors.textBold, null, null, null, TAlign.Right, dontDraw: false, null, Colors.black);
+        Draw.Text(Loc.T("demoEnding.thanksForPlaying", "Thanks for playing!"), 140.0, 130.0, DB.thicket, Colors.boldPink, null, null, null, null, dontDraw: false, null, Colors.black);
+        Draw.Text(Loc.T("demoEnding.moreInfo", "<c=white>This is a small slice of the final game, which has:</c>\n- <c=keyword>200</c>+ cards, with 2 unique upgrades per card\n- <c=keyword>80</c>+ artifacts\n- <c=keyword>8</c> playable characters\n- <c=keyword>3</c> full length sectors\n- <c=keyword>5</c> playable ships\n- More!"), 140.0, 150.0, DB.pinch, Colors.textMain, null, null, null, null, dontDraw: false, null, Colors.black);
         // Buttons appear only after ADVANCE_DELAY seconds have passed, once the fade-in (age 1 to
         // 3) is partly through.
         if (age > 2.0)
@@ -116,6 +116,25 @@ public class DemoEnding : Route, OnMouseDown
         // The black overlay has alpha 1 until age 1, fades to 0 by age 3, and stays clear after
         // that.
         Draw.Fill(new Color(0.0, 0.0, 0.0, Mutil.RemapClamped(1.0, 3.0, 1.0, 0.0, age)));
+    }
+
+    public void OnMouseDown(G g, Box b)
+    {
+        if (b.key == UK.demoEnding_continue)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            Leave(g);
+        }
+        if (b.key == UK.menu_discord)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            MainMenu.TryOpenWebsiteLink(FeatureFlags.DiscordUrl);
+        }
+        if (b.key == UK.menu_steamstore)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            MainMenu.TryOpenWebsiteLink(FeatureFlags.SteamStoreUrl);
+        }
     }
 
     public void Leave(G g)

@@ -219,10 +219,10 @@ public class Editor
 
 		if (ImGui.Button("& Random Stuff"))
 		{
-			g.state.PopulateRun(StarterShip.ships.Shuffle().First().Value, null, Extensions.Shuffle(NewRunOptions.allChars).Take(3).ToList());
+			g.state.PopulateRun(Extensions.Shuffle(StarterShip.ships).First().Value, null, Extensions.Shuffle(NewRunOptions.allChars).Take(3).ToList());
 			string enemyType = ScreenshotGalleryTask.GetScreenshottableEnemies().Random(editorRng);
 			AI enemy = (AI)Activator.CreateInstance(DB.enemies[enemyType]);
-			g.state.ChangeRoute(() => Combat.Make(g.state, enemy, isBoss: true));
+			g.state.ChangeRoute(() => Combat.Make(g.state, enemy, doForReal: true));
 
 			// Each count is a random fraction scaled and rounded, so the range includes both 0 and
 			// the multiplier, such as 0 to 3 removed cards.
@@ -231,7 +231,7 @@ public class Editor
 			{
 				// Shuffling before RemoveAt(0) removes a random card; if the deck is empty,
 				// RemoveAt throws.
-				g.state.deck = g.state.deck.Shuffle().ToList();
+				g.state.deck = Extensions.Shuffle(g.state.deck).ToList();
 				g.state.deck.RemoveAt(0);
 			}
 
@@ -254,7 +254,7 @@ public class Editor
 			{
 				// Each pass offsets the time seed by i so different iterations can choose
 				// different upgrades; the same card may be picked more than once.
-				g.state.deck.Shuffle().First().upgrade = Mutil.Rand(g.state.time + (i
+				Extensions.Shuffle(g.state.deck).First().upgrade = Mutil.Rand(g.state.time + (i
 					* 93457)) > 0.5 ? Upgrade.B : Upgrade.A;
 			}
 		}
@@ -330,16 +330,16 @@ public class Editor
 		ImGui.Separator();
 
 		if (ImGui.Button("Artifact Reward"))
-			g.state.ChangeRoute_CHEAT(() => new ArtifactReward() { artifacts = ArtifactReward.GetOffering(g.state, 3, artifactPools: new() { ArtifactPool.Common }) });
+			g.state.ChangeRoute_CHEAT(() => new ArtifactReward() { artifacts = ArtifactReward.GetOffering(g.state, 3, limitPools: new() { ArtifactPool.Common }) });
 		ImGui.SameLine();
 		if (ImGui.Button("A.R. Boss"))
-			g.state.ChangeRoute_CHEAT(() => new ArtifactReward() { artifacts = ArtifactReward.GetOffering(g.state, 3, artifactPools: new() { ArtifactPool.Boss }) });
+			g.state.ChangeRoute_CHEAT(() => new ArtifactReward() { artifacts = ArtifactReward.GetOffering(g.state, 3, limitPools: new() { ArtifactPool.Boss }) });
 		ImGui.SameLine();
 		if (ImGui.Button("Card Reward"))
 			g.state.ChangeRoute_CHEAT(() => new CardReward() { cards = CardReward.GetOffering(g.state, 3) });
 		ImGui.SameLine();
 		if (ImGui.Button("C.R. Boss"))
-			g.state.ChangeRoute_CHEAT(() => new CardReward() { cards = CardReward.GetOffering(g.state, 3, rarity: Rarity.rare) });
+			g.state.ChangeRoute_CHEAT(() => new CardReward() { cards = CardReward.GetOffering(g.state, 3, rarityOverride: Rarity.rare) });
 
 		ImGui.Separator();
 
@@ -694,7 +694,7 @@ public class Editor
 	{
 		void act(string enemyType)
 		{
-			g.state.ChangeRoute_CHEAT(() => Combat.Make(g.state, (AI)(Activator.CreateInstance(DB.enemies[enemyType])), isBoss: true));
+			g.state.ChangeRoute_CHEAT(() => Combat.Make(g.state, (AI)(Activator.CreateInstance(DB.enemies[enemyType])), doForReal: true));
 		}
 
 		ImGui.SetNextWindowSizeConstraints(new Vector2(250, 400), new Vector2(5000, 5000));

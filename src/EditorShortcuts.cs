@@ -44,7 +44,7 @@ public static class EditorShortcuts
             else if (Input.shift)
             {   
                 // Shift+U restarts the run with a random starter ship and three random characters.
-                g.state.PopulateRun(StarterShip.ships.Values.ToList().Random(new Rand((uint)Mutil.NextRandInt())), null, NewRunOptions.allChars.Shuffle().Take(3).ToHashSet(), false);
+                g.state.PopulateRun(StarterShip.ships.Values.ToList().Random(new Rand((uint)Mutil.NextRandInt())), null, Extensions.Shuffle(NewRunOptions.allChars).Take(3).ToHashSet(), false);
             }
             else if (Input.ctrl)
             {

@@ -154,7 +154,7 @@ public class CardScreenshotter : Route
 		{
 			screenshotterState = State.FakeState();
 			screenshotterState.ChangeRoute(
-				() => Combat.Make(screenshotterState, new LightFighter(), dontBother: true)
+				() => Combat.Make(screenshotterState, new LightFighter(), doForReal: true)
 			);
 		}
 		Draw.Fill(new Color(0, 0.1, 0, 1));

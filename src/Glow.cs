@@ -23,6 +23,6 @@ public static class Glow
 		}
 		// The glow sprite is 512 px, so size / 512 gives the scale, and the 0.5, 0.5 origin
 		// centres it on p.
-		global::Draw.Sprite(Spr.effects_glow_512_gain15, p.x, p.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), size / 512.0, null, color, BlendMode.Screen);
+		CobaltCore.Draw.Sprite(Spr.effects_glow_512_gain15, p.x, p.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), size / 512.0, null, color, BlendMode.Screen);
 	}
 }

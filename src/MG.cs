@@ -158,10 +158,10 @@ public class MG : Game
 			{
 				num2 = 1.0;
 			}
-			global::Draw.spriteBatchGroups = 0;
+			CobaltCore.Draw.spriteBatchGroups = 0;
 			g.Render(num2);
-			global::Draw.mgReportedDrawCalls = (int)base.GraphicsDevice.Metrics.DrawCount;
-			global::Draw.spritesThisFrame = (int)base.GraphicsDevice.Metrics.SpriteCount;
+			CobaltCore.Draw.mgReportedDrawCalls = (int)base.GraphicsDevice.Metrics.DrawCount;
+			CobaltCore.Draw.spritesThisFrame = (int)base.GraphicsDevice.Metrics.SpriteCount;
 			Editor editor = g.e;
 			if (editor != null)
 			{
@@ -198,7 +198,7 @@ public class MG : Game
 			Microsoft.Xna.Framework.Rectangle rect2 = rect.Value;
 			// The rect comes in game pixels; scale it to render-target pixels.
 			rect2 = new Microsoft.Xna.Framework.Rectangle(rect2.X * PIX_SCALE, rect2.Y * PIX_SCALE, rect2.Width * PIX_SCALE, rect2.Height * PIX_SCALE);
-			using Texture2D texture2D = new Texture2D(((Game)this).GraphicsDevice, rect2.Width, rect2.Height, mipMap: false, ((Texture)renderTarget).Format);
+			using Texture2D texture2D = new Texture2D(((Game)this).GraphicsDevice, rect2.Width, rect2.Height, mipmap: false, ((Texture)renderTarget).Format);
 			Microsoft.Xna.Framework.Color[] array = new Microsoft.Xna.Framework.Color[rect2.Width * rect2.Height];
 			((Texture2D)renderTarget).GetData(0, rect2, array, 0, array.Length);
 			texture2D.SetData(array);

@@ -10,7 +10,7 @@ public class MapExit : MapNodeContents
 		if (g.state.map is MapDemo)
 		{
 			Draw.Sprite(Spr.miscUI_reticle_side, v.x + 12.0, v.y + 30.0, flipX: false, flipY: true, 0.0, null, new Vec(0.5), null, null, Colors.boldPink);
-			Draw.Text(Loc.T("map.node.exit.demoLabel", "END OF\nDEMO"), v.x + 12.0, v.y + 40.0, null, Colors.boldPink, null, null, null, TAlign.Center, dontStrip: false, null, Colors.black);
+			Draw.Text(Loc.T("map.node.exit.demoLabel", "END OF\nDEMO"), v.x + 12.0, v.y + 40.0, null, Colors.boldPink, null, null, null, TAlign.Center, dontDraw: false, null, Colors.black);
 		}
 	}
 

@@ -138,7 +138,7 @@ public class StuffBase
 		// While still entering (yAnimation below 1), an object aimed at its own side slides in
 		// from the opposite direction; pulse then pushes it toward its target by up to 16 pixels,
 		// reaching full push at pulse of about 0.77.
-		Vec v = new(0.0, (1.0 - yAnimation) * (targetPlayer ? -16 : 16) * ((yAnimation < 1.0 && areFriendly) ? -1 : 1)) + new Vec(0.0, (targetPlayer ? -16 : 16) * Mutil.Clamp(pulse * 1.3));
+		Vec v = new Vec(0.0, (1.0 - yAnimation) * (targetPlayer ? -16 : 16) * ((yAnimation < 1.0 && areFriendly) ? -1 : 1)) + new Vec(0.0, (targetPlayer ? -16 : 16) * Mutil.Clamp(pulse * 1.3, 0.0, 1.0));
 		double wiggleRate = GetWiggleRate();
 		// The phase is seeded from x so objects in different lanes wiggle out of step, while the
 		// same lane always gets the same phase.
@@ -496,11 +496,11 @@ public struct Icon
 
     public bool flipY;
 
-    public Icon(Spr path, int? number, Color color, bool flipY = false)
+    public Icon(Spr path, int? number = null, Color? color = null, bool flipY = false)
     {
         this.path = path;
         this.number = number;
-        this.color = color;
+        this.color = color ?? Colors.textMain;
         this.flipY = flipY;
     }
 }

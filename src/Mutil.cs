@@ -400,7 +400,7 @@ public class Mutil
         return lerped;
     }
 
-    public static double AnimHelper(double t, double from, double to, double unitsPerSecond, double delaySeconds)
+    public static double AnimHelper(double t, double from, double to, double unitsPerSecond, double delaySeconds = 0)
     {
         // Moves from "from" at a constant speed after the delay, clamped to the range. If from
         // equals to, this divides by zero.

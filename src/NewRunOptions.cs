@@ -149,7 +149,7 @@ public partial class NewRunOptions : Route, OnMouseDown, OnInputPhase
 				desc = desc + "\n<c=textFaint>(" + Loc.T("newRunOptions.unlockProgressGeneric", true, g.state.storyVars.artifactsOwned.Count, 40) + ")</c>";
 			}
 		}
-		Draw.Text(desc, roffset.x, roffset.y + 84, DB.pinch, Colors.textMain, align: TAlign.Center, wrap: 140);
+		Draw.Text(desc, roffset.x, roffset.y + 84, DB.pinch, Colors.textMain, align: TAlign.Center, maxWidth: 140);
 
 		// Artifacts sit just right of the ship and are centered vertically on their 20-pixel
 		// spacing; e.g. 3 artifacts shift up by 20.
@@ -403,6 +403,68 @@ public partial class NewRunOptions : Route, OnMouseDown, OnInputPhase
 
 		if (Input.GetGpDown(Btn.BumperR, true))
 			SelectShipDir(g, 1);
+	}
+
+	public void OnMouseDown(G g, Box b)
+	{
+		RunConfig runConfig = g.state.runConfig;
+		if (b.key == UK.select_ship_left)
+			SelectShipDir(g, -1);
+		if (b.key == UK.select_ship_right)
+			SelectShipDir(g, 1);
+		// Crew boxes are the mini character panels, keyed by deck.
+		if (b.key?.ValueFor(UK.mini) is int deckIdx)
+		{
+			Deck deck = (Deck)deckIdx;
+			if (!g.state.storyVars.GetUnlockedChars().Contains(deck))
+				return;
+			Audio.Play(FSPRO.Event.Click);
+			if (runConfig.selectedChars.Contains(deck))
+				runConfig.selectedChars.Remove(deck);
+			else if (runConfig.selectedChars.Count < CHAR_COUNT_NEEDED)
+				runConfig.selectedChars.Add(deck);
+			else
+			{
+				crewWarning = SharedArt.NORMAL_WARNING_DURATION;
+				charSelectVibrateTimer = 0.5;
+			}
+		}
+		if (b.key == UK.newRun_randomize)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			Randomize(g.state, new Rand((uint)Mutil.NextRandInt()));
+		}
+		if (b.key == UK.newRun_clear)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			Clear(g.state);
+		}
+		if (b.key?.ValueFor(UK.newRun_difficulty) is int i)
+		{
+			// Matches the locked vault marker drawn on these rows in the NextFest demo.
+			if (i >= 2 && FeatureFlags.Demo == DemoMode.NextFest)
+				return;
+			Audio.Play(FSPRO.Event.Click);
+			int level = difficulties[i].level;
+			runConfig.hardmode = level > 0;
+			if (level > 0)
+				runConfig.SetDifficulty(level);
+		}
+		if (b.key == UK.newRun_showVault)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			subRoute = new Vault();
+		}
+		if (b.key == UK.newRun_continue)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			if (runConfig.IsValid(g))
+				StartRun(g);
+			else if (runConfig.selectedChars.Count < CHAR_COUNT_NEEDED)
+				charSelectVibrateTimer = 0.5;
+			else
+				shipSelectVibrateTimer = 0.5;
+		}
 	}
 
 	public void SelectShipDir(G g, int dir)

@@ -77,7 +77,7 @@ public class ParticleSystem
 					// Adding 0.5 after rounding puts the centred sprite on a pixel centre.
 					vec2 = vec2.round() + new Vec(0.5, 0.5);
 				}
-				global::Draw.Sprite(spr, vec2.x, vec2.y, flipX: false, flipY: false, particle2.rotation, null, new Vec(0.5, 0.5), new Vec(num2, num2), null, particle2.color * color, blend);
+				CobaltCore.Draw.Sprite(spr, vec2.x, vec2.y, flipX: false, flipY: false, particle2.rotation, null, new Vec(0.5, 0.5), new Vec(num2, num2), null, particle2.color * color, blend);
 			}
 		}
 	}

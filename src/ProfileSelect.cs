@@ -72,7 +72,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
             deleteConfirmIdx = null;
             deleteTimer = 0.0;
         }
-        Box box = g.Push(null, new Rect(50.0, 86.0, 0.0, 0.0), null, doFastBorder: false, suppressMouse: false, doReticenceOnMouseNotInside: false, ReticleMode.Quad, null, null, this);
+        Box box = g.Push(null, new Rect(50.0, 86.0, 0.0, 0.0), null, autoFocus: false, noHoverSound: false, gamepadUntargetable: false, ReticleMode.Quad, null, null, this);
         Draw.Text(Loc.T("profileSelect.title", "SELECT PROFILE"), box.rect.x + 1.0, box.rect.y - 30.0, DB.stapler, Colors.textMain);
         for (int i = 0; i < _slotsCache.Count; i++)
         {
@@ -102,10 +102,10 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
         Draw.Text(slotSummary, at.x + 6.0, at.y + 19.0 + (double)(res.isHover ? 1 : 0), null, st.isCorrupted ? Color.Lerp(Colors.redd, Colors.white, 0.3).fadeAlpha(0.5) : ((st.state == null) ? Colors.textMain.fadeAlpha(0.5) : Colors.textMain));
         if (st.state != null || st.isCorrupted)
         {
-            SharedArt.ButtonResult text = SharedArt.ButtonText(g, localV + new Vec(210.0, 0.0), new UIKey(UK.profile_delete, n), Loc.T("profileSelect.delete", "DELETE"), null, null, noHover: false, this);
+            SharedArt.ButtonResult text = SharedArt.ButtonText(g, localV + new Vec(210.0, 0.0), new UIKey(UK.profile_delete, n), Loc.T("profileSelect.delete", "DELETE"), null, null, inactive: false, this);
             if (st.isCorrupted && !FeatureFlags.NX)
             {
-                SharedArt.ButtonText(g, localV + new Vec(273.0, 0.0), new UIKey(UK.profile_backup, n), Loc.T("profileSelect.backupDelete", "SHOW FILE"), null, null, noHover: false, this);
+                SharedArt.ButtonText(g, localV + new Vec(273.0, 0.0), new UIKey(UK.profile_backup, n), Loc.T("profileSelect.backupDelete", "SHOW FILE"), null, null, inactive: false, this);
             }
             string rawTimer = Loc.T("profileSelect.deleteTimer", "3... 2... 1...!");
             string timer = "";

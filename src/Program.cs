@@ -108,14 +108,14 @@ public static class Program
 			o.AddExceptionFilterForType<HttpRequestException>();
 			// Returning null drops the event, so crash reports are sent only when analytics are
 			// on.
-			o.BeforeSend = delegate(SentryEvent e)
+			o.SetBeforeSend(delegate(SentryEvent e)
 			{
 				if (!FeatureFlags.EnableAnalytics)
 				{
 					return null;
 				}
 				return e;
-			};
+			});
 		};
 	}
 

@@ -858,7 +858,7 @@ public class Ship
 		}
 	}
 
-	public void DrawShip(G g, Vec v, Vec worldPos)
+	public void DrawShip(G g, Vec v, Vec worldPos = default)
 	{
 		this.DoParticles(g, v, worldPos);
 		if (this.GetShowHull())

@@ -55,7 +55,7 @@ public class Sparks
 			if (spark.age > 0.0 && spark.age < 0.05)
 			{
 				// A bright flash during the first 0.05 s only.
-				global::Draw.Sprite(Spr.effects_spark_flash, offset.x + spark.pos.x, offset.y + spark.pos.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), new Vec(0.15, 0.15), null, new Color(2.0, 0.4, 0.4, 1.0), BlendState.Additive);
+				CobaltCore.Draw.Sprite(Spr.effects_spark_flash, offset.x + spark.pos.x, offset.y + spark.pos.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), new Vec(0.15, 0.15), null, new Color(2.0, 0.4, 0.4, 1.0), BlendState.Additive);
 			}
 			// The trail grows to min(age, 0.1) × 30 points, so at most three. Each point is 1/30 s
 			// older than the one before it.
@@ -66,10 +66,10 @@ public class Sparks
 				// ±15 px scaled by age^0.3.
 				double num4 = (Mutil.Rand(spark.seed + (double)i) - 0.5) * 30.0;
 				double y = (Mutil.Rand(spark.seed + (double)i + 0.1) - 0.5) * 30.0;
-				global::Draw.Rect(offset.x + (int)Math.Round(spark.pos.x + num4 * Math.Pow(num3, 0.3)), offset.y + (int)Math.Round(spark.pos.y + y * Math.Pow(num3, 0.3)), 1.0, 1.0, Color.Gradient(blackBody, num3 * 2.0), BlendState.Additive, null, null);
+				CobaltCore.Draw.Rect(offset.x + (int)Math.Round(spark.pos.x + num4 * Math.Pow(num3, 0.3)), offset.y + (int)Math.Round(spark.pos.y + y * Math.Pow(num3, 0.3)), 1.0, 1.0, Color.Gradient(blackBody, num3 * 2.0), BlendState.Additive, null, null);
 				// A 3×3 halo drawn further along the gradient than the 1×1 core, so it cools
 				// first.
-				global::Draw.Rect(offset.x + -1.0 + (int)Math.Round(spark.pos.x + num4 * Math.Pow(num3, 0.3)), offset.y + -1.0 + (int)Math.Round(spark.pos.y + y * Math.Pow(num3, 0.3)), 3.0, 3.0, Color.Gradient(blackBody, (num3 + 0.2) * 2.0), BlendState.Additive, null, null);
+				CobaltCore.Draw.Rect(offset.x + -1.0 + (int)Math.Round(spark.pos.x + num4 * Math.Pow(num3, 0.3)), offset.y + -1.0 + (int)Math.Round(spark.pos.y + y * Math.Pow(num3, 0.3)), 3.0, 3.0, Color.Gradient(blackBody, (num3 + 0.2) * 2.0), BlendState.Additive, null, null);
 			}
 		}
 		// Sparks are removed after all drawing, once their age exceeds maxAge (1 s).

@@ -498,7 +498,7 @@ public class State : OnInputPhase
 					commonChoices.Add(new ColorlessBooksSummon());
 				// The code indexes 0 and 1 after Take(2), so at least two summon candidates must
 				// remain once the chosen crew is excluded.
-				commonChoices = commonChoices.Shuffle().Take(2).ToList();
+				commonChoices = Extensions.Shuffle(commonChoices).Take(2).ToList();
 				SendCardToDeck(commonChoices[0]);
 				SendCardToDeck(commonChoices[1]);
 			}
@@ -606,7 +606,7 @@ public class State : OnInputPhase
 
 	public void Render(G g)
 	{
-		g.Push(UK.root, on: this);
+		g.Push(UK.root, onInputPhase: this);
 		if (routeOverride != null)
 		{
 			if (routeOverride is MapRoute map)

@@ -59,7 +59,7 @@ public class TutorialItem
 	private static string GetContinueString()
 	{
 		string localizationKey = ((PlatformIcons.GetPlatform() == Platform.Standard) ? "tutorial.dismiss_mouse" : "tutorial.dismiss_controller");
-		return "\n<c=clickToContinue>" + Loc.T(localizationKey, filtered: true, PlatformIcons.GetPlatform() switch
+		return "\n<c=clickToContinue>" + Loc.T(localizationKey, true, PlatformIcons.GetPlatform() switch
 		{
 			Platform.NX => Loc.T("controller.nx.a"), 
 			Platform.Xbox => Loc.T("controller.xbox.aMuted"), 

@@ -1,3 +1,5 @@
+using Microsoft.Xna.Framework.Graphics;
+
 /// <summary>
 /// Background scatter, star-field and dust-mote drawing; every per-cell random value is seeded from
 /// the cell's grid coordinates, so the same world cell always looks the same from frame to frame.
@@ -151,7 +153,7 @@ public static class Voronois {
 		viewMinY = Math.Floor(viewMinY / voronoiGrid) * voronoiGrid;
 
 		var texture = SpriteLoader.Get(Spr.effects_star_map);
-		Draw.SetBlendMode(BlendMode.Add);
+		Draw.SetBlendMode(BlendMode.Add, null, null);
 		for (var x = viewMinX; x <= viewMaxX; x += voronoiGrid)
 		{
 			for (var y = viewMinY; y <= viewMaxY; y += voronoiGrid)
@@ -224,7 +226,7 @@ public static class Voronois {
                 }
                 // Truncating to int snaps each mote to a whole pixel. This differs from floor for
                 // negative coordinates.
-                Draw.Rect((double)((int)xActual), (double)((int)yActual), 1, 1, color: actualColor, blendState: BlendMode.Screen);
+                Draw.Rect((double)((int)xActual), (double)((int)yActual), 1, 1, color: actualColor, blend: BlendMode.Screen);
 			}
 		}
 	}

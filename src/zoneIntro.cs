@@ -1,3 +1,5 @@
+using Microsoft.Xna.Framework.Graphics;
+
 /// <summary>
 /// Full-screen warp, then a title card, then the route closes itself. Warp runs for WARP_DURATION
 /// seconds, the title for TITLE_DURATION more.
@@ -124,10 +126,10 @@ public class ZoneIntro : Route
         // The glow stays flat (height 0) until v reaches 0.95, then grows to 200 pixels tall by
         // the end of the warp.
         var y = Mutil.RemapClamped(0.95, 1.00, 0, 1, v) * 200.0;
-        Draw.Sprite(Spr.bg_ship_warp, x, G.screenSize.y / 2, false, false, 0.0, pivot: new Vec(1, 0.5), blendState: BlendMode.Screen);
+        Draw.Sprite(Spr.bg_ship_warp, x, G.screenSize.y / 2, false, false, 0.0, originRel: new Vec(1, 0.5), blend: BlendMode.Screen);
         BGComponents.RegularGlowMono(g, new Vec(-1400, 0) * g.state.map.age, g.state.map.GetVanillaGlowColor());
         // This sets shake to full on every warp frame.
         g.state.shake = 1.0;
-        Draw.Sprite(Spr.bg_warp_glow, G.screenSize.x / 2, G.screenSize.y / 2, false, false, 0.0, null, new Vec(0.5, 0.5), new Vec(500, y), null, null, blendState: BlendMode.Screen, samplerState: SamplerState.LinearClamp);
+        Draw.Sprite(Spr.bg_warp_glow, G.screenSize.x / 2, G.screenSize.y / 2, false, false, 0.0, null, new Vec(0.5, 0.5), new Vec(500, y), null, null, blend: BlendMode.Screen, samplerState: SamplerState.LinearClamp);
     }
 }

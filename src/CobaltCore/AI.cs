@@ -105,9 +105,10 @@ public static class AIHelpers
 	/// <summary>
 	/// Returns a move list for aligning the part of movingShip at local x alignPartLocalX with a
 	/// chosen part of targetShip. Returns nothing outside combat, or if the engine is stalled, in
-	/// which case one stall stack is used up instead.
+	/// which case one stall stack is used up instead. aimCannonFirst, ignoreCloak and onlyReachable
+	/// are accepted from callers but change nothing here.
 	/// </summary>
-	public static List<CardAction> MoveToAimAt(State s, Ship movingShip, Ship targetShip, int alignPartLocalX, int maxMove = 99, bool movesFast = false, bool? attackWeakPoints = null, bool avoidAsteroids = false, bool avoidMines = true)
+	public static List<CardAction> MoveToAimAt(State s, Ship movingShip, Ship targetShip, int alignPartLocalX, int maxMove = 99, bool movesFast = false, bool? attackWeakPoints = null, bool avoidAsteroids = false, bool avoidMines = true, bool aimCannonFirst = false, bool ignoreCloak = false, bool onlyReachable = false)
 	{
 		if (s.route is not Combat combat)
 			return new();

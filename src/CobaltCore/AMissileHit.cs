@@ -35,7 +35,7 @@ public class AMissileHit : CardAction
 		{
 			return;
 		}
-		RaycastResult raycastResult = CombatUtils.RaycastGlobal(c, ship, moveBoat: true, worldX);
+		RaycastResult raycastResult = CombatUtils.RaycastGlobal(c, ship, fromDrone: true, worldX);
 		bool flag = false;
 		// A hit needs a ship part that isn't empty at the raycast position.
 		if (raycastResult.hitShip && ship.GetPartAtWorldX(raycastResult.worldX)?.type != PType.empty)

@@ -134,8 +134,8 @@ public class AMove : CardAction
 				// was actually clamped.
 				if (flag && w > 0)
 				{
-					DamageDone damageDone = ship.NormalDamage(s, c, w, valueOrDefault, rare: false);
-					GUID sound = Event.Hits_HitHurt;
+					DamageDone damageDone = ship.NormalDamage(s, c, w, valueOrDefault, piercing: false);
+					FMOD.GUID sound = Event.Hits_HitHurt;
 					// Later checks overwrite earlier ones, so a hull hit always picks the hurt
 					// sound.
 					if (damageDone.hitShield)

@@ -22,7 +22,7 @@ public class ASpaceMineAttack : CardAction
 			hurtAmount = 0;
 		}
 		Ship ship = (targetPlayer ? s.ship : c.otherShip);
-		RaycastResult ray = CombatUtils.RaycastGlobal(c, ship, rayHitsDrones: true, worldX);
+		RaycastResult ray = CombatUtils.RaycastGlobal(c, ship, fromDrone: true, worldX);
 		DamageDone damage = ship.NormalDamage(s, c, hurtAmount, worldX);
 		EffectSpawner.NonCannonHit(g, targetPlayer, ray, damage);
 		// The hurt sound plays only when the ray misses the ship.

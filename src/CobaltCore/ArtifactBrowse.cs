@@ -21,6 +21,15 @@ public partial class ArtifactBrowse : Route, OnInputPhase, OnMouseDown
             g.CloseRoute(this);
     }
 
+    public void OnMouseDown(G g, Box b)
+    {
+        if (b.key == UK.artifactBrowse_back)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            g.CloseRoute(this);
+        }
+    }
+
     public override void Render(G g)
     {
         // Only released artifacts are listed, and this same set is the "of N" total in the owned

@@ -130,6 +130,23 @@ public partial class ArtifactReward : Route, OnMouseDown
         return res;
     }
 
+    public void OnMouseDown(G g, Box b)
+    {
+        if (b.key?.ValueFor(UK.artifactReward_artifact) is int i && i < artifacts.Count)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            // The taken artifact flies from where its icon was last drawn on this screen.
+            artifacts[i].animation = artifacts[i].lastScreenPos;
+            g.state.SendArtifactToChar(artifacts[i]);
+            g.CloseRoute(this);
+        }
+        if (b.key == UK.artifactReward_skip)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            g.CloseRoute(this);
+        }
+    }
+
     public override void Render(G g)
     {
         // An empty offering closes the route at once rather than showing a screen with nothing to

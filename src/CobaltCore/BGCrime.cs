@@ -1,4 +1,3 @@
-using Native.NativeMacro;
 using System;
 using static System.Net.WebRequestMethods;
 

@@ -2,7 +2,7 @@ using System;
 using FSPRO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using static CobaltCore.BG;
+using static Cobalt.Core.BG;
 
 namespace CobaltCore;
 

@@ -433,7 +433,7 @@ public class Card : OnAfterUI
         {
             // Each artifact is given the raw baseDamage rather than the running total, so the
             // artifacts never see each other's modifiers.
-            totalArtifactModifier += artifact.ModifyBaseDamage(baseDamage, card, s, s.route as Combat, outgoing: !targetPlayer);
+            totalArtifactModifier += artifact.ModifyBaseDamage(baseDamage, card, s, s.route as Combat, fromPlayer: !targetPlayer);
         }
         retVal += totalArtifactModifier;
 

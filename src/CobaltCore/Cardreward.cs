@@ -162,6 +162,23 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 		}
 	}
 
+	public void OnMouseDown(G g, Box b)
+	{
+		// Once a card is taken the screen is only waiting to close.
+		if (takeCardAnimation != null)
+			return;
+		if (b.key?.ValueFor(UK.card) is int uuid && cards.FirstOrDefault(c => c.uuid == uuid) is Card card)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			TakeCard(g, card);
+		}
+		if (b.key == UK.cardReward_skip)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			g.CloseRoute(this);
+		}
+	}
+
 	public void TakeCard(G g, Card card)
 	{
 		// Temporary cards only go to the hand during combat; outside combat they are neither
@@ -271,7 +288,7 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 		if (PlatformIcons.GetPlatform() == Platform.Desktop)
 		{
 			string previewInfo = Loc.T("cardReward.howToPreviewUpgrade");
-			Draw.Text(previewInfo, 240, 69, null, Colors.textMain.gain(0.5), align: TAlign.Center, wrap: 300);
+			Draw.Text(previewInfo, 240, 69, null, Colors.textMain.gain(0.5), align: TAlign.Center, maxWidth: 300);
 		}
 		else
 		{
@@ -283,14 +300,14 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 				_ => Loc.T("controller.xbox.xMuted")
 			};
 			string previewInfo = Loc.T("cardReward.howToPreviewUpgrade.controller", true, b);
-			Draw.Text(previewInfo, 240, 69, null, Colors.textMain.gain(0.5), align: TAlign.Center, wrap: 300);
+			Draw.Text(previewInfo, 240, 69, null, Colors.textMain.gain(0.5), align: TAlign.Center, maxWidth: 300);
 		}
 
 		if (canSkip && takeCardAnimation == null)
 		{
 			// Skip and card clicks are ignored for the first 0.7 seconds so input from the
 			// previous screen cannot take a reward.
-			SharedArt.ButtonText(g, new Vec(210, 205), UK.cardReward_skip, Loc.T("uiShared.btnSkipRewards"), hoverColor: Colors.textMain.gain(0.5),
+			SharedArt.ButtonText(g, new Vec(210, 205), UK.cardReward_skip, Loc.T("uiShared.btnSkipRewards"), boxColor: Colors.textMain.gain(0.5),
 				onMouseDown: flourishTimer > INPUT_WAIT_TIME ? this : null);
 		}
 		if (!canSkip)
@@ -443,6 +460,22 @@ public class CardUpgrade : Route, OnInputPhase, OnMouseDown
 		if (animationTimer == null)
 		{
 			g.CloseRoute(this, CUResult.Cancel);
+		}
+	}
+
+	public void OnMouseDown(G g, Box b)
+	{
+		// Picking a path starts the animation; OnInputPhase applies it when the animation ends.
+		if (b.key?.ValueFor(UK.card_upgrade) is int idx && animationTimer == null)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			chosenCardIdx = idx;
+			animationTimer = 0;
+		}
+		if (b.key == UK.upgradeCard_cancel)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			LeaveScreenIfNotAlreadyExiting(g);
 		}
 	}
 
@@ -603,8 +636,8 @@ public class CardUpgrade : Route, OnInputPhase, OnMouseDown
 		{
 			SharedArt.ButtonText(g, new Vec(210, 230), UK.upgradeCard_cancel, Loc.T(isPreview ? "uiShared.btnBack" : "uiShared.btnCancel"),
 				onMouseDown: this,
-				button: Btn.B,
-				xAlign: 50);
+				platformButtonHint: Btn.B,
+				maxTextWidth: 50);
 		}
 
 		g.Pop();

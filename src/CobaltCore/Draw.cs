@@ -142,7 +142,7 @@ public static class Draw {
 		double x2,
 		double y2,
 		double width,
-		Color c,
+		Color color,
 		BlendState? blend = null,
 		SamplerState? samplerState = null,
 		Effect? effect = null
@@ -163,7 +163,7 @@ public static class Draw {
 			new(0, 0.5),
 			new(len, width),
 			new Rect(1, 1, 1, 1),
-			c,
+			color,
 			blend,
 			samplerState,
 			effect: effect
@@ -177,8 +177,8 @@ public static class Draw {
 
 	public static void Sprite(
 		Spr? id,
-		double x,
-		double y,
+		double x = 0,
+		double y = 0,
 		bool flipX = false,
 		bool flipY = false,
 		double rotation = 0,
@@ -343,8 +343,13 @@ public static class Draw {
 		Effect? effect = null,
 		bool dontSubstituteLocFont = false,
 		double letterSpacing = 0,
-		double extraScale = 1
+		double extraScale = 1,
+		Color? dropShadow = null,
+		BlendState? dropShadowBlendMode = null
 	) {
+		// A drop shadow is the same text one pixel lower in the shadow color, drawn first.
+		if (dropShadow is Color shadow && !dontDraw)
+			Text(str, x, y + 1, font, shadow, shadow, progress, maxWidth, align, false, lineHeight, null, dropShadowBlendMode ?? blend, samplerState, effect, dontSubstituteLocFont, letterSpacing, extraScale);
 		torberel.text.Font realFont = font ?? DB.pinch;
 		double realScale = 1;
 		// High-resolution locales swap in a locale-specific font and shrink it by a per-font

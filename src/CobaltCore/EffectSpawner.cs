@@ -91,7 +91,7 @@ namespace CobaltCore
             Vec pos = dmg.hitHull ? FxPositions.Hull(ray.worldX, targetPlayer) : FxPositions.Shield(ray.worldX, targetPlayer);
             
             // hull impact sparks
-            ParticleBursts.HullImpact(g, pos, targetPlayer);
+            ParticleBursts.HullImpact(g, pos, targetPlayer, false, false);
             
             // shield impact sparks
             if (dmg.hitShield && !dmg.hitHull)
@@ -119,7 +119,7 @@ namespace CobaltCore
         {
             for (var i = 0; i < 10; i++)
             {
-                PFX.combatSparks.MakeSparkBounds(shipRect, seed1: Mutil.NextRand(), seed2: Mutil.NextRand(), 0);
+                PFX.combatSparks.MakeSparkBounds(shipRect, x: Mutil.NextRand(), y: Mutil.NextRand(), 0);
             }
 
             for (var i = 0; i < 20; i++)

@@ -67,4 +67,25 @@ static class Extensions
 
     public static void Queue<T>(this List<T> source, T item)
         => source.Add(item);
+
+    // Callers' extension forms of helpers that live elsewhere (Mutil, CardUtils, Loc, HashSet).
+    public static int Mod(this int x, int m) => Mutil.Mod(x, m);
+
+    public static T Roll<T>(this double roll, (double weight, T value) first, params (double weight, T value)[] odds)
+        => Mutil.Roll(roll, first, odds);
+
+    public static T DeepCopy<T>(this T obj) where T : class => Mutil.DeepCopy(obj);
+
+    /// <summary>
+    /// scale is the card spacing; animate places the cards at once so they grow in where they
+    /// stand instead of sliding over from their old spot.
+    /// </summary>
+    public static void FanOut(this List<Card> cards, Vec center, int scale = 60, bool animate = false)
+        => CardUtils.FanOut(cards, center, scale, instant: animate);
+
+    public static string T(this string locKey) => Loc.T(locKey);
+
+    public static bool Fast_Overlap<T>(this HashSet<T> a, HashSet<T> b) => a.Overlaps(b);
+
+    public static bool Fast_AllAreIn<T>(this HashSet<T> a, HashSet<T> b) => a.IsSubsetOf(b);
 }

@@ -212,7 +212,7 @@ public class G
 			// Tooltips appear only while the player ship is alive, except on the post-run screens
 			// listed here, and never during an enemy death or a special explosion.
 			bool canFlip = state is not null && (state.ship.hull > 0 || state.route is UnlockedDeck or NewRunOptions or RunSummaryRoute);
-			if (state?.route is Combat c && (c.otherShip.hull <= 0 || c.otherShip.ai is TheCobaltV2 { specialExplosion.HasValue: true }))
+			if (state?.route is Combat c && (c.otherShip.hull <= 0 || c.otherShip.ai is TheCobaltV2 { specialExplosion: not null }))
 				canFlip = false;
 			if (canFlip && !FeatureFlags.DisableTooltips)
 				tooltips.Render(this);
@@ -440,7 +440,7 @@ public class G
 		Draw.EndAutoBatchFrame();     // end drawing frame
 
 		mg.IsMouseVisible = !Input.gamepadIsActiveInput;
-		MouseUtil.UpdateHardwareCursor();
+		MouseUtil.UpdateHardwareCursor(Input.gamepadIsActiveInput ? null : CursorType.Default);
 		UpscalePixelRT();
 	}
 
@@ -461,7 +461,11 @@ public class G
 		UIKey? leftHint = null,
 		UIKey? upHint = null,
 		UIKey? downHint = null,
-		bool noInput = false
+		bool noInput = false,
+		// Accepted from callers, but a box keeps nothing for these, so they change nothing here.
+		bool inactive = false,
+		bool noLerpPos = false,
+		bool isFullGameUi = false
 	)
 	{
 		Rect rValue = rect.GetValueOrDefault();

@@ -201,6 +201,14 @@ public partial class LogBook : Route, OnInputPhase, OnMouseDown
         SharedArt.ButtonText(g, new Vec(413.0, 228), UK.logbook_back, Loc.T("uiShared.btnBack"), null, null, false, this, null, null, null, null, false, false, false, false, new Btn?(Btn.B), new UIKey?(), null, null, 0, 50, 0.0, 1.0);
     }
 
+    public void OnMouseDown(G g, Box b)
+    {
+        // Only the back button has this handler; the character, combo and card markers are
+        // pushed for their tooltips alone. LeaveScreen plays the click.
+        if (b.key == UK.logbook_back)
+            LeaveScreen(g);
+    }
+
     private void LeaveScreen(G g)
     {
         Audio.Play(Event.Click);

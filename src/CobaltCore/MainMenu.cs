@@ -70,11 +70,11 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 		bool canSeeCodex = g.state.storyVars.hasStartedGame || FeatureFlags.Debug; // dont show this unless started game
 		var box = g.Push(null, new Rect(0, 130, 0, 0), onInputPhase: this);
 		
-		SharedArt.DrawCore(g, doColors: true, new Vec(60, 0));
+		SharedArt.DrawCore(g, showCobalt: true, new Vec(60, 0));
 
 		// background
 		Draw.Sprite(Spr.cockpit_main_menu_bg, 0, 0, false, false, 0, null, null, new Vec(1, 120));
-		Draw.Sprite(spr: Spr.hero_logo_with_post_flipped,
+		Draw.Sprite(id: Spr.hero_logo_with_post_flipped,
 			box.rect.x + margins - 2, box.rect.y - 105);
 		
 		// version number
@@ -88,7 +88,7 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 			dropShadowBlendMode: BlendMode.Screen
 		);
 		int offsetY = 0;
-		var buttonResult = SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: true,
+		var buttonResult = SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: true,
 			UK.menu_play, g.state.storyVars.hasStartedGame
 				? Loc.T("mainMenu.continue", "CONTINUE")
 				: Loc.T("mainMenu.play", "PLAY"),
@@ -107,7 +107,7 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 
 		if (canContinue)
 		{
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: false,
+			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
 				UK.menu_abandon, Loc.T("mainMenu.abandonRun", "ABANDON RUN") + abandonString,
 				onMouseDown: this
 			);
@@ -120,27 +120,27 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 		{
 			if (canSeeCodex)
 			{
-				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: false,
+				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
 					UK.menu_codex, Loc.T("mainMenu.codex", "CODEX"),
 					onMouseDown: this
 				);
 				offsetY += 19;
 			}
 			
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: false,
+			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
 				UK.menu_profile, Loc.T("mainMenu.profileSelect", "PROFILE SELECT"),
 				onMouseDown: this
 			);
 			offsetY += 19;
 
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: false,
+			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
 				UK.menu_settings, Loc.T("mainMenu.settings", "SETTINGS"),
 				onMouseDown: this
 			);
 			offsetY += 19;
 
 			if (!FeatureFlags.NX)
-				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, selected: false,
+				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
 					UK.menu_quit, g.state.storyVars.hasStartedGame
 						? Loc.T("mainMenu.saveAndExit", "SAVE + EXIT")
 						: Loc.T("mainMenu.exit", "EXIT"),
@@ -205,6 +205,55 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
             Log.Line(ex);
         }
     }
+
+	public void OnMouseDown(G g, Box b)
+	{
+		if (b.key == UK.menu_play)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			// The menu only covers the state's route, so closing it continues the run; a new
+			// profile's first run was already set up by State.NewGame.
+			g.CloseRoute(this);
+		}
+		if (b.key == UK.menu_abandon)
+		{
+			// Render counts the hold up from here and calls CommitAbandon after
+			// ABANDON_TIMER_DURATION.
+			Audio.Play(FSPRO.Event.Click);
+			abandonTimer = 0.0;
+		}
+		// Screens opened from here remember the button, so Render restores the gamepad focus on
+		// return.
+		if (b.key == UK.menu_codex)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			_lastSelected = b.key;
+			subRoute = new Codex();
+		}
+		if (b.key == UK.menu_profile)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			_lastSelected = b.key;
+			subRoute = new ProfileSelect();
+		}
+		if (b.key == UK.menu_settings)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			_lastSelected = b.key;
+			subRoute = new SettingsRoute();
+		}
+		if (b.key == UK.menu_quit)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			g.state.SaveIfRelease();
+			g.mg.Exit();
+		}
+		if (b.key == UK.menu_discord)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			TryOpenWebsiteLink(FeatureFlags.DiscordUrl);
+		}
+	}
 
 	public void OnInputPhase(G g, Box b)
 	{

@@ -106,7 +106,7 @@ public partial class MapRoute : Route, OnMouseDown, OnInputPhase
 			Vec checkPos = new(x, pair.Key.y);
 			if (map.markers.ContainsKey(checkPos))
 			{
-				left = new(UK.map_node, subKey: DB.VecStringCache(checkPos));
+				left = new(UK.map_node, str: DB.VecStringCache(checkPos));
 				break;
 			}
 		}
@@ -119,7 +119,7 @@ public partial class MapRoute : Route, OnMouseDown, OnInputPhase
 			Vec checkPos = new(x, pair.Key.y);
 			if (map.markers.ContainsKey(checkPos))
 			{
-				right = new(UK.map_node, subKey: DB.VecStringCache(checkPos));
+				right = new(UK.map_node, str: DB.VecStringCache(checkPos));
 				break;
 			}
 		}
@@ -145,12 +145,12 @@ public partial class MapRoute : Route, OnMouseDown, OnInputPhase
 		// In debug, holding shift allows clicking any node.
 		bool canClick = (!isPreview && map.CanGoHere(pair.Key)) || (FeatureFlags.Debug && Input.shift);
 
-		UIKey? upKey = up.HasValue ? new UIKey(UK.map_node, subKey: DB.VecStringCache(up.Value)) : null;
-		UIKey? downKey = down.HasValue ? new UIKey(UK.map_node, subKey: DB.VecStringCache(down.Value)) : null;
+		UIKey? upKey = up.HasValue ? new UIKey(UK.map_node, str: DB.VecStringCache(up.Value)) : null;
+		UIKey? downKey = down.HasValue ? new UIKey(UK.map_node, str: DB.VecStringCache(down.Value)) : null;
 
-		var box = g.Push(new UIKey(UK.map_node, subKey: DB.VecStringCache(pair.Key)), new Rect(0, 0, 24, 24) + map.GetMarkerPos(pair.Key) - new Vec(12, 12),
-			onMouseDown: canClick ? this : null, noHover: isPreview ? isYouAreHere : canGoHere,
-			right: right, down: downKey, up: upKey, left: left);
+		var box = g.Push(new UIKey(UK.map_node, str: DB.VecStringCache(pair.Key)), new Rect(0, 0, 24, 24) + map.GetMarkerPos(pair.Key) - new Vec(12, 12),
+			onMouseDown: canClick ? this : null, autoFocus: isPreview ? isYouAreHere : canGoHere,
+			rightHint: right, downHint: downKey, upHint: upKey, leftHint: left);
 		Vec mapAsPos = box.rect.xy;
 
 		if (box.IsHover())
@@ -191,6 +191,28 @@ public partial class MapRoute : Route, OnMouseDown, OnInputPhase
 	{
 		if (Input.GetGpDown(Btn.B, consume: true))
 			g.CloseRoute(this);
+	}
+
+	public void OnMouseDown(G g, Box b)
+	{
+		// Node boxes carry their map position as the key's string; OnClickDestination plays the
+		// click and checks reachability, and debug shift-clicks force the trip as canClick allows.
+		if (b.key?.StringFor(UK.map_node) is string pos)
+		{
+			foreach (Vec key in g.state.map.markers.Keys)
+			{
+				if (DB.VecStringCache(key) == pos)
+				{
+					OnClickDestination(g, key, FeatureFlags.Debug && Input.shift && !g.state.map.CanGoHere(key));
+					return;
+				}
+			}
+		}
+		if (b.key == UK.map_back)
+		{
+			Audio.Play(Event.Click);
+			g.CloseRoute(this);
+		}
 	}
 
 	public void OnClickDestination(G g, Vec key, bool force = false)

@@ -230,7 +230,7 @@ public partial class RunHistoryList : Route, OnInputPhase, OnMouseDown
 			UK.codex_progress_back,
 			Loc.T("uiShared.btnBack"),
 			onMouseDown: this,
-			key: Btn.B
+			platformButtonHint: Btn.B
 		);
 	}
 
@@ -276,6 +276,32 @@ public partial class RunHistoryList : Route, OnInputPhase, OnMouseDown
 		{
 			Audio.Play(Event.Click, true);
 			ChangePageBy(1);
+		}
+	}
+
+	public void OnMouseDown(G g, Box b)
+	{
+		// Rows are keyed by their index in runs; a run whose summary failed to load opens nothing.
+		if (b.key?.ValueFor(UK.runHistory_item) is int i && i < runs?.Count && loadedSummaries.GetValueOrDefault(runs[i]) is RunSummary summary)
+		{
+			Audio.Play(Event.Click);
+			_lastSelected = b.key;
+			subRoute = new RunSummaryRoute { runSummary = summary };
+		}
+		if (b.key == UK.runHistory_page_left)
+		{
+			Audio.Play(Event.Click);
+			ChangePageBy(-1);
+		}
+		if (b.key == UK.runHistory_page_right)
+		{
+			Audio.Play(Event.Click);
+			ChangePageBy(1);
+		}
+		if (b.key == UK.codex_progress_back)
+		{
+			Audio.Play(Event.Click);
+			g.CloseRoute(this);
 		}
 	}
 

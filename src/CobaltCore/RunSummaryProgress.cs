@@ -44,6 +44,15 @@ public partial class RunSummaryProgress : Route, OnInputPhase, OnMouseDown
 		);
 	}
 
+	public void OnMouseDown(G g, Box b)
+	{
+		if (b.key == UK.runSummary_continue)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			LeaveScreen(g);
+		}
+	}
+
 	public void LeaveScreen(G g)
 	{
 		g.CloseRoute(this);

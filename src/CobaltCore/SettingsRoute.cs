@@ -1,5 +1,5 @@
 using System;
-using daisyowl.text;
+using torberel.text;
 
 
 namespace CobaltCore
@@ -26,7 +26,7 @@ namespace CobaltCore
 
 			Draw.Fill(Colors.black);
 
-			using (g.Push(null, new Rect(240, 0, 480, 270), null, false, false, false, ReticleMode.Quad, null, null, this))
+			g.Push(null, new Rect(240, 0, 480, 270), null, false, false, false, ReticleMode.Quad, null, null, this);
 			{
 				Draw.Text(Loc.T("settings.title", "SETTINGS"), 240, 13, DB.stapler, Colors.textMain, null, null, null, TAlign.Center);
 
@@ -62,6 +62,7 @@ namespace CobaltCore
 					MkItemRotator(g, baseHeight * offset++, UK.settings_controllerIcons, UK.settings_controllerIcons_down, UK.settings_controllerIcons_up, Loc.T("settings.controllerIcons", "Controller Icons"), g.settings.controllerIcons switch { Platform.Xbox => Loc.T("settings.controllerIcons.xbox", "Xbox"), Platform.NX => Loc.T("settings.controllerIcons.nx", "Switch"), Platform.PS => Loc.T("settings.controllerIcons.ps", "PS"), _ => Loc.T("settings.controllerIcons.auto", "Auto") }, 90);
 				MkItem(g, UK.settings_back, baseHeight * offset++, Loc.T("uiShared.btnBack"), "", this);
 			}
+			g.Pop();
 		}
 
 		public void LeaveScreen(G g)
@@ -77,7 +78,7 @@ namespace CobaltCore
 		{
 			// The hit box spans -150 to +150, which is WIDTH centred on the pushed origin, and is
 			// one SLOT_HEIGHT tall.
-			Box button = g.Push(key, new Rect(-150.0, offsetY, 300.0, 20.0), null, noFocus: false, !Input.gamepadIsActiveInput, noHover: false, ReticleMode.Quad, onMouseDown);
+			Box button = g.Push(key, new Rect(-150.0, offsetY, 300.0, 20.0), null, autoFocus: false, !Input.gamepadIsActiveInput, gamepadUntargetable: false, ReticleMode.Quad, onMouseDown);
 			if (button.IsHover())
 			{
 				Draw.Rect(button.rect.x, button.rect.y, button.rect.w, button.rect.h, Colors.menuHighlightBox.gain(0.5), BlendMode.Screen);
@@ -110,6 +111,86 @@ namespace CobaltCore
 			// platforms, stepping -1 from Auto gives Mod(-1, 4) = 3, the last platform.
 			var newIndex = Mutil.Mod(oldIndex + dir, DB.availableControllerIcons.Count + 1);
 			g.settings.controllerIcons = newIndex == 0 ? null : DB.availableControllerIcons[newIndex - 1];
+		}
+
+		/// <summary>
+		/// A volume row: the label, then the mute box (when the row has one, checked while the
+		/// sound plays) and the down and up arrows around the value, as MkItemRotator lays out.
+		/// </summary>
+		void MkItemVolume(G g, int offsetY, UK key, UK upKey, UK downKey, UK? muteKey, string label, string value, bool soundOn = true)
+		{
+			MkItemRotator(g, offsetY, key, downKey, upKey, label, value, 30);
+			if (muteKey is UK mute)
+			{
+				// 68 is the row's -150 plus 218, just left of the down arrow for a 30 wide value.
+				Box box = g.Push(mute, new Rect(68.0, offsetY + 5, 9.0, 9.0), onMouseDown: this);
+				Draw.Sprite(soundOn ? Spr.checkbox_normal_on : Spr.checkbox_normal_off, box.rect.x, box.rect.y, false, false, color: box.IsHover() ? Colors.white : Colors.buttonBoxNormal);
+				g.Pop();
+			}
+		}
+
+		/// <summary>
+		/// A row like MkItem's whose value is stepped by a down and an up arrow. The value is centred
+		/// in a space width wide between the arrows, which end 10 px inside the row's right edge.
+		/// </summary>
+		void MkItemRotator(G g, int offsetY, UK key, UK downKey, UK upKey, string label, string value, int width)
+		{
+			// The row box only carries the key; the arrows take the clicks.
+			Vec xy = g.Push(key, new Rect(-150.0, offsetY, 300.0, 20.0)).rect.xy;
+			Draw.Text(label, xy.x + 10.0, xy.y + 5.0, DB.thicket, Colors.textMain);
+			MkArrow(g, downKey, 276 - width - 14, "<");
+			Draw.Text(value, xy.x + 276 - width / 2.0, xy.y + 5.0, DB.thicket, Colors.textMain, null, null, null, TAlign.Center);
+			MkArrow(g, upKey, 276, ">");
+			g.Pop();
+		}
+
+		void MkArrow(G g, UK key, int x, string arrow)
+		{
+			Box button = g.Push(key, new Rect(x, 2.0, 14.0, 16.0), onMouseDown: this);
+			if (button.IsHover())
+			{
+				Draw.Rect(button.rect.x, button.rect.y, button.rect.w, button.rect.h, Colors.menuHighlightBox.gain(0.5), BlendMode.Screen);
+			}
+			Draw.Text(arrow, button.rect.x + 7.0, button.rect.y + 3.0, DB.thicket, button.IsHover() ? Colors.textChoiceHoverActive : Colors.textMain, null, null, null, TAlign.Center);
+			g.Pop();
+		}
+
+		public void OnMouseDown(G g, Box b)
+		{
+			if (b.key is not UIKey key)
+				return;
+			Audio.Play(FSPRO.Event.Click);
+			// Volumes run 0 to 10, the range G.UpdateAudio hands to Audio.SetVolume every frame;
+			// MG applies fullscreen on its next frame, and GChangeLocale calls DB.SetLocale
+			// between frames.
+			switch (key.k)
+			{
+				case UK.settings_volume_up: g.settings.volume = Math.Min(g.settings.volume + 1, 10); break;
+				case UK.settings_volume_down: g.settings.volume = Math.Max(g.settings.volume - 1, 0); break;
+				case UK.settings_volume_mute: g.settings.mute = !g.settings.mute; break;
+				case UK.settings_sfxVolume_up: g.settings.sfxVolume = Math.Min(g.settings.sfxVolume + 1, 10); break;
+				case UK.settings_sfxVolume_down: g.settings.sfxVolume = Math.Max(g.settings.sfxVolume - 1, 0); break;
+				case UK.settings_musicVolume_up: g.settings.musicVolume = Math.Min(g.settings.musicVolume + 1, 10); break;
+				case UK.settings_musicVolume_down: g.settings.musicVolume = Math.Max(g.settings.musicVolume - 1, 0); break;
+				case UK.settings_musicVolume_mute: g.settings.muteMusic = !g.settings.muteMusic; break;
+				case UK.settings_locale_down: OnAdvanceLocale(g, -1); break;
+				case UK.settings_locale_up: OnAdvanceLocale(g, 1); break;
+				case UK.settings_pixelFont: g.Dispatch(new GChangeLocale { locale = g.settings.locale, highResFont = !g.settings.highResFont }); break;
+				case UK.settings_fullscreen: g.settings.fullscreen = !g.settings.fullscreen; break;
+				case UK.settings_reduceMotion: g.settings.reduceMotion = !g.settings.reduceMotion; break;
+				case UK.settings_screenshake: g.settings.noScreenshake = !g.settings.noScreenshake; break;
+				case UK.settings_rumble: g.settings.rumble = !g.settings.rumble; break;
+				case UK.settings_controllerIcons_down: OnAdvanceControllerIcons(g, -1); break;
+				case UK.settings_controllerIcons_up: OnAdvanceControllerIcons(g, 1); break;
+				case UK.settings_back: LeaveScreen(g); return;
+			}
+			g.settings.Save();
+		}
+
+		public void OnInputPhase(G g, Box b)
+		{
+			if (Input.GetGpDown(Btn.B, consume: true) || Input.GetKeyDown(Microsoft.Xna.Framework.Input.Keys.Escape, consume: true))
+				LeaveScreen(g);
 		}
 
 		public override bool TryCloseSubRoute(G g, Route r, object? arg)

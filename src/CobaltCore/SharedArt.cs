@@ -130,7 +130,7 @@ public static class SharedArt
         Draw.Sprite(Spr.cockpit_deletionChamber, offset.x, offset.y);
         // The core bobs 4 pixels up and down around screen center, one cycle every pi seconds.
         if (showCobalt)
-            Draw.Sprite(Spr.cockpit_cobalt_core, offset.x + G.screenSize.x / 2, offset.y + G.screenSize.y / 2 + Math.Sin(g.time * 2) * 4.0, pivot: new Vec(0.5, 0.5));
+            Draw.Sprite(Spr.cockpit_cobalt_core, offset.x + G.screenSize.x / 2, offset.y + G.screenSize.y / 2 + Math.Sin(g.time * 2) * 4.0, originRel: new Vec(0.5, 0.5));
         Voronois.DustMotes(g, 40, Colors.defaultDust, g.time, G.screenSize / 2, G.screenSize);
     }
 

@@ -1,4 +1,4 @@
-using daisyowl.text;
+using torberel.text;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -82,10 +82,10 @@ namespace CobaltCore
 			Draw.Sprite(Spr.cockpit_cockpit, -50, -50, color: g.state.map.GetCockpitTint());
 
 			if(outroTimer >= OUTRO_TIME)
-				SharedArt.ButtonText(g, new Vec(210, 205), UK.shipUpgrades_continue, Loc.T("uiShared.btnContinue"), null, null, false, this, null, null, null, null, true, placeholderWidth: 50);
+				SharedArt.ButtonText(g, new Vec(210, 205), UK.shipUpgrades_continue, Loc.T("uiShared.btnContinue"), null, null, false, this, null, null, null, null, true, maxTextWidth: 50);
 			s.RenderShipUI(g, aligned, "shipUpgrade_shipPreview", false, true, true);
 
-			Draw.Text(Loc.T("shipUpgrades.shipStatus", "SHIP STATUS"), 366, 23, dropShadow: true, color: new Color("e86eff"));
+			Draw.Text(Loc.T("shipUpgrades.shipStatus", "SHIP STATUS"), 366, 23, dropShadow: Colors.black, color: new Color("e86eff"));
 			int j = 9, i = 0;
 			foreach (CardAction c in cards)
 			{
@@ -96,8 +96,17 @@ namespace CobaltCore
 					Color upcomingColor = Colors.white;
 					// Rows are 9 pixels apart, and i only advances for actions with text, so
 					// silent actions leave no gaps. The running action is drawn white.
-					Draw.Text(upgradeText, 366, 33 + (j * i++), dropShadow: true, color: currentAction == c ? upcomingColor : defaultColor);
+					Draw.Text(upgradeText, 366, 33 + (j * i++), dropShadow: Colors.black, color: currentAction == c ? upcomingColor : defaultColor);
 				}
+			}
+		}
+
+		public void OnMouseDown(G g, Box b)
+		{
+			if (b.key == UK.shipUpgrades_continue)
+			{
+				Audio.Play(FSPRO.Event.Click);
+				g.CloseRoute(this);
 			}
 		}
 	}

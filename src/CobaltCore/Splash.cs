@@ -1,4 +1,4 @@
-using daisyowl.text;
+using torberel.text;
 using Microsoft.Xna.Framework.Input;
 using System.Linq;
 using System.Runtime.CompilerServices;

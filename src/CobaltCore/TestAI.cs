@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CobaltCore;
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TestAsteroids : AI
 {
@@ -60,7 +60,7 @@ public class TestAsteroids : AI
 }
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TestEmptySpaceGuy : AI
 {
@@ -119,7 +119,7 @@ public class TestEmptySpaceGuy : AI
 }
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TestMissileVariety : AI
 {

@@ -1,7 +1,7 @@
 namespace CobaltCore;
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TestWall : AI
 {

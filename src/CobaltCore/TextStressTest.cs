@@ -1,5 +1,5 @@
 using BitFaster.Caching.Lru;
-using daisyowl.text;
+using torberel.text;
 using System.Linq;
 
 namespace CobaltCore

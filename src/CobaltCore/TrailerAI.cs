@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace CobaltCore;
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TrailerSet02 : AI
 {
@@ -75,7 +75,7 @@ public class TrailerSet02 : AI
 }
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TrailerSet03 : AI
 {
@@ -149,7 +149,7 @@ public class TrailerSet03 : AI
 }
 
 [AIMeta(
-    omitFromScreenshots: true
+    omitFromScreenshots = true
 )]
 public class TrailerSet01 : AI
 {

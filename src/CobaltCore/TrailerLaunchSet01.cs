@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace CobaltCore;
 
 [AIMeta(
-	homeZone: typeof(MapThree),
-    omitFromScreenshots: true
+	homeZone = typeof(MapThree),
+    omitFromScreenshots = true
 )]
 public class TrailerLaunchSet01 : AI
 {

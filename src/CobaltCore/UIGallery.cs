@@ -1,4 +1,4 @@
-using daisyowl.text;
+using torberel.text;
 
 namespace CobaltCore
 {

@@ -1,4 +1,3 @@
-using Daisy;
 using torberel.text;
 
 namespace CobaltCore;
@@ -69,6 +68,15 @@ public partial class UnlockedDeck : Route, OnMouseDown
     }
 
     public override MusicState? GetMusic(G g) => Music.@void;
+
+    public void OnMouseDown(G g, Box b)
+    {
+        if (b.key == UK.unlockedDeck_continue)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            LeaveScreen(g);
+        }
+    }
 
     public void LeaveScreen(G g)
     {

@@ -1,4 +1,3 @@
-using Daisy;
 using torberel.text;
 
 namespace CobaltCore;
@@ -81,6 +80,15 @@ public partial class UnlockedShip : Route, OnMouseDown
     }
 
     public override MusicState? GetMusic(G g) => Music.@void;
+
+    public void OnMouseDown(G g, Box b)
+    {
+        if (b.key == UK.postRunRewards_continue)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            LeaveScreen(g);
+        }
+    }
 
     public void LeaveScreen(G g)
     {

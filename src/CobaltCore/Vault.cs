@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using daisyowl.text;
+using torberel.text;
 using FMOD;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using ButtonResult = CobaltCore.SharedArt.ButtonResult;
 
 namespace CobaltCore;
 
@@ -237,6 +238,21 @@ public partial class Vault : Route, OnMouseDown, OnInputPhase
 			Draw.Sprite(Spr.buttons_vault_seen, v.x + buttonPos.x + 58.0, v.y + buttonPos.y + 4.0 + ((result.isHover == true) ? 1 : 0), flipX: false, flipY: false, 0.0, null, null, null, null, color);
 		}
 		return result;
+	}
+
+	public void OnMouseDown(G g, Box b)
+	{
+		// Memory buttons, the finale one included, carry their story node as the key's string.
+		if (b.key?.StringFor(UK.vault_memory) is string memoryKey)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			LoadFromVault(g.state, memoryKey);
+		}
+		if (b.key == UK.vault_continue)
+		{
+			Audio.Play(FSPRO.Event.Click);
+			Leave(g);
+		}
 	}
 
 	public void Leave(G g)

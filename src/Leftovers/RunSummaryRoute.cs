@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using daisyowl.text;
+using torberel.text;
 using Microsoft.Xna.Framework.Input;
 
 namespace Leftovers;
@@ -180,6 +180,17 @@ public class RunSummaryRoute: Route, OnInputPhase, OnMouseDown
             SharedArt.ButtonText(g, new Vec(413, 228), UK.runSummary_back, Loc.T("uiShared.btnBack"), null, null, false,  this, null, null, null, null, true, false, false, false, Btn.B);
     }
     
+    public void OnMouseDown(G g, Box b)
+    {
+        // Continue shows while this is the state's route, Back while it is opened over another
+        // one; closing goes on to the progress screen or back to the opener.
+        if (b.key == UK.runSummary_continue || b.key == UK.runSummary_back)
+        {
+            Audio.Play(FSPRO.Event.Click);
+            LeaveScreen(g);
+        }
+    }
+
     public void LeaveScreen(G g)
     {
         g.CloseRoute(this);

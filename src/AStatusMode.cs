@@ -1,0 +1,9 @@
+/// <summary>
+/// Add is the default for AStatus.
+/// </summary>
+public enum AStatusMode
+{
+	Add,
+	Set,
+	Mult
+}

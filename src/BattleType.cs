@@ -1,0 +1,7 @@
+public enum BattleType
+{
+	Easy,
+	Normal,
+	Elite,
+	Boss
+}

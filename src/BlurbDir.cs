@@ -1,0 +1,8 @@
+public enum BlurbDir
+{
+	Up,
+	Down,
+	Left,
+	Right,
+	Center
+}

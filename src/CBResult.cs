@@ -1,0 +1,5 @@
+public enum CBResult
+{
+	Done,
+	Cancel
+}

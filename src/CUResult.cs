@@ -1,0 +1,5 @@
+public enum CUResult
+{
+	Confirm,
+	Cancel
+}

@@ -1,0 +1,6 @@
+public enum CursorType
+{
+	Default,
+	Pointer,
+	Hand
+}

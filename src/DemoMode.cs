@@ -1,0 +1,6 @@
+public enum DemoMode
+{
+	PAX,
+	NextFest,
+	LondonDemoStation
+}

@@ -1,0 +1,8 @@
+public enum MidgroundArt
+{
+	Asteroids,
+	SpaceStation,
+	ScrapField,
+	JaggedRocks,
+	PlayerShipHusks
+}

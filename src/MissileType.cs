@@ -1,0 +1,8 @@
+public enum MissileType
+{
+	normal,
+	heavy,
+	seeker,
+	breacher,
+	corrode
+}

@@ -1,0 +1,6 @@
+public enum NodeType
+{
+	combat,
+	@event,
+	voidShout
+}

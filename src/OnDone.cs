@@ -1,0 +1,9 @@
+public enum OnDone
+{
+	map,
+	visitCurrent,
+	runWin,
+	vault,
+	vaultMemory,
+	vaultMemoryToNewRun
+}

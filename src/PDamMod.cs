@@ -1,0 +1,7 @@
+public enum PDamMod
+{
+	none,
+	weak,
+	armor,
+	brittle
+}

@@ -1,0 +1,10 @@
+public enum PType
+{
+	wing,
+	cannon,
+	missiles,
+	cockpit,
+	empty,
+	special,
+	comms
+}

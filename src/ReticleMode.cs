@@ -1,0 +1,8 @@
+public enum ReticleMode
+{
+	Default,
+	None,
+	Quad,
+	Left,
+	Bottom
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Sent to the music as a number.
+/// </summary>
+public enum SceneLayer
+{
+	Intro,
+	Outro,
+	ship_rough,
+	ship_undamaged
+}

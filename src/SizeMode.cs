@@ -1,0 +1,5 @@
+public enum SizeMode
+{
+	Parabola,
+	Constant
+}

@@ -1,0 +1,21 @@
+public enum Song
+{
+	Boss,
+	CobaltDeath,
+	Death,
+	Defiance,
+	Elite,
+	Epilogue,
+	Epoch,
+	EpochAlt,
+	Lawless,
+	Polytrope,
+	Rezz,
+	ShopkeepBattle,
+	Silence,
+	SlowSilence,
+	Three,
+	Timestream,
+	Vault,
+	Void
+}

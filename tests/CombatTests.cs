@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using CobaltCore;
+using Xunit;
+
+public class CombatTests
+{
+	const int ENEMY_DAMAGE = 3;
+
+	/// <summary>
+	/// An enemy lined up with the player's ship (both at x 7), without shields, that fires from
+	/// its third part onto the player's cannon every turn.
+	/// </summary>
+	public class TestTarget : AI
+	{
+		public override Ship BuildShipForSelf(State s) => new Ship
+		{
+			x = 7,
+			hull = 10,
+			hullMax = 10,
+			shieldMaxBase = 0,
+			ai = this,
+			parts = Enumerable.Range(0, 5).Select(i => new Part { type = i == 2 ? PType.cannon : PType.wing }).ToList()
+		};
+
+		public override EnemyDecision PickNextIntent(State s, Combat c, Ship ownShip) => new EnemyDecision
+		{
+			intents = new List<Intent> { new IntentAttack { fromX = 2, damage = ENEMY_DAMAGE } }
+		};
+	}
+
+	/// <summary>Steps the game, as its loop does, until the queue is empty and the player may act.</summary>
+	static void RunUntilPlayerCanAct(G g, Combat c)
+	{
+		for (int frame = 0; frame < 5000; frame++)
+		{
+			g.state.Update(g);
+			if (c.introTimer > 0.5 && c.isPlayerTurn && c.PlayerCanAct(g.state))
+				return;
+		}
+		Assert.Fail("the combat never handed the turn to the player");
+	}
+
+	[Fact]
+	public void OneCombatPlayedThroughTheHandlers()
+	{
+		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+		DB.TESTS_ARE_RUNNING = true;
+		DB.InitSync();
+
+		State s = State.NewGame(null, seed: 7, skipTutorial: true);
+		// A known deck and no artifacts, so energy, shield and damage are exact.
+		s.artifacts.Clear();
+		foreach (Character ch in s.characters)
+			ch.artifacts.Clear();
+		s.deck.Clear();
+		for (int i = 0; i < 10; i++)
+			s.SendCardToDeck(new CannonColorless());
+		G g = new G { state = s, settings = new Settings(), dt = 0.05 };
+
+		s.ChangeRoute(() => Combat.Make(s, new TestTarget()));
+		Combat c = Assert.IsType<Combat>(s.route);
+
+		// The enemy moves first, then the player's first turn starts with full energy and a hand.
+		RunUntilPlayerCanAct(g, c);
+		Assert.Equal(1, c.turn);
+		Assert.Equal(s.ship.baseEnergy, c.energy);
+		Assert.Equal(s.ship.baseDraw, c.hand.Count);
+		int enemyHull = c.otherShip.hull;
+
+		// A click on a hand card, with the key its box is pushed with, plays it for 1 energy.
+		Card card = c.hand[0];
+		c.OnMouseDown(g, new Box { key = card.UIKey() });
+		Assert.Equal(s.ship.baseEnergy - 1, c.energy);
+		Assert.DoesNotContain(card, c.hand);
+		RunUntilPlayerCanAct(g, c);
+		Assert.Equal(enemyHull - 1, c.otherShip.hull);
+
+		// End turn through its button's key: the enemy's turn fires its attack, then turn 2 begins
+		// with energy refilled.
+		int hull = s.ship.hull;
+		Assert.Equal(0, s.ship.Get(Status.shield));
+		c.OnMouseDown(g, new Box { key = new UIKey(UK.combat_endTurn) });
+		Assert.NotEmpty(c.cardActions);
+		RunUntilPlayerCanAct(g, c);
+		Assert.Equal(2, c.turn);
+		Assert.Equal(hull - ENEMY_DAMAGE, s.ship.hull);
+		Assert.Equal(s.ship.baseEnergy, c.energy);
+		Assert.Equal(s.ship.baseDraw, c.hand.Count);
+	}
+}

@@ -1,0 +1,71 @@
+using Xunit;
+
+namespace Tests;
+
+/// <summary>The menu and run-end screens answer the keys they push, with no window.</summary>
+public class MenuTests
+{
+	static readonly Lazy<bool> init = new(() =>
+	{
+		DB.TESTS_ARE_RUNNING = true;
+		DB.InitSync();
+		return true;
+	});
+
+	public MenuTests() => _ = init.Value;
+
+	static Box Click(UK k) => new Box { key = new UIKey(k) };
+
+	[Fact]
+	public void MainMenuOpensSettingsThatSaveAndClose()
+	{
+		string? oldSaveLocation = FeatureFlags.OverrideSaveLocation;
+		FeatureFlags.OverrideSaveLocation = Path.Combine(Path.GetTempPath(), "menutests-" + Guid.NewGuid());
+		try
+		{
+			var g = new G { settings = new Settings(), state = State.FakeState() };
+			var menu = new MainMenu();
+			g.metaRoute = menu;
+
+			menu.OnMouseDown(g, Click(UK.menu_settings));
+			var settings = Assert.IsType<SettingsRoute>(menu.subRoute);
+
+			settings.OnMouseDown(g, Click(UK.settings_volume_down));
+			Assert.Equal(9, g.settings.volume);
+			Assert.Equal(9, Settings.LoadOrNew().volume);
+			settings.OnMouseDown(g, Click(UK.settings_sfxVolume_up));
+			Assert.Equal(10, g.settings.sfxVolume);
+			settings.OnMouseDown(g, Click(UK.settings_musicVolume_mute));
+			Assert.True(Settings.LoadOrNew().muteMusic);
+
+			settings.OnMouseDown(g, Click(UK.settings_back));
+			Assert.Null(menu.subRoute);
+
+			menu.OnMouseDown(g, Click(UK.menu_abandon));
+			Assert.Equal(0.0, menu.abandonTimer);
+			menu.OnMouseDown(g, Click(UK.menu_play));
+			Assert.Null(g.metaRoute);
+		}
+		finally
+		{
+			FeatureFlags.OverrideSaveLocation = oldSaveLocation;
+		}
+	}
+
+	[Fact]
+	public void DeathWalksThroughTheSummaryToANewRun()
+	{
+		var g = new G { settings = new Settings(), state = State.NewGame(null) };
+		g.state.ship.hull = 0;
+		g.state.Update(g);
+		Assert.IsType<Defeat>(g.state.route).LeaveScreen(g);
+
+		var summary = Assert.IsType<RunSummaryRoute>(g.state.route);
+		Assert.False(summary.runSummary.won);
+		summary.OnMouseDown(g, Click(UK.runSummary_continue));
+
+		var progress = Assert.IsType<RunSummaryProgress>(g.state.route);
+		progress.OnMouseDown(g, Click(UK.runSummary_continue));
+		Assert.True(g.state.route is UnlockedDeck or UnlockedShip or NewRunOptions, g.state.route?.GetType().Name);
+	}
+}

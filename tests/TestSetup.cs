@@ -1,0 +1,6 @@
+global using Xunit;
+global using CobaltCore;
+global using Cobalt.Core;
+
+// The game keeps its registries and settings in statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
