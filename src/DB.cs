@@ -240,13 +240,7 @@ public static class DB
 	public static torberel.text.Font pinch, stapler, thicket, noto_main, noto_jp, noto_kr, noto_sc, noto_tc;
 
 	/// <summary>One entry of Data/fonts.json: the atlas Spr names and its glyph grid (see FontMetrics).</summary>
-	class FontDef
-	{
-		public string atlas;
-		public string? outline;
-		public int cellWidth, cellHeight, columns, lineHeight, baseline;
-		public string? chars;
-	}
+	record FontDef(string atlas, string? outline, int cellWidth, int cellHeight, int columns, int lineHeight, int baseline, string? chars);
 
 	static torberel.text.Font MakeFont(FontDef d)
 	{

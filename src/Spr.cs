@@ -1347,5 +1347,23 @@ public enum Spr
 	[SpritePath("icons/hullMax.png")]
 	icons_hullMax = 1790,
 	[SpritePath("icons/hullMaxNegative.png")]
-	icons_hullMaxNegative = 1791
+	icons_hullMaxNegative = 1791,
+	[SpritePath("fonts/noto_main_atlas32.png")]
+	fonts_noto_main_atlas32 = 1792,
+	[SpritePath("fonts/noto_jp_atlas32.png")]
+	fonts_noto_jp_atlas32 = 1793,
+	[SpritePath("fonts/noto_kr_atlas32.png")]
+	fonts_noto_kr_atlas32 = 1794,
+	[SpritePath("fonts/noto_sc_atlas32.png")]
+	fonts_noto_sc_atlas32 = 1795,
+	[SpritePath("fonts/noto_tc_atlas32.png")]
+	fonts_noto_tc_atlas32 = 1796,
+	[SpritePath("drones/sword.png")]
+	drones_sword = 1797,
+	[SpritePath("bg/spaceThings/0.png")]
+	bg_spaceThings_0 = 1798,
+	[SpritePath("bg/spaceThings/1.png")]
+	bg_spaceThings_1 = 1799,
+	[SpritePath("bg/spaceThings/2.png")]
+	bg_spaceThings_2 = 1800
 }
