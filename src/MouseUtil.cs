@@ -106,7 +106,8 @@ public static class MouseUtil
 			CursorType.Hand => cursorHandSizes[scale],
 			_ => null,
 		};
-		if (spr is Spr sprite)
+		// Without the cursor's art the system cursor stays.
+		if (spr is Spr sprite && SpriteLoader.Get(sprite) != null)
 		{
 			if (!mouseCursorCache.ContainsKey(sprite))
 			{

@@ -2,6 +2,8 @@ using System.Linq;
 using CobaltCore;
 using Xunit;
 
+namespace Tests;
+
 public class NewClassesTests
 {
 	// Runs queued combat actions one by one (no frame timers) until done() holds or the queue is empty.
@@ -17,11 +19,13 @@ public class NewClassesTests
 
 	static (G, Combat) StartCombat(AI ai)
 	{
+		System.IO.Directory.SetCurrentDirectory(System.AppContext.BaseDirectory);
+		DB.TESTS_ARE_RUNNING = true;
 		DB.InitSync();
 		State s = State.FakeState();
 		Combat c = Combat.Make(s, ai);
 		s.route = c;
-		return (new G { state = s }, c);
+		return (new G { state = s, settings = new Settings(), dt = 0.05 }, c);
 	}
 
 	[Fact]
