@@ -55,9 +55,11 @@ public class MenuTests
 	[Fact]
 	public void DeathWalksThroughTheSummaryToANewRun()
 	{
-		var g = new G { settings = new Settings(), state = State.NewGame(null) };
+		// A new game opens on its first fight, where Combat plays the ship's death out and ends the run.
+		var g = new G { settings = new Settings(), state = State.NewGame(null), dt = 0.05 };
 		g.state.ship.hull = 0;
-		g.state.Update(g);
+		for (int frame = 0; frame < 1000 && g.state.route is not Defeat; frame++)
+			g.state.Update(g);
 		Assert.IsType<Defeat>(g.state.route).LeaveScreen(g);
 
 		var summary = Assert.IsType<RunSummaryRoute>(g.state.route);
