@@ -730,12 +730,12 @@ public partial class CardBrowse: Route, OnInputPhase, OnMouseDown, OnMouseDownRi
 	{
 		if (subRoute == r)
 		{
-			// Cancelling an upgrade closes this browser too, and so does confirming a deletion. In
+			// Confirming an upgrade closes this browser too, and so does confirming a deletion. In
 			// every case the sub-route reference is cleared so this screen renders again.
 			if (r is CardUpgrade && arg is CUResult upgradeResultArg)
 			{
-				// If the user presses B (Cancel Upgrade), we close this screen too
-				if (upgradeResultArg == CUResult.Cancel)
+				// A cancelled upgrade or a closed preview goes back to the list.
+				if (upgradeResultArg == CUResult.Confirm)
 				{
 					g.CloseRoute(this);
 				}

@@ -71,4 +71,20 @@ public class RulesTests
 		options.OnMouseDown(g, Click(UK.mini, (int)NewRunOptions.allChars[0]));
 		Assert.Equal(2, g.state.runConfig.selectedChars.Count);
 	}
+	[Fact]
+	public void AConfirmedUpgradeClosesTheBrowserAndACancelGoesBackToTheList()
+	{
+		var g = new G { settings = new Settings(), state = State.FakeState() };
+		var browse = new CardBrowse { mode = CardBrowse.Mode.UpgradeCard };
+		var menu = new MainMenu { subRoute = browse };
+		g.metaRoute = menu;
+		Card card = new CannonColorless();
+		browse.OnPickUpgradeCard(g, card);
+		g.CloseRoute(browse.subRoute!, CUResult.Cancel);
+		Assert.Same(browse, menu.subRoute);
+		Assert.Null(browse.subRoute);
+		browse.OnPickUpgradeCard(g, card);
+		g.CloseRoute(browse.subRoute!, CUResult.Confirm);
+		Assert.Null(menu.subRoute);
+	}
 }
