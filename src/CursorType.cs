@@ -1,6 +1,6 @@
 public enum CursorType
 {
 	Default,
-	Pointer,
+	Pointer = Default,
 	Hand
 }

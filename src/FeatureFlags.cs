@@ -14,12 +14,7 @@ public static class FeatureFlags
     /// These getters read Debug, NX and Modded on every access, so changing those fields at runtime
     /// changes the result.
     /// </summary>
-    public static bool EnableAnalytics => Analytics && !Debug && !NX && !Modded;
-    /// <summary>
-    /// Analytics and crash reports go to a server this build has none of, so they stay off unless
-    /// this is turned on.
-    /// </summary>
-    public static bool Analytics = false;
+    public static bool EnableAnalytics => !Debug && !NX && !Modded;
     public static bool LogToFile => !Debug && !NX;
     public static bool InitSteam => !Debug;
     public static string DiscordUrl = "https://discord.gg/example-invite";

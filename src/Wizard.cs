@@ -12,6 +12,8 @@ public class Wizard : AI
 
 	public override string Name() => "Wizard";
 
+	public override Song? GetSong(State s) => Song.Elite;
+
 	public override Ship BuildShipForSelf(State s)
 	{
 		character = new Character { type = "wizard" };

@@ -29,9 +29,7 @@ namespace Steamworks.Data
 {
 	public struct Achievement
 	{
-		public string Identifier { get; }
-
-		public Achievement(string name) => Identifier = name;
+		public Achievement(string name) { }
 
 		public bool Trigger(bool apply = true) => false;
 	}

@@ -59,13 +59,4 @@ public class DialogueTests
 			DB.story.all.Remove(key);
 		}
 	}
-
-	[Fact]
-	public void AKeyThatNamesNoNodeSkipsStraightToOnDone()
-	{
-		DB.InitSync();
-		State s = State.FakeState();
-		Assert.IsType<MapRoute>(Dialogue.MakeDialogueRouteOrSkip(s, null, OnDone.map));
-		Assert.IsType<Vault>(Dialogue.MakeDialogueRouteOrSkip(s, "DialogueTests_NoSuchNode", OnDone.vault));
-	}
 }

@@ -32,14 +32,18 @@ public class MenuTests
 
 			settings.OnMouseDown(g, Click(UK.settings_volume_down));
 			Assert.Equal(9, g.settings.volume);
-			Assert.Equal(9, Settings.LoadOrNew().volume);
 			settings.OnMouseDown(g, Click(UK.settings_sfxVolume_up));
 			Assert.Equal(10, g.settings.sfxVolume);
 			settings.OnMouseDown(g, Click(UK.settings_musicVolume_mute));
-			Assert.True(Settings.LoadOrNew().muteMusic);
+			Assert.True(g.settings.muteMusic);
 
+			// Leaving the screen saves what was changed on it.
 			settings.OnMouseDown(g, Click(UK.settings_back));
 			Assert.Null(menu.subRoute);
+			Settings saved = Settings.LoadOrNew();
+			Assert.Equal(9, saved.volume);
+			Assert.Equal(10, saved.sfxVolume);
+			Assert.True(saved.muteMusic);
 
 			menu.OnMouseDown(g, Click(UK.menu_abandon));
 			Assert.Equal(0.0, menu.abandonTimer);

@@ -7,6 +7,9 @@ public class StartTests
 	[Fact]
 	public void TheGameLoadsAndReachesTheMainMenu()
 	{
+		// Settings go to a temporary save location, not the user's own.
+		string? oldSaveLocation = FeatureFlags.OverrideSaveLocation;
+		FeatureFlags.OverrideSaveLocation = Path.Combine(Path.GetTempPath(), "starttests-" + Guid.NewGuid());
 		using MG mg = new MG();
 		try
 		{
@@ -19,6 +22,7 @@ public class StartTests
 		finally
 		{
 			MG.inst = null!;
+			FeatureFlags.OverrideSaveLocation = oldSaveLocation;
 		}
 	}
 }

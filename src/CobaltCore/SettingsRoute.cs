@@ -176,8 +176,6 @@ namespace CobaltCore
 				case UK.settings_locale_down: OnAdvanceLocale(g, -1); break;
 				case UK.settings_locale_up: OnAdvanceLocale(g, 1); break;
 				case UK.settings_pixelFont:
-					// Set here as well, so the save below already holds it; the locale waits for
-					// LeaveScreen's save.
 					g.settings.highResFont = !g.settings.highResFont;
 					g.Dispatch(new GChangeLocale { locale = g.settings.locale, highResFont = g.settings.highResFont });
 					break;
@@ -187,9 +185,8 @@ namespace CobaltCore
 				case UK.settings_rumble: g.settings.rumble = !g.settings.rumble; break;
 				case UK.settings_controllerIcons_down: OnAdvanceControllerIcons(g, -1); break;
 				case UK.settings_controllerIcons_up: OnAdvanceControllerIcons(g, 1); break;
-				case UK.settings_back: LeaveScreen(g); return;
+				case UK.settings_back: LeaveScreen(g); break;
 			}
-			g.settings.Save();
 		}
 
 		public void OnInputPhase(G g, Box b)
