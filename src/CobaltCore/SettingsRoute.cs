@@ -175,10 +175,7 @@ namespace CobaltCore
 				case UK.settings_musicVolume_mute: g.settings.muteMusic = !g.settings.muteMusic; break;
 				case UK.settings_locale_down: OnAdvanceLocale(g, -1); break;
 				case UK.settings_locale_up: OnAdvanceLocale(g, 1); break;
-				case UK.settings_pixelFont:
-					g.settings.highResFont = !g.settings.highResFont;
-					g.Dispatch(new GChangeLocale { locale = g.settings.locale, highResFont = g.settings.highResFont });
-					break;
+				case UK.settings_pixelFont: g.Dispatch(new GChangeLocale { locale = g.settings.locale, highResFont = !g.settings.highResFont }); break;
 				case UK.settings_fullscreen: g.settings.fullscreen = !g.settings.fullscreen; break;
 				case UK.settings_reduceMotion: g.settings.reduceMotion = !g.settings.reduceMotion; break;
 				case UK.settings_screenshake: g.settings.noScreenshake = !g.settings.noScreenshake; break;
