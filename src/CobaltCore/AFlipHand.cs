@@ -7,12 +7,12 @@ public class AFlipHand : CardAction
 {
 	public override void Begin(G g, State s, Combat c)
 	{
-		// Reverses hand order, then marks every card flipped and restarts its flip animation.
+		// Reverses hand order, then toggles every card's flipped state and restarts its flip animation.
 		c.hand.Reverse();
 		foreach (Card item in c.hand)
 		{
 			item.flipAnim = 1.0;
-			item.flipped = true;
+			item.flipped = !item.flipped;
 		}
 		Audio.Play(FSPRO.Event.CardHandling);
 	}
