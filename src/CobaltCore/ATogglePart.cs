@@ -83,7 +83,10 @@ public class ATogglePart : CardAction
 				nextEnabledPartX.target.parts[nextEnabledPartX.nextPartX].hilightToggle = true;
 				// When nothing is active currentPartX is -1, and indexing the part list with it
 				// would throw.
-				nextEnabledPartX.target.parts[nextEnabledPartX.currentPartX].hilightToggle = true;
+				if (nextEnabledPartX.currentPartX >= 0)
+				{
+					nextEnabledPartX.target.parts[nextEnabledPartX.currentPartX].hilightToggle = true;
+				}
 			}
 		}
 		return new List<Tooltip>();
