@@ -92,8 +92,8 @@ public class ReclaimedEnergy : Card
 			}
 		};
 
-	// Returns 0 outside combat; the actions use it as both the shield removed and the energy
-	// gained.
+	// Returns 0 outside combat; the actions use it as both the shield removed and the energy or
+	// temp shield gained.
 	private int GetShieldAmt(State s)
 	{
 		int shieldAmt = 0;
@@ -104,15 +104,15 @@ public class ReclaimedEnergy : Card
 		return shieldAmt;
 	}
 
-	// The amounts are taken once when the list is built, so the energy gain equals the shield held
-	// before it was removed. B adds energy and leaves shield in place.
+	// The amounts are taken once when the list is built, so the energy or temp shield gain follows the
+	// shield held before it was removed. B adds energy and leaves shield in place.
 	public override List<CardAction> GetActions(State s, Combat c)
 	{
 		return upgrade switch
 			{
 				Upgrade.None => [
 					new AStatus { status = Status.shield, statusAmount = -GetShieldAmt(s), targetPlayer = true, omitFromTooltips = true },
-					new AEnergy { changeAmount = GetShieldAmt(s)}],
+					new AStatus { status = Status.tempShield, statusAmount = GetShieldAmt(s) * 2, targetPlayer = true, omitFromTooltips = true }],
 				Upgrade.A => [
 					new AStatus { status = Status.shield, statusAmount = -GetShieldAmt(s), targetPlayer = true, omitFromTooltips = true},
 					new AEnergy { changeAmount = GetShieldAmt(s) }],
