@@ -181,7 +181,7 @@ public class TrailerLaunchSet01 : AI
 		// already sees 2.
 		aiCounter++;
 
-		if (aiCounter == 1) return AI.MoveSet(aiCounter,
+		if (aiCounter == 2) return AI.MoveSet(aiCounter,
 			() =>
 			{
 				// The intents skip fromX 3 and 7, the scaffolding slots, which have no weapon to
