@@ -122,8 +122,8 @@ public struct Color {
 	}
 
 	public override string ToString() {
-		// Uppercase hex without zero padding, e.g. opaque red is "FFFF0000".
-		return ToInt().ToString("X");
+		// Uppercase hex zero padded to eight digits, e.g. opaque red is "FFFF0000".
+		return ToInt().ToString("X8");
 	}
 }
 
