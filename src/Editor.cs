@@ -619,7 +619,7 @@ public class Editor
 			ref searchStrNarrative,
 			255,
 			ImGuiInputTextFlags.EnterReturnsTrue | ImGuiInputTextFlags.AutoSelectAll) && nodes.Count != 0)
-			dispatchActEvent(nodes.ElementAt(cursorPosNarrative).Key);
+			dispatchActEvent(nodes.ElementAt(cursorPosNarrative = Math.Min(cursorPosNarrative, nodes.Count - 1)).Key);
 
 		if (ImGui.BeginListBox("Scenes", ImGui.GetContentRegionAvail()))
 		{
@@ -662,7 +662,7 @@ public class Editor
 			ref searchStrCards,
 			255,
 			ImGuiInputTextFlags.EnterReturnsTrue | ImGuiInputTextFlags.AutoSelectAll) && filteredKeys.Count != 0)
-			act(filteredKeys.ElementAt(cursorPosCards).Key);
+			act(filteredKeys.ElementAt(cursorPosCards = Math.Min(cursorPosCards, filteredKeys.Count - 1)).Key);
 
 		if (ImGui.BeginCombo("Filter by deck", filterDeck?.ToString() ?? "All"))
 		{
@@ -706,7 +706,7 @@ public class Editor
 			ref searchStrEnemy,
 			255,
 			ImGuiInputTextFlags.EnterReturnsTrue | ImGuiInputTextFlags.AutoSelectAll) && filteredKeys.Count != 0)
-			act(filteredKeys.ElementAt(cursorPosEnemy).Key);
+			act(filteredKeys.ElementAt(cursorPosEnemy = Math.Min(cursorPosEnemy, filteredKeys.Count - 1)).Key);
 
 		if (ImGui.BeginListBox("Enemies", ImGui.GetContentRegionAvail()))
 		{
@@ -754,7 +754,7 @@ public class Editor
 			ref searchStrArtifact,
 			255,
 			ImGuiInputTextFlags.EnterReturnsTrue | ImGuiInputTextFlags.AutoSelectAll) && filteredKeys.Count != 0)
-			act(filteredKeys.ElementAt(cursorPosArtifact).Key, false);
+			act(filteredKeys.ElementAt(cursorPosArtifact = Math.Min(cursorPosArtifact, filteredKeys.Count - 1)).Key, false);
 
 		if (ImGui.BeginListBox("Artifacts", ImGui.GetContentRegionAvail()))
 		{
@@ -794,7 +794,7 @@ public class Editor
 			ref searchStrStatus,
 			255,
 			ImGuiInputTextFlags.EnterReturnsTrue | ImGuiInputTextFlags.AutoSelectAll) && filteredKeys.Count != 0)
-			act(filteredKeys.ElementAt(cursorPosStatus), 1);
+			act(filteredKeys.ElementAt(cursorPosStatus = Math.Min(cursorPosStatus, filteredKeys.Count - 1)), 1);
 
 		if (ImGui.BeginListBox("Statuses", ImGui.GetContentRegionAvail()))
 		{
