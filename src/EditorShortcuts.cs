@@ -71,7 +71,7 @@ public static class EditorShortcuts
         if (Input.GetKeyDown(Keys.F5))
         {
             ReloadDb();
-            Dialogue dialogue = g.state.GetDialogue();
+            Dialogue dialogue = g.state?.GetDialogue();
             if (dialogue != null)
             {
                 if (dialogue.ctx.idx > 0)
@@ -122,7 +122,7 @@ public static class EditorShortcuts
                 });
             }
         }
-        if (Input.GetKeyDown(Keys.H))
+        if (Input.GetKeyDown(Keys.H) && g.state != null)
         {
             if (Input.shift)
             {
