@@ -46,7 +46,7 @@ public class Football : StuffBase
         {
             // Both goal checks can fire on the same kick when the goals are close enough. A kick
             // of 0 damage can still score if the ball already sits on a goal.
-            if (this.x - dir <= ffoe.playerGoal)
+            if (this.x + dir <= ffoe.playerGoal)
             {
                 ffoe.SomeoneGotAGoal(c, true);
             }
