@@ -123,12 +123,14 @@ public class Input
     }
 
     /// <summary>
-    /// Gamepad sets and keysDown are left as they are here. Only keyboard-held and mouse state is
-    /// cleared.
+    /// The held gamepad set is left as it is here. Keyboard-held, mouse state and the newly-pressed
+    /// key and gamepad sets are cleared.
     /// </summary>
     private static void FrameWithoutFocus()
     {
         keys.Clear();
+        keysDown.Clear();
+        gpDown.Clear();
         mouseRight = false;
         mouseLeft = false;
         mouseLeftDown = false;
