@@ -137,8 +137,11 @@ public class RunSummaryRoute: Route, OnInputPhase, OnMouseDown
         var cards = new List<Card>();
         foreach (var cardSummary in runSummary.cards)
         { 
-            if (!cardCache.TryGetValue(cardSummary.type, out var card))
-                card = cardCache[cardSummary.type] = (Card)Activator.CreateInstance(DB.cards[cardSummary.type])!;
+            if (!cardCache.TryGetValue(cardSummary.type, out Card? card) && DB.cards.TryGetValue(cardSummary.type, out Type? cardType))
+                card = cardCache[cardSummary.type] = (Card)Activator.CreateInstance(cardType)!;
+
+            if (card is null)
+                continue;
 
             card.upgrade = cardSummary.upgrade;
             // Each card gets its own copy, because the cached instance is shared by every entry of
