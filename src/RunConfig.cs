@@ -74,7 +74,7 @@ public class RunConfig
     public void SetShipIdx(int idx)
     {
         var (ev3, _, current) = GetSelectionState();
-        var npos = Mutil.Clamp(idx, 0, ev3.Count);
+        var npos = Mutil.Clamp(idx, 0, ev3.Count - 1);
         this.selectedShip = ev3[npos].Key;
     }
 }
