@@ -394,7 +394,7 @@ public class State : OnInputPhase
 		// Winning on hard mode unlocks one difficulty step above the one just played. Winning at
 		// difficulty 2 makes 3 selectable.
 		if (runConfig.hardmode)
-			runConfig.maxSelectableDifficulty = runConfig.difficulty + 1;
+			runConfig.maxSelectableDifficulty = Math.Max(runConfig.maxSelectableDifficulty, runConfig.difficulty + 1);
 
 		storyVars.RecordRunWin(this);
 		bigStats.RecordRunWin(this);
