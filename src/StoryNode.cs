@@ -403,7 +403,7 @@ public class StoryNode
             return false;
         }
 
-        if (n.minTimesYouFlippedACardThisTurn != null && svars.timesYouFlippedACardThisTurn != n.minTimesYouFlippedACardThisTurn)
+        if (n.minTimesYouFlippedACardThisTurn != null && svars.timesYouFlippedACardThisTurn < n.minTimesYouFlippedACardThisTurn)
         {
             return false;
         }
