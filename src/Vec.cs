@@ -90,7 +90,7 @@ public struct Vec: IEquatable<Vec>
 		if (adjustment.y < 0)
 			r.y += Math.Abs(adjustment.y) - 1;
 
-		return this + r;
+		return r;
 	}
 
 	public Vec floor() => new Vec(Math.Floor(x), Math.Floor(y));
