@@ -5,7 +5,7 @@ public class TheCobalt : AI
 {
     /// <summary>
     /// Starts at 1 and is incremented before use, so the first call to PickNextIntent sees 2 and
-    /// the single opening pattern below never runs unless the counter is reset to 0.
+    /// plays the single opening pattern below.
     /// </summary>
     public int aiCounter = 1;
     public int moveDistance = 3;
@@ -56,10 +56,9 @@ public class TheCobalt : AI
     {
         aiCounter++;
 
-        // Only reachable when aiCounter was 0 before this call; the pattern matches the first
-        // entry of the main rotation except for lighter centre cannons and no 4-damage shot at x
-        // 5.
-        if (aiCounter == 1)
+        // Only the first call sees 2; the pattern matches the first entry of the main rotation
+        // except for lighter centre cannons and no 4-damage shot at x 5.
+        if (aiCounter == 2)
         {
             return AI.MoveSet(aiCounter, new System.Func<EnemyDecision>[] {
             delegate {
