@@ -90,4 +90,18 @@ public class CombatTests
 		Assert.Equal(s.ship.baseEnergy, c.energy);
 		Assert.Equal(s.ship.baseDraw, c.hand.Count);
 	}
+
+	[Fact]
+	public void TheBallScoresOnlyInTheGoalItIsKickedInto()
+	{
+		DB.InitSync();
+		State s = State.NewGame(null, skipTutorial: true);
+		var c = new Combat { otherShip = new FootballFoe().BuildShipForSelf(s) };
+		// A player kick from beside the player's goal (at x 0) sends the ball away from it.
+		new Football { x = 1 }.GetActionsOnShotWhileInvincible(s, c, true, 2);
+		Assert.Empty(c.cardActions);
+		// The enemy's kick from there sends it in, and the fight ends.
+		new Football { x = 1 }.GetActionsOnShotWhileInvincible(s, c, false, 2);
+		Assert.Contains(c.cardActions, a => a is AEscape);
+	}
 }

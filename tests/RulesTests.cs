@@ -72,6 +72,19 @@ public class RulesTests
 		Assert.Equal(2, g.state.runConfig.selectedChars.Count);
 	}
 	[Fact]
+	public void AHardModeWinUnlocksTheNextDifficultyAndNeverLowersIt()
+	{
+		State s = State.NewGame(null, skipTutorial: true);
+		s.runConfig.hardmode = true;
+		s.runConfig.difficulty = 1;
+		s.MakeRunWinRoute();
+		Assert.Equal(2, s.runConfig.maxSelectableDifficulty);
+		s.runConfig.maxSelectableDifficulty = 3;
+		s.MakeRunWinRoute();
+		Assert.Equal(3, s.runConfig.maxSelectableDifficulty);
+	}
+
+	[Fact]
 	public void AConfirmedUpgradeClosesTheBrowserAndACancelGoesBackToTheList()
 	{
 		var g = new G { settings = new Settings(), state = State.FakeState() };
