@@ -1,4 +1,4 @@
-// Stand-in for the torberel.text pixel-font text library (formerly daisyowl.text): fonts from a
+// Stand-in for the torberel.text pixel-font text library: fonts from a
 // glyph-cell atlas, layout (colour tags, word wrap, alignment, bounds) and per-glyph rendering.
 namespace torberel.text
 {
