@@ -265,8 +265,8 @@ public class Missile : StuffBase
 
 	public override List<CardAction> GetActions(State s, Combat c)
 	{
-		// Every hit uses x, the current column; the seeker's drift to its impact column only shows
-		// in rendering.
+		// Every hit uses x, the current column, where AMissileHit finds the missile; for a seeker,
+		// AMissileHit then moves the hit to its impact column.
 		return missileType switch
 		{
 			MissileType.normal => new List<CardAction>

@@ -157,8 +157,9 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 	}
 
 	/// <summary>
-	/// Setting hull to 0 lets the run end through the normal death path. Where the route can't end
-	/// in death here, or in the finale fight, it goes to new-run options instead.
+	/// Setting hull to 0 lets the run end through the normal death path. Where the route may stay on
+	/// screen with the hull at zero (CanBeDeadHere), or in the finale fight, it goes to new-run
+	/// options instead.
 	/// </summary>
 	void CommitAbandon(G g)
 	{
