@@ -32,8 +32,8 @@ public class AresCannonV2 : Artifact
 
     public override void OnTurnStart(State state, Combat combat)
     {
-        // Only with two or more cannons; with one there is nothing to alternate, and the side flag
-        // stays put.
+        // Only with two or more active cannons, as after War Mode; with one there is nothing to
+        // switch off, and the side flag stays put.
         if (state.ship.GetPartTypeCount(PType.cannon) > 1)
         {
             List<Part> parts = state.ship.parts;
