@@ -33,9 +33,8 @@ public class AActivateAllParts : CardAction
 
 
 
-        Ship s_ship = ship;
         // Building the tooltip also highlights the matching parts as a side effect.
-        foreach (var part in s_ship.parts) {
+        foreach (var part in ship.parts) {
             if (part.type == this.partType) {
                 part.hilightToggle = true;
             }

@@ -11,7 +11,7 @@ public class AAddExhaustToCard : CardAction
 		// With chooseNextIfItAlreadyExhausts, the first card from handPosition onward without
 		// exhaust is chosen. If every card already exhausts, the card at handPosition is used
 		// anyway.
-		var postiion = handPosition;
+		var position = handPosition;
 		
 		if (this.chooseNextIfItAlreadyExhausts)
 		{
@@ -22,19 +22,19 @@ public class AAddExhaustToCard : CardAction
 
 				if (!data.exhaust)
 				{
-					postiion = i;
+					position = i;
 					break;
 				}
 			}
 		}
 
         // A position past the end of the hand does nothing.
-        if (c.hand.Count <= postiion)
+        if (c.hand.Count <= position)
         {
 	        return;
         }
 
-        var targetCard = c.hand[postiion];
+        var targetCard = c.hand[position];
         targetCard.exhaustOverride = true;
         // Permanent only adds a flag; the combat override is set either way.
         if (permanent)

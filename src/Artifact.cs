@@ -334,8 +334,7 @@ public class Artifact
             int? num = this.GetDisplayNumber(g.state);
             if (num.HasValue)
             {
-                int value = num.Value;
-                Draw.Text(DB.IntStringCache(value), vec.x + 7.0, vec.y + 6.0, color: Colors.white, outline: Colors.black);
+                Draw.Text(DB.IntStringCache(num.Value), vec.x + 7.0, vec.y + 6.0, color: Colors.white, outline: Colors.black);
             }
         }
         if (box.IsHover())

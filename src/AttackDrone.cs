@@ -14,7 +14,7 @@ public class AttackDrone : StuffBase
     public override void Render(G g, Vec v)
     {
         // Flipped vertically when aimed at the player, so it faces its target.
-        this.DrawWithHilight(g, (Spr)((!this.upgraded) ? Spr.drones_attackDrone : Spr.drones_attackDroneMk2), v + this.GetOffset(g), false, this.targetPlayer);
+        this.DrawWithHilight(g, ((!this.upgraded) ? Spr.drones_attackDrone : Spr.drones_attackDroneMk2), v + this.GetOffset(g), false, this.targetPlayer);
     }
 
     /// <summary>

@@ -198,10 +198,10 @@ public class BGColdStart : BG
 				// Distance from screen centre (240,135), scaled by -3 and shifted by -500, delays
 				// each cell's sprite index so the pattern spreads outward; a cell 100px away
 				// starts about one second later than the centre cell at t*3 per index.
-				double FUCK = -500-3*Math.Sqrt(Math.Pow(240-tx,2) + Math.Pow(135-ty,2));
+				double distanceDelay = -500-3*Math.Sqrt(Math.Pow(240-tx,2) + Math.Pow(135-ty,2));
 				// Index 1..8 picks a triangle stage; anything below 1 or above 8 draws nothing, so
 				// early cells are blank and late cells vanish.
-				var spriteI = Math.Floor(-4 + rand * 4 + (FUCK * 0.01) + t * 3);
+				var spriteI = Math.Floor(-4 + rand * 4 + (distanceDelay * 0.01) + t * 3);
 				double speed = (Mutil.Rand(x * 0.021 + y * 0.02121)) * 5;
 				// Flips re-roll only when floor(t*speed) changes, so each cell flickers at its own
 				// fixed rate of up to 5 per second.

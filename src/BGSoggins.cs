@@ -53,7 +53,7 @@ public class BGSoggins : BG
 		// overshoot.
 		if (newMissileTimer <= 0.0)
 		{
-			newMissileTimer = 1.0;
+			newMissileTimer = MISSILE_INTERVAL;
 			// The spawn point is 300 px behind the screen centre along the heading, so every
 			// missile starts off-screen moving towards the middle.
 			double num = Mutil.NextRand() * 3.1415926535897931 * 2.0;
@@ -78,7 +78,6 @@ public class BGSoggins : BG
 			while (missile.exhaustAccum > 0.0)
 			{
 				missile.exhaustAccum -= 1.0;
-				ParticleSystem particleSystem = ps;
 				Particle particle = new Particle();
 				particle.pos = missile.pos + Mutil.RandVel() * 5.0;
 				particle.size = 8.0 + Mutil.NextRand() * 12.0;
@@ -90,7 +89,7 @@ public class BGSoggins : BG
 				particle.vel = Mutil.RandVel() * 20.0 + Vec.FromAngle(missile.angle) * -100.0;
 				particle.dragCoef = 3.0;
 				particle.dragVel = new Vec(-48.0, 0.0);
-				particleSystem.Add(particle);
+				ps.Add(particle);
 			}
 		}
 		// A lifetime of four seconds at 200 px/s covers 800 px, enough to cross from the 300 px

@@ -70,12 +70,12 @@ public class ChooseCardToMakeTempCopyOfAndPutInHand : CardAction
 	{
 		if (selectedCard is Card card)
 		{
-			var Card = card.CopyWithNewId();
-			Card.temporaryOverride = true;
+			var copy = card.CopyWithNewId();
+			copy.temporaryOverride = true;
 			c.QueueImmediate(
 				new AAddCard
 				{
-					card = Card,
+					card = copy,
 					destination = CardDestination.Hand,
 					amount = 1
 				}

@@ -416,7 +416,7 @@ public partial class CardBrowse: Route, OnInputPhase, OnMouseDown, OnMouseDownRi
 			Vec pos = XYToScreenPos(gridXY);
 
 			//If the current button selected, then keep it on screen.
-			if (Input.gamepadIsActiveInput && Input.currentGpKey is {} qq && card.UIKey() == qq)
+			if (Input.gamepadIsActiveInput && Input.currentGpKey is {} gpKey && card.UIKey() == gpKey)
 			{
 				// This keeps the gamepad-selected card inside the visible band. For a card at y
 				// 144 the target is clamped to [-84, 16].

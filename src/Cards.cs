@@ -377,16 +377,16 @@ public class ShardPack : Card
         exhaust = true,
         description = upgrade switch
         {
-            Upgrade.None => Loc.T("card.ShardPack.desc.None", "Gain {0} <c=status>shield</c>. Put 2 <c=card>Crystal Shards</c> in your deck.", GetShardAmt(state)),
-            Upgrade.A => Loc.T("card.ShardPack.desc.A", "Gain {0} <c=status>shield</c>. Put 2 <c=card>Crystal Shards</c> in your hand.", GetShardAmt(state)),
-            Upgrade.B => Loc.T("card.ShardPack.desc.B", "Gain {0} <c=status>shield</c>. Put 3 <c=card>Crystal Shards</c> in your discard pile.", GetShardAmt(state)),
+            Upgrade.None => Loc.T("card.ShardPack.desc.None", "Gain {0} <c=status>shield</c>. Put 2 <c=card>Crystal Shards</c> in your deck.", GetShieldAmt(state)),
+            Upgrade.A => Loc.T("card.ShardPack.desc.A", "Gain {0} <c=status>shield</c>. Put 2 <c=card>Crystal Shards</c> in your hand.", GetShieldAmt(state)),
+            Upgrade.B => Loc.T("card.ShardPack.desc.B", "Gain {0} <c=status>shield</c>. Put 3 <c=card>Crystal Shards</c> in your discard pile.", GetShieldAmt(state)),
             _ => throw new ArgumentOutOfRangeException()
         }
     };
 
     // Must stay equal to the shield statusAmount of the matching variant in GetActions, or the
     // description shows the wrong number (None 1, A 2, B 1).
-    private int GetShardAmt(State s) => upgrade switch
+    private int GetShieldAmt(State s) => upgrade switch
     {
         Upgrade.None => 1,
         Upgrade.A => 2,

@@ -150,7 +150,6 @@ public class Character
 		// has fully run out.
 		if (showDialogue && g.state.ship.hull > 0 && shout != null && shout.delay == 0.0)
 		{
-			G g2 = g;
 			string text2 = shout.GetText();
 			double x2 = add.x + (double)(flipX ? 5 : 59);
 			double y2 = add.y + 42.0 + (double)blurbYOffset;
@@ -158,8 +157,7 @@ public class Character
 			// special colour fall back to bold text.
 			Color? color = GetTextColor(type, loopTag) ?? Colors.textBold;
 			Color? flashColor = deckType.HasValue ? DB.decks[deckType.Value].color : Colors.enemyName;
-			double? displayProgress = shout.progress;
-			Blurbs.Render(g2, text2, x2, y2, flipX ? BlurbDir.Right : BlurbDir.Left, blurbAlign, displayProgress, color, flashColor, 80.0, true);
+			Blurbs.Render(g, text2, x2, y2, flipX ? BlurbDir.Right : BlurbDir.Left, blurbAlign, shout.progress, color, flashColor, 80.0, true);
 		}
 		g.Pop();
 	}
@@ -197,12 +195,11 @@ public class Character
 
 	public void DrawFace(G g, double x, double y, bool flipX, string animTag, double animationFrame, bool mini = false, bool? isSelected = null, bool renderLocked = false, bool hideFace = false)
 	{
-		bool flipX2 = flipX;
 		Spr panel = Spr.panels_char;
 		Color color = deckType.HasValue ? DB.decks[deckType.Value].color : Colors.white;
 		Color textColor = (mini ? color : Colors.white);
 		Color face = Colors.white;
-		if (flipX2)
+		if (flipX)
 		{
 			panel = Spr.panels_enemy;
 		}
@@ -241,7 +238,7 @@ public class Character
 			face = color3;
 			textColor = color3.gain(mini ? 0.4 : 1.0);
 		}
-		Draw.Sprite(panel, x, y, flipX2, flipY: false, 0.0, null, null, null, null, textColor);
+		Draw.Sprite(panel, x, y, flipX, flipY: false, 0.0, null, null, null, null, textColor);
 		if (isSelected == true)
 		{
 			Draw.Rect(x + 5.0, y + 3.0, 27.0, 27.0, color.gain(0.5), BlendMode.Screen);
@@ -255,14 +252,14 @@ public class Character
 		{
 			color4 = DB.decks[deckType.Value].color.gain(0.75);
 		}
-		else if (g.state.route is Combat && flipX2)
+		else if (g.state.route is Combat && flipX)
 		{
 			color4 = Colors.enemyName;
 		}
 		if (!mini)
 		{
 			string displayName = GetDisplayName(type, g.state);
-			double x2 = x + (double)(flipX2 ? 4 : 7);
+			double x2 = x + (double)(flipX ? 4 : 7);
 			double y2 = y + 5.0;
 			Color? color5 = (renderLocked ? Colors.buttonBoxNormal.gain(0.5) : color4);
 			Color? shadowColor = Colors.black;
@@ -312,14 +309,14 @@ public class Character
 		if (text == "void")
 		{
 			Spr glitchedLoopSprite = Spr.void_glitch;
-			int x2 = (int)x + 3 + (flipX2 ? 1 : 4) - 1;
+			int x2 = (int)x + 3 + (flipX ? 1 : 4) - 1;
 			int y2 = (int)y + 3;
 			Vec xy = new Vec(55.0, 55.0);
 			int index = (int)Math.Round(g.state.time * 10.0);
 			Color? color6 = new Color(0.1, 0.5, 1.0, 1.0).gain(1.0);
 			SpriteUtil.GlitchSpriteBounded(glitchedLoopSprite, x2, y2, xy, color6, index, 0.8, 0.5, BlendMode.Screen, 50);
 			Spr glitchedLoopSprite2 = Spr.void_glitch;
-			int x3 = (int)x + 3 + (flipX2 ? 1 : 4) - 1;
+			int x3 = (int)x + 3 + (flipX ? 1 : 4) - 1;
 			int y3 = (int)y + 3;
 			Vec xy2 = new Vec(55.0, 55.0);
 			int index2 = (int)Math.Round(g.state.time * 5.0);
@@ -329,7 +326,7 @@ public class Character
 		}
 		if (CharAnimations.GetCharAnimationSprite(text, animTag, animationFrame) is { } spr)
 		{
-			if (!flipX2)
+			if (!flipX)
 			{
 				Draw.Sprite(spr, x + 4.0, y + 1.0, flipX: false, flipY: false, 0.0, null, null, null, null, face);
 			}
@@ -406,15 +403,15 @@ public class Character
 	{
 		// The computer shows as offline during a fight against TheCobalt, or when any crew member
 		// holds the colorless deck.
-		bool num = g.state.route is Combat { otherShip: { ai: TheCobalt } };
+		bool isOffline = g.state.route is Combat { otherShip: { ai: TheCobalt } };
 		foreach (Character character in g.state.characters)
 		{
 			if (character.deckType == Deck.colorless)
 			{
-				num = true;
+				isOffline = true;
 			}
 		}
-		string type = (num ? "compOffline" : "comp");
+		string type = (isOffline ? "compOffline" : "comp");
 		Character obj = new Character
 		{
 			type = type,
@@ -422,25 +419,21 @@ public class Character
 		};
 		int x = (int)offset.x;
 		int y = (int)offset.y;
-		bool showDialogue2 = showDialogue;
-		obj.Render(g, x, y, flipX: false, mini: true, isExploding: false, isDoneExploding: false, isEscaping: false, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue2);
+		obj.Render(g, x, y, flipX: false, mini: true, isExploding: false, isDoneExploding: false, isEscaping: false, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue);
 	}
 
 	public static void RenderCharacters(G g, Vec offset, bool mini = false, double introTimer = 10.0, bool showDialogue = true, bool finaleMode = false)
 	{
-		G g2 = g;
-		g2.Push(null, default(Rect) + offset, null, false, false, false, ReticleMode.None);
+		g.Push(null, default(Rect) + offset, null, false, false, false, ReticleMode.None);
 		int num = 0;
 		int num2 = 0;
 		for (int i = 0; i < g.state.characters.Count; i++)
 		{
 			Character character = g.state.characters[i];
-			G g3 = g;
 			// Each portrait slides in from -90 with a 0.1 delay per slot, which staggers the
 			// intro.
 			int x = num2 + (int)Mutil.AnimHelper(introTimer, -90.0, 0.0, 360.0, 0.0 + (double)i * 0.1);
 			int y = num;
-			bool mini2 = mini;
 			bool isExploding = g.state.ship.hull <= 0;
 			bool isDoneExploding;
 			// The player ship counts as done exploding once deathProgress reaches 1.0, while the
@@ -448,16 +441,13 @@ public class Character
 			// deathProgress always means not done.
 			if (g.state.ship.deathProgress is { } val)
 			{
-				double num3 = val;
-				double num4 = 1.0;
-				isDoneExploding = num3 >= num4;
+				isDoneExploding = val >= 1.0;
 			}
 			else
 			{
 				isDoneExploding = false;
 			}
 			bool isEscaping = g.state.ship.escapeTimer.HasValue;
-			bool showDialogue2 = showDialogue;
 			UIKey? upHint = ((i != 0) ? null : ((UIKey?)new UIKey(UK.corner_mainmenu)));
 			// Bubbles for slots 2 and up are right-aligned and raised, so lower crew's speech
 			// doesn't run past the column.
@@ -475,7 +465,7 @@ public class Character
 				blurbYOffset = -10;
 				break;
 			}
-			character.Render(g3, x, y, flipX: false, mini2, isExploding, isDoneExploding, isEscaping, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue2, null, null, null, upHint, null, canFocus: true, null, autoFocus: false, showTooltips: true, blurbYOffset, blurbAlign);
+			character.Render(g, x, y, flipX: false, mini, isExploding, isDoneExploding, isEscaping, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue, null, null, null, upHint, null, canFocus: true, null, autoFocus: false, showTooltips: true, blurbYOffset, blurbAlign);
 			if (finaleMode)
 			{
 				// In finale mode crew sit in pairs. An odd index moves 34 to the right, and an
@@ -509,21 +499,18 @@ public class Character
 		}
 		Box box = g.Push();
 		Character character = ai.character;
-		G g2 = g;
 		int x = (int)(Combat.marginRect.w - 64.0 + (double)(int)Mutil.AnimHelper(introTimer, 90.0, 0.0, 720.0));
 		int y = -6;
 		bool flipX = true;
-		bool mini2 = mini;
 		bool isExploding = c.otherShip.hull <= 0;
 		double? deathProgress = c.otherShip.deathProgress;
-		double num = 0.0;
 		// Done only once the hull is at zero or below and deathProgress has a value that is not
 		// negative. Because both conditions sit in one expression, a null deathProgress yields
 		// false rather than comparing its default of zero.
-		bool isDoneExploding = deathProgress.GetValueOrDefault() >= num && deathProgress.HasValue;
+		bool isDoneExploding = deathProgress.GetValueOrDefault() >= 0.0 && deathProgress.HasValue;
 		bool isEscaping = c.otherShip.escapeTimer.HasValue;
 		bool showDialogue = true;
-		character.Render(g2, x, y, flipX, mini2, isExploding, isDoneExploding, isEscaping, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue, canFocus: false);
+		character.Render(g, x, y, flipX, mini, isExploding, isDoneExploding, isEscaping, null, renderLocked: false, hideFace: false, showUnlockInstructions: false, showDialogue, canFocus: false);
 		Vec add = box.rect.xy + new Vec((int)Combat.marginRect.w + (int)Mutil.AnimHelper(introTimer, 180.0, 0.0, 720.0) - 8, -14.0);
 		string locName = ai.GetLocName();
 		double x2 = add.x;
@@ -535,13 +522,7 @@ public class Character
 		// The text is drawn on top of the plate afterwards.
 		Rect rect = Draw.Text(locName, x2, y2, null, color, null, null, null, align, dontDraw: true, null, shadowColor) + new Rect(-6.0, -4.0, 14.0, 2.0) + add;
 		SpriteUtil.ThreeSlice(Spr.panels_enemy_ship_name, (int)rect.x, (int)rect.y, (int)rect.w, 13, 63, 3, 5, g.state.map.GetCockpitTint());
-		string locName2 = ai.GetLocName();
-		double x3 = add.x;
-		double y3 = add.y;
-		Color? color2 = Colors.textMain;
-		TAlign? align2 = TAlign.Right;
-		Color? shadowColor2 = Colors.black;
-		Draw.Text(locName2, x3, y3, null, color2, null, null, null, align2, dontDraw: false, null, shadowColor2);
+		Draw.Text(locName, x2, y2, null, color, null, null, null, align, dontDraw: false, null, shadowColor);
 		g.Pop();
 	}
 }

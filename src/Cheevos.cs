@@ -56,7 +56,7 @@ public static class Cheevos
 	{
 		TryCheevo(s, "RUN_WIN");
 		// Only a difficulty of exactly 3 counts for the hardest-win achievement.
-		if (s.artifacts.Any((Artifact a) => a is HARDMODE hARDMODE && hARDMODE.difficulty == 3))
+		if (s.artifacts.Any((Artifact a) => a is HARDMODE hardMode && hardMode.difficulty == 3))
 		{
 			TryCheevo(s, "BEAT_HARDEST");
 		}

@@ -58,15 +58,13 @@ public class AAttack : CardAction
 
     public override void Begin(G g, State s, Combat c)
     {
-        // In this method "player" is the ship being hit and "target" is the shooter. The names are
-        // the reverse of their roles.
-        var player = this.targetPlayer ? s.ship : c.otherShip;
-        var target = this.targetPlayer ? c.otherShip : s.ship;
+        var hitShip = this.targetPlayer ? s.ship : c.otherShip;
+        var shooter = this.targetPlayer ? c.otherShip : s.ship;
 
-        if (player == null || target == null)
+        if (hitShip == null || shooter == null)
             return;
         // A ship that is already destroyed takes no further attacks.
-        if (player.hull <= 0)
+        if (hitShip.hull <= 0)
             return;
         
         // If the firing drone has been removed from the midrow since this was queued, the shot
@@ -75,9 +73,9 @@ public class AAttack : CardAction
             return;
         
         var fromX = GetFromX(s, c);
-        var ray = fromDroneX.HasValue ? CombatUtils.RaycastGlobal(c, player, true, fromDroneX.Value) : fromX.HasValue ? CombatUtils.RaycastFromShipLocal(s, c, fromX.Value, targetPlayer) : null;
+        var ray = fromDroneX.HasValue ? CombatUtils.RaycastGlobal(c, hitShip, true, fromDroneX.Value) : fromX.HasValue ? CombatUtils.RaycastFromShipLocal(s, c, fromX.Value, targetPlayer) : null;
         // Libra is checked on the shooter before any state changes. Drone shots never trigger it.
-        var libraCheck = target.Get(Status.libra) > 0 && !fromDroneX.HasValue;
+        var libraCheck = shooter.Get(Status.libra) > 0 && !fromDroneX.HasValue;
 
         // When the player has several cannons, this attack is replaced by a volley that fires a
         // copy from each cannon. The copies carry multiCannonVolley, which stops them from
@@ -94,7 +92,7 @@ public class AAttack : CardAction
 
         // Autododge re-queues this same attack after a move, so the rest of this method runs on
         // that second pass.
-        if (ray != null && ApplyAutododge(c, player, ray))
+        if (ray != null && ApplyAutododge(c, hitShip, ray))
         {
             return;
         }
@@ -158,7 +156,7 @@ public class AAttack : CardAction
             timer = 0;
 
             if (libraCheck)
-                DoLibraEffect(c, target);
+                DoLibraEffect(c, shooter);
             
             foreach (var item in s.EnumerateAllArtifacts())
             {
@@ -211,7 +209,7 @@ public class AAttack : CardAction
         {
             if (!this.isBeam)
             {
-                dmg = player.NormalDamage(s, c, damage, ray.worldX, this.piercing);
+                dmg = hitShip.NormalDamage(s, c, damage, ray.worldX, this.piercing);
             }
             else
             {
@@ -221,14 +219,14 @@ public class AAttack : CardAction
                 dmg = new DamageDone() { hitHull = true, hitShield = false, poppedShield = false };
             }
 
-            if (player.GetPartAtWorldX(ray.worldX)?.stunnable ?? false)
+            if (hitShip.GetPartAtWorldX(ray.worldX)?.stunnable ?? false)
             {
                 stunEnemy = true;
             }
 
             if (!this.isBeam)
             {
-                if (player.Get(Status.payback) > 0 || player.Get(Status.tempPayback) > 0)
+                if (hitShip.Get(Status.payback) > 0 || hitShip.Get(Status.tempPayback) > 0)
                 {
                     // The cap of 100 stops two ships that both have payback from returning shots
                     // forever.
@@ -237,7 +235,7 @@ public class AAttack : CardAction
                         c.QueueImmediate(new AAttack()
                         {
                             paybackCounter = paybackCounter + 1,
-                            damage = Card.GetActualDamage(s, player.Get(Status.payback) + player.Get(Status.tempPayback), !targetPlayer),
+                            damage = Card.GetActualDamage(s, hitShip.Get(Status.payback) + hitShip.Get(Status.tempPayback), !targetPlayer),
                             targetPlayer = !targetPlayer,
                             fast = true,
                             storyFromPayback = true,
@@ -308,7 +306,7 @@ public class AAttack : CardAction
             }
 
             // Reflexive coating armors the part that was just hit.
-            if (player.Get(Status.reflexiveCoating) >= 1)
+            if (hitShip.Get(Status.reflexiveCoating) >= 1)
             {
                 c.QueueImmediate(new AArmor
                 {
@@ -329,7 +327,7 @@ public class AAttack : CardAction
         }
 
         if (libraCheck)
-            DoLibraEffect(c, target);
+            DoLibraEffect(c, shooter);
 
         if (!isBeam)
         {
@@ -437,7 +435,7 @@ public class AAttack : CardAction
                     bool hit = false;
                     for (int i = -1; i <= 1; i += 2)
                     {
-                        var ray2 = CombatUtils.RaycastGlobal(c, player, true, ray.worldX + i);
+                        var ray2 = CombatUtils.RaycastGlobal(c, hitShip, true, ray.worldX + i);
                         if (ray2.hitShip)
                             hit = true;
                     }
@@ -451,7 +449,7 @@ public class AAttack : CardAction
                 }
             }
             
-            if (player.hull <= 0 && onKillActions != null)
+            if (hitShip.hull <= 0 && onKillActions != null)
             {
                 // The actions are copied so the stored list is never changed. canRunAfterKill lets
                 // them run after the enemy dies.
@@ -476,7 +474,7 @@ public class AAttack : CardAction
         {
             // fromX cannot be null here. A null fromX with no drone would have given a null ray
             // and returned earlier.
-            var part = target.GetPartAtLocalX(fromX.Value);
+            var part = shooter.GetPartAtLocalX(fromX.Value);
             if (part != null) part.pulse = 1;
         }
         
@@ -536,9 +534,8 @@ public class AAttack : CardAction
     public override List<Tooltip> GetTooltips(State s)
     {
         bool anyCannons = DoWeHaveCannonsThough(s);
-        bool do_we_have_cannons_though = anyCannons;
         
-        var asd = new List<Tooltip>();
+        var tooltips = new List<Tooltip>();
         var iter = s.ship.x;
         foreach (var item in s.ship.parts)
         {
@@ -565,48 +562,48 @@ public class AAttack : CardAction
         }
         
         if (piercing)
-            asd.Add(new TTGlossary("action.attackPiercing"));
+            tooltips.Add(new TTGlossary("action.attackPiercing"));
         else
-            asd.Add(new TTGlossary("action.attack.name"));
+            tooltips.Add(new TTGlossary("action.attack.name"));
 
         if (status != null)
         {
-            asd.AddRange(StatusMeta.GetTooltips((Status)status, statusAmount));
+            tooltips.AddRange(StatusMeta.GetTooltips((Status)status, statusAmount));
         }
 
         if (stunEnemy || s.ship.Get(Status.stunCharge) > 0)
         {
-            asd.Add(new TTGlossary("action.stun"));
+            tooltips.Add(new TTGlossary("action.stun"));
         }
 
         if (weaken)
         {
-            asd.Add(new TTGlossary("parttrait.weak"));
+            tooltips.Add(new TTGlossary("parttrait.weak"));
         }
         if (brittle)
         {
-            asd.Add(new TTGlossary("parttrait.brittle"));
+            tooltips.Add(new TTGlossary("parttrait.brittle"));
         }
         
         if (armorize)
         {
-            asd.Add(new TTGlossary("parttrait.armor"));
+            tooltips.Add(new TTGlossary("parttrait.armor"));
         }
         
         if (moveEnemy < 0)
         {
-            asd.Add(new TTGlossary("action.moveLeftEnemy", Math.Abs(moveEnemy)));
+            tooltips.Add(new TTGlossary("action.moveLeftEnemy", Math.Abs(moveEnemy)));
         }
 
         if (moveEnemy > 0)
         {
-            asd.Add(new TTGlossary("action.moveRightEnemy", moveEnemy));
+            tooltips.Add(new TTGlossary("action.moveRightEnemy", moveEnemy));
         }
 
-        if (s.route is Combat && !do_we_have_cannons_though)
-            asd.Add(new TTGlossary("action.attackFailWarning.desc"));
+        if (s.route is Combat && !anyCannons)
+            tooltips.Add(new TTGlossary("action.attackFailWarning.desc"));
 
-        return asd;
+        return tooltips;
     }
 
     /// <summary>
@@ -647,11 +644,9 @@ public class AAttack : CardAction
     
     public override Icon? GetIcon(State s)
     {
-        bool do_we_have_cannons_though = DoWeHaveCannonsThough(s);
-        
-        if (do_we_have_cannons_though)
-            return new Icon((Spr)(piercing ? Spr.icons_piercingAttack : Spr.icons_attack), damage, Colors.redd);
+        if (DoWeHaveCannonsThough(s))
+            return new Icon((piercing ? Spr.icons_piercingAttack : Spr.icons_attack), damage, Colors.redd);
         else
-            return new Icon((Spr)(piercing ? Spr.icons_crackedPiercingAttack : Spr.icons_crackedAttack), damage, Colors.attackFail);
+            return new Icon((piercing ? Spr.icons_crackedPiercingAttack : Spr.icons_crackedAttack), damage, Colors.attackFail);
     }
 }

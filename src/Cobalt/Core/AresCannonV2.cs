@@ -50,11 +50,11 @@ public class AresCannonV2 : Artifact
 
         // Same double check as the delayed action below: skip now if a War Mode is in hand, and
         // again when the action runs.
-        bool hasToggleCannonAlready = false;
+        bool hasSuperCannonAlready = false;
         foreach (Card card in combat.hand)
             if (card is AresSuperCannon)
-                hasToggleCannonAlready = true;
-        if (!hasToggleCannonAlready)
+                hasSuperCannonAlready = true;
+        if (!hasSuperCannonAlready)
             combat.Queue(new AAresCannon2CardDelay());
     }
 
@@ -80,11 +80,11 @@ internal class AAresCannon2CardDelay : CardAction
     {
         timer = 0.0;
         
-        bool hasToggleCannonAlready = false;
+        bool hasSuperCannonAlready = false;
         foreach (Card card in c.hand)
             if (card is AresSuperCannon)
-                hasToggleCannonAlready = true;
-        if (hasToggleCannonAlready)
+                hasSuperCannonAlready = true;
+        if (hasSuperCannonAlready)
             return;
         
         c.QueueImmediate(new AAddCard()
