@@ -84,7 +84,7 @@ public class ADroneMove : CardAction
 	public override Icon? GetIcon(State s)
 	{
 		int value = System.Math.Abs(dir);
-		Spr s2 = (Spr)(isRandom ? 1755 : ((dir <= 0) ? 1754 : 1756));
+		Spr s2 = isRandom ? Spr.icons_droneMoveRandom : ((dir <= 0) ? Spr.icons_droneMoveLeft : Spr.icons_droneMoveRight);
 		return new Icon(s2, value, Colors.drone);
 	}
 }

@@ -24,7 +24,7 @@ public class AEscape : CardAction
 			ship.escapeTimer = 0.0;
 		}
 		ship.escapeTimer = ship.escapeTimer + g.dt;
-		if (ship.escapeTimer > 1.0)
+		if (ship.escapeTimer > ESCAPE_DURATION)
 		{
 			timer = 0.0;
 		}

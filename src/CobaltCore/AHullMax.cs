@@ -39,6 +39,6 @@ public class AHullMax : CardAction
 
 	public override Icon? GetIcon(State s)
 	{
-		return new Icon((Spr)((amount >= 0) ? 1790 : 1791), amount, Colors.healthBarHealth);
+		return new Icon(amount >= 0 ? Spr.icons_hullMax : Spr.icons_hullMaxNegative, amount, Colors.healthBarHealth);
 	}
 }

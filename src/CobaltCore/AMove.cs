@@ -105,9 +105,9 @@ public class AMove : CardAction
 				pos = Math.Max(c.leftWall.Value, pos);
 			if (c.rightWall.HasValue)
 				pos = Math.Min(c.rightWall.Value - ship.parts.Count, pos);
-			// a records the world column of the part that struck the wall, and num its side: -1
-			// for the left wall, 1 for the right.
-			int? a = null;
+			// wallHitX records the world column of the part that struck the wall, and num its
+			// side: -1 for the left wall, 1 for the right.
+			int? wallHitX = null;
 			int num = 0;
 			if (ship.x < pos)
 			{
@@ -115,20 +115,20 @@ public class AMove : CardAction
 				ship.xLerped = pos - 0.25;
 				ship.x = pos;
 				num = -1;
-				a = ship.x;
+				wallHitX = ship.x;
 			}
 			if (ship.x > pos)
 			{
 				ship.xLerped = pos + 0.25;
 				ship.x = pos;
 				num = 1;
-				a = ship.x + ship.parts.Count - 1;
+				wallHitX = ship.x + ship.parts.Count - 1;
 			}
 			int? wallDamage = c.wallDamage;
 			bool flag = wallDamage.HasValue;
-			if (flag && a.HasValue)
+			if (flag && wallHitX.HasValue)
 			{
-				int valueOrDefault = a.GetValueOrDefault();
+				int valueOrDefault = wallHitX.GetValueOrDefault();
 				int w = wallDamage.GetValueOrDefault();
 				// Wall damage is dealt only when the combat has a positive wallDamage and the ship
 				// was actually clamped.

@@ -18,7 +18,6 @@ public class ARenameSpike : CardAction
 	public override List<Tooltip> GetTooltips(State s)
 	{
 		// Returns an empty tooltip list.
-		List<Tooltip> list = [];
-		return list;
+		return [];
 	}
 }

@@ -40,7 +40,7 @@ public class ASearchForColor : CardAction
 			if (card.GetMeta().deck == deck && card.uuid != uuidToIgnore) {
 				// A hand of ten stops the search at once; cards already drawn stay drawn but
 				// artifacts are not told of them.
-				if (c.hand.Count >= 10)
+				if (c.hand.Count >= Combat.MAX_HAND_SIZE)
 				{
 					c.PulseFullHandWarning();
 					return;

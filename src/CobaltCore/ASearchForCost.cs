@@ -40,7 +40,7 @@ public class ASearchForCost : CardAction
 			// Matches on current cost, so cost changes in effect this moment count.
 			if (card.GetCurrentCost(s) == cost && card.uuid != uuidToIgnore) {
 				// Ten cards in hand ends the search early, and artifact OnDrawCard is skipped.
-				if (c.hand.Count >= 10)
+				if (c.hand.Count >= Combat.MAX_HAND_SIZE)
 				{
 					c.PulseFullHandWarning();
 					return;

@@ -98,13 +98,13 @@ public class ASpawn : CardAction
 		// one is removed only if it is neither invincible nor bubble-shielded.
 		if (c.stuff.TryGetValue(worldX2, out var value))
 		{
-			bool num2 = value.Invincible();
+			bool isInvincible = value.Invincible();
 			bool bubbleShield = value.bubbleShield;
 			Audio.Play(Event.Hits_DroneCollision);
 			value.DoDestroyedEffect(s, c);
 			if (fromPlayer)
 			{
-				if (!num2 && !bubbleShield)
+				if (!isInvincible && !bubbleShield)
 				{
 					foreach (Artifact item3 in s.EnumerateAllArtifacts())
 					{
@@ -118,7 +118,7 @@ public class ASpawn : CardAction
 			}
 			// The old object's destroy actions run only when it actually dies; the new object's
 			// always run since it never lands.
-			if (!num2 && !bubbleShield)
+			if (!isInvincible && !bubbleShield)
 			{
 				c.QueueImmediate(value.GetActionsOnDestroyed(s, c, fromPlayer, worldX2));
 			}
@@ -129,7 +129,7 @@ public class ASpawn : CardAction
 			{
 				value.bubbleShield = false;
 			}
-			else if (!num2)
+			else if (!isInvincible)
 			{
 				c.stuff.Remove(worldX2);
 			}

@@ -77,14 +77,14 @@ namespace CobaltCore
             Voronois.ScatterVoronoi(g, bigShips, Vec.One * 400, 1, G.screenSize, G.screenSize / 2, farOffset * 7 / 8, new Vec(0.5, 0.5), null, null, Colors.black, false, false, true);
 
             //foreground
-            FinaleFrienemy frienemyTextureShit = (s.route as Combat)?.otherShip.ai as FinaleFrienemy;
+            FinaleFrienemy finaleFrienemy = (s.route as Combat)?.otherShip.ai as FinaleFrienemy;
             // Effects here show only in combat against that AI. In any other route the cast gives
             // null and they are skipped.
-            if (frienemyTextureShit != null)
+            if (finaleFrienemy != null)
             {
-                if (frienemyTextureShit.spawnAnimation > 0)
+                if (finaleFrienemy.spawnAnimation > 0)
                     BGVault.DrawDigitalCameraNoise(g, 1, new Color(0, 0.2, 1, 1).gain(0.5));
-                if (frienemyTextureShit.finalPhase)
+                if (finaleFrienemy.finalPhase)
                 {
                     Glow.Draw(new Vec(240, 0), new Vec(2000, 400), new Color(0, 0.5, 1, 1).gain(0.8));
                     BGVault.DrawDigitalCameraNoise(g, 0.5, new Color(0, 0.5, 1, 1).gain(0.2));

@@ -52,12 +52,12 @@ public class TurbineGenerators : Card
 	// no fight is running.
 	private int GetEvadeAmt(State s)
 	{
-		int shieldAmt = 0;
+		int evadeAmt = 0;
 		if(s.route is Combat)
 		{
-			shieldAmt = s.ship.Get(Status.evade);
+			evadeAmt = s.ship.Get(Status.evade);
 		}
-		return shieldAmt;
+		return evadeAmt;
 	}
 }
 

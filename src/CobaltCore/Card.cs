@@ -717,6 +717,7 @@ public class Card : OnAfterUI
                     
                     if (meta.deck != Deck.shard)
                     {
+                        // num3 sets how brightly the rarity overlay is drawn for each deck.
                         double num3;
                         switch (meta.deck)
                         {
@@ -748,15 +749,13 @@ public class Card : OnAfterUI
                                 num3 = 1.0;
                                 break;
                         }
-                        // num4 sets how brightly the rarity overlay is drawn for each deck.
-                        double num4 = num3;
                         if (meta.rarity == Rarity.rare)
                         {
-                            Draw.Sprite(Spr.cardShared_rare, vec2.x + vec4.x, vec2.y + vec4.y - 1d, false, false, 0.0, null, null, null, null, new Color?(deck.color.normalize().gain(num4)), BlendMode.Screen, null, null);
+                            Draw.Sprite(Spr.cardShared_rare, vec2.x + vec4.x, vec2.y + vec4.y - 1d, false, false, 0.0, null, null, null, null, new Color?(deck.color.normalize().gain(num3)), BlendMode.Screen, null, null);
                         }
                         else if (meta.rarity == Rarity.uncommon)
                         {
-                            Draw.Sprite(Spr.cardShared_uncommon, vec2.x + vec4.x, vec2.y + vec4.y - 1d, false, false, 0.0, null, null, null, null, new Color?(deck.color.normalize().gain(num4)), BlendMode.Screen, null, null);
+                            Draw.Sprite(Spr.cardShared_uncommon, vec2.x + vec4.x, vec2.y + vec4.y - 1d, false, false, 0.0, null, null, null, null, new Color?(deck.color.normalize().gain(num3)), BlendMode.Screen, null, null);
                         }
                     }
                     if (data.artOverlay is Spr spr)
@@ -1051,9 +1050,7 @@ public class Card : OnAfterUI
             }
             if (x != null)
             {
-                int? num2 = x;
-                int num3 = 0;
-                if (num2.GetValueOrDefault() < num3 && num2 != null)
+                if (x < 0)
                 {
                     num += iconNumberPadding;
                     if (!dontDraw)
@@ -1289,10 +1286,9 @@ public class Card : OnAfterUI
 
         if (action.shardcost is int value)
         {
-            int valueOrDefault = value;
             // One pip is drawn per shard of cost. Each pip is shown as met only while the shards
             // available cover it.
-            for (int i = 1; i <= valueOrDefault; i++)
+            for (int i = 1; i <= value; i++)
             {
                 RenderCost(shardAvailable >= i);
             }
@@ -1418,7 +1414,7 @@ public class Card : OnAfterUI
     private Vec GetShakeOffset(G g)
     {
         // The shake is a 4 Hz wobble whose size falls with shakeNoAnim, at most 1.5 pixels.
-        Vec vec = new Vec(Math.Round(Math.Sin(this.shakeNoAnim * 3.141592653589793 * 2.0 * 4.0) * (this.shakeNoAnim * 1.5)), 0.0);
+        Vec vec = new Vec(Math.Round(Math.Sin(this.shakeNoAnim * Math.PI * 2.0 * 4.0) * (this.shakeNoAnim * 1.5)), 0.0);
         if (this.GetMeta().deck == Deck.corrupted)
         {
             // Corrupted cards jitter by up to 1.5 pixels on about 10% of 1/18-second ticks.
@@ -1443,11 +1439,9 @@ public class Card : OnAfterUI
             return Spr.cards_OwnerMissing;
         }
 
-        Spr valueOrDefault;
         if (GetDataWithOverrides(s).art is Spr spr)
         {
-            valueOrDefault = spr;
-            return valueOrDefault;
+            return spr;
         }
 
         Spr result;

@@ -248,7 +248,7 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 
 		if (takeCardAnimation == null)
 		{
-			cards.FanOut(new Vec(240, 100), scale: 68, animate: (!didFirstFrame));
+			cards.FanOut(new Vec(240, 100), scale: 68, instant: (!didFirstFrame));
 		}
 
 		int n = 0;
@@ -345,7 +345,7 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 	{
 		// Weights per battle type: elite is 35/45/20 common/uncommon/rare, boss is always rare,
 		// anything else is 75/20/5.
-		Rarity rarity = battleType switch
+		return battleType switch
 		{
 			BattleType.Elite => Mutil.Roll(rng.Next(),
 				(0.35, Rarity.common),
@@ -358,7 +358,6 @@ public class CardReward : Route, OnMouseDown, OnMouseDownRight
 				(0.2, Rarity.uncommon),
 				(0.05, Rarity.rare))
 		};
-		return rarity;
 	}
 
 	/// <summary>

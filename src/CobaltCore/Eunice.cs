@@ -359,7 +359,7 @@ public class OverflowingPowerAlt : Card
 				_ => throw new System.Exception()
 			},
 			floppable = true,
-			art = (Spr)(flipped ? 445 : 446),
+			art = flipped ? Spr.cards_OverflowingPowerAlt_Flipped : Spr.cards_OverflowingPowerAlt,
 			artTint = "ffffff",
 			recycle = upgrade switch
 			{

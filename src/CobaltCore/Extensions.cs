@@ -77,11 +77,11 @@ static class Extensions
     public static T DeepCopy<T>(this T obj) where T : class => Mutil.DeepCopy(obj);
 
     /// <summary>
-    /// scale is the card spacing; animate places the cards at once so they grow in where they
+    /// scale is the card spacing; instant places the cards at once so they grow in where they
     /// stand instead of sliding over from their old spot.
     /// </summary>
-    public static void FanOut(this List<Card> cards, Vec center, int scale = 60, bool animate = false)
-        => CardUtils.FanOut(cards, center, scale, instant: animate);
+    public static void FanOut(this List<Card> cards, Vec center, int scale = 60, bool instant = false)
+        => CardUtils.FanOut(cards, center, scale, instant: instant);
 
     public static string T(this string locKey) => Loc.T(locKey);
 
