@@ -211,10 +211,10 @@ public class G
 		{
 			// Tooltips appear only while the player ship is alive, except on the post-run screens
 			// listed here, and never during an enemy death or a special explosion.
-			bool canFlip = state is not null && (state.ship.hull > 0 || state.route is UnlockedDeck or NewRunOptions or RunSummaryRoute);
+			bool showTooltips = state is not null && (state.ship.hull > 0 || state.route is UnlockedDeck or NewRunOptions or RunSummaryRoute);
 			if (state?.route is Combat c && (c.otherShip.hull <= 0 || c.otherShip.ai is TheCobaltV2 { specialExplosion: not null }))
-				canFlip = false;
-			if (canFlip && !FeatureFlags.DisableTooltips)
+				showTooltips = false;
+			if (showTooltips && !FeatureFlags.DisableTooltips)
 				tooltips.Render(this);
 
 		}
@@ -337,9 +337,9 @@ public class G
 				}
 				else
 				{
-					string filePath = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-					string screenshotsFolder = System.IO.Path.Combine(filePath, $"cobaltcore_{System.DateTime.Now.ToFileTime()}.png");
-					mg.TakeScreenshot(screenshotsFolder);
+					string desktopFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+					string screenshotPath = System.IO.Path.Combine(desktopFolder, $"cobaltcore_{System.DateTime.Now.ToFileTime()}.png");
+					mg.TakeScreenshot(screenshotPath);
 				}
 			}
 
@@ -791,20 +791,20 @@ public class G
 			if (isInCornerMenu != isCandidateInMenu)
 				continue;
 			if (input_delta_x > 0)
-				sk(box, box2, new Vec(1.0, 0.0), box?.rightHint, ref defaultDirMatchState);
+				ScoreDirectionalCandidate(box, box2, new Vec(1.0, 0.0), box?.rightHint, ref defaultDirMatchState);
 			else if (input_delta_x < 0)
-				sk(box, box2, new Vec(-1.0, 0.0), box?.leftHint, ref defaultDirMatchState);
+				ScoreDirectionalCandidate(box, box2, new Vec(-1.0, 0.0), box?.leftHint, ref defaultDirMatchState);
 			else if (input_delta_y < 0)
-				sk(box, box2, new Vec(0.0, -1.0), box?.upHint, ref defaultDirMatchState);
+				ScoreDirectionalCandidate(box, box2, new Vec(0.0, -1.0), box?.upHint, ref defaultDirMatchState);
 			else if (input_delta_y > 0)
-				sk(box, box2, new Vec(0.0, 1.0), box?.downHint, ref defaultDirMatchState);
+				ScoreDirectionalCandidate(box, box2, new Vec(0.0, 1.0), box?.downHint, ref defaultDirMatchState);
 		}
 		Box? dirBox = defaultDirMatchState.bestBox;
 		if (dirBox != null && dirBox.key.HasValue)
 			Input.currentGpKey = dirBox.key;
 	}
 
-	private static void sk(Box? from, Box candidate, Vec dir, [Optional] UIKey? hint, ref (double bestScore, Box? bestBox) a)
+	private static void ScoreDirectionalCandidate(Box? from, Box candidate, Vec dir, [Optional] UIKey? hint, ref (double bestScore, Box? bestBox) a)
 	{
 		if (hint?.IsKey(UK.NO_TARGET) == true)
 			return;

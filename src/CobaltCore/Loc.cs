@@ -56,8 +56,7 @@ public static class Loc
 	{
 		try
 		{
-			var res = string.Format(template, args);
-			return res;
+			return string.Format(template, args);
 		}
 		catch (Exception e)
 		{

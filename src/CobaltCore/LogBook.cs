@@ -118,18 +118,18 @@ public partial class LogBook : Route, OnInputPhase, OnMouseDown
                 possibleCombos[comboHere] = possible;
                 // The list is built from every ordered pair of other unlocked members. With 5
                 // members that is 4*3=12 pairs. Orderings that give the same key are kept only
-                // once, as the first (this, player, enemy) triple.
-                foreach (Deck playerDeck in chars)
+                // once, as the first (this, second, third) triple.
+                foreach (Deck secondDeck in chars)
                 {
-                    if (playerDeck == comboHere)
+                    if (secondDeck == comboHere)
                         continue;
-                    foreach (Deck enemyDeck in chars)
+                    foreach (Deck thirdDeck in chars)
                     {
-                        if (enemyDeck == comboHere || enemyDeck == playerDeck)
+                        if (thirdDeck == comboHere || thirdDeck == secondDeck)
                             continue;
-                        var key = BigStats.MakeComboKeyJustChars(new List<string>() { comboHere.Key(), playerDeck.Key(), enemyDeck.Key() });
+                        var key = BigStats.MakeComboKeyJustChars(new List<string>() { comboHere.Key(), secondDeck.Key(), thirdDeck.Key() });
                         if (!possible.ContainsKey(key))
-                            possible.Add(key, (comboHere, playerDeck, enemyDeck));
+                            possible.Add(key, (comboHere, secondDeck, thirdDeck));
                     }
                 }
             }

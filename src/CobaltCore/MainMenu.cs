@@ -37,7 +37,7 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 		var abandonTimerText = Loc.T("run.abandonTimer", "3... 2... 1...!");
 		// Reveals the countdown text in proportion to elapsed time: at 1.5 of 3 seconds with a
 		// 15-character string, Ceiling(1.5*15/3) = 8 characters show.
-		var abandonString = abandonTimer != null ? $" <c=downside>{abandonTimerText.AsSpan(0, (int)Math.Ceiling(abandonTimer!.Value * abandonTimerText.Length / 3))}</c>" : "";
+		var abandonString = abandonTimer != null ? $" <c=downside>{abandonTimerText.AsSpan(0, (int)Math.Ceiling(abandonTimer!.Value * abandonTimerText.Length / ABANDON_TIMER_DURATION))}</c>" : "";
 
 		// This runs before the timer advances, so releasing the button cancels the abandon on the
 		// same frame.
@@ -61,12 +61,12 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
         }
 
 		int margins = 20;
-		int texteria = 10;
+		int itemX = 10;
 		// Abandon is offered only for a started run whose ship is still alive and past the Core_2
 		// story point, unless debug is on.
-		bool canContinue = g.state.storyVars.hasStartedGame && g.state.ship.hull > 0 && (FeatureFlags.Debug || g.state.storyVars.HasEverSeen("Core_2"));
+		bool canAbandon = g.state.storyVars.hasStartedGame && g.state.ship.hull > 0 && (FeatureFlags.Debug || g.state.storyVars.HasEverSeen("Core_2"));
 		if (FeatureFlags.Demo != null)
-			canContinue = true;
+			canAbandon = true;
 		bool canSeeCodex = g.state.storyVars.hasStartedGame || FeatureFlags.Debug; // dont show this unless started game
 		var box = g.Push(null, new Rect(0, 130, 0, 0), onInputPhase: this);
 		
@@ -88,7 +88,7 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 			dropShadowBlendMode: BlendMode.Screen
 		);
 		int offsetY = 0;
-		var buttonResult = SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: true,
+		var buttonResult = SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: true,
 			UK.menu_play, g.state.storyVars.hasStartedGame
 				? Loc.T("mainMenu.continue", "CONTINUE")
 				: Loc.T("mainMenu.play", "PLAY"),
@@ -105,9 +105,9 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 			outline: !buttonResult.isHover ? null : Colors.white
 		);
 
-		if (canContinue)
+		if (canAbandon)
 		{
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
+			SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: false,
 				UK.menu_abandon, Loc.T("mainMenu.abandonRun", "ABANDON RUN") + abandonString,
 				onMouseDown: this
 			);
@@ -120,27 +120,27 @@ public partial class MainMenu : Route, OnInputPhase, OnMouseDown
 		{
 			if (canSeeCodex)
 			{
-				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
+				SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: false,
 					UK.menu_codex, Loc.T("mainMenu.codex", "CODEX"),
 					onMouseDown: this
 				);
 				offsetY += 19;
 			}
 			
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
+			SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: false,
 				UK.menu_profile, Loc.T("mainMenu.profileSelect", "PROFILE SELECT"),
 				onMouseDown: this
 			);
 			offsetY += 19;
 
-			SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
+			SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: false,
 				UK.menu_settings, Loc.T("mainMenu.settings", "SETTINGS"),
 				onMouseDown: this
 			);
 			offsetY += 19;
 
 			if (!FeatureFlags.NX)
-				SharedArt.MenuItem(g, new Vec(texteria, offsetY), width: 180, isBig: false,
+				SharedArt.MenuItem(g, new Vec(itemX, offsetY), width: 180, isBig: false,
 					UK.menu_quit, g.state.storyVars.hasStartedGame
 						? Loc.T("mainMenu.saveAndExit", "SAVE + EXIT")
 						: Loc.T("mainMenu.exit", "EXIT"),

@@ -228,14 +228,14 @@ public class MapBase
 		{
 			for (var x = 0; x < floorCount; x++)
 			{
-				var newMarker = MapFillCondition(y, x);
+				var isFilled = MapFillCondition(y, x);
 
-				if (newMarker == true)
+				if (isFilled == true)
 				{
 					markerCount++;
 				}
 
-				sb?.Append(newMarker ? "o" : ".");
+				sb?.Append(isFilled ? "o" : ".");
 			}
 
 			sb?.Append('\n');
@@ -498,8 +498,7 @@ public class MapBase
 		var totalWidth = (floorCount - 1) * GetFloorSpacing();
 		var firstFloorX = ((480 - totalWidth) / 2);
 
-		var mpos = new Vec(firstFloorX + coord.y * GetFloorSpacing(), 135 + -(coord.x - floorWidth / 2.0 + 0.5) * GetFloorSpacing()).floor();
-		return mpos;
+		return new Vec(firstFloorX + coord.y * GetFloorSpacing(), 135 + -(coord.x - floorWidth / 2.0 + 0.5) * GetFloorSpacing()).floor();
 	}
 }
 

@@ -250,8 +250,7 @@ public partial class RunHistoryList : Route, OnInputPhase, OnMouseDown
 				// retried.
 				if (!loadedSummaries.ContainsKey(run))
 				{
-					var g2 = RunSummary.LoadOrNull(slot2, run);
-					loadedSummaries.Add(run, g2);
+					loadedSummaries.Add(run, RunSummary.LoadOrNull(slot2, run));
 				}
 			}
 		}

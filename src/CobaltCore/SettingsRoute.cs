@@ -78,14 +78,14 @@ namespace CobaltCore
 		{
 			// The hit box spans -150 to +150, which is WIDTH centred on the pushed origin, and is
 			// one SLOT_HEIGHT tall.
-			Box button = g.Push(key, new Rect(-150.0, offsetY, 300.0, 20.0), null, autoFocus: false, !Input.gamepadIsActiveInput, gamepadUntargetable: false, ReticleMode.Quad, onMouseDown);
+			Box button = g.Push(key, new Rect(-WIDTH / 2.0, offsetY, WIDTH, SLOT_HEIGHT), null, autoFocus: false, !Input.gamepadIsActiveInput, gamepadUntargetable: false, ReticleMode.Quad, onMouseDown);
 			if (button.IsHover())
 			{
 				Draw.Rect(button.rect.x, button.rect.y, button.rect.w, button.rect.h, Colors.menuHighlightBox.gain(0.5), BlendMode.Screen);
 			}
 			Vec xy = button.rect.xy;
-			Draw.Text(label, xy.x + 10.0, xy.y + 5.0, DB.thicket, labelColor ?? (button.IsHover() ? Colors.textChoiceHoverActive : Colors.textMain));
-			Draw.Text(value, xy.x + 300.0 - 10.0, xy.y + 5.0, DB.thicket, valueColor ?? (button.IsHover() ? Colors.textChoiceHoverActive : Colors.textMain), null, null, null, TAlign.Right);
+			Draw.Text(label, xy.x + LPAD, xy.y + 5.0, DB.thicket, labelColor ?? (button.IsHover() ? Colors.textChoiceHoverActive : Colors.textMain));
+			Draw.Text(value, xy.x + WIDTH - LPAD, xy.y + 5.0, DB.thicket, valueColor ?? (button.IsHover() ? Colors.textChoiceHoverActive : Colors.textMain), null, null, null, TAlign.Right);
 			g.Pop();
 		}
 
@@ -136,8 +136,8 @@ namespace CobaltCore
 		void MkItemRotator(G g, int offsetY, UK key, UK downKey, UK upKey, string label, string value, int width)
 		{
 			// The row box only carries the key; the arrows take the clicks.
-			Vec xy = g.Push(key, new Rect(-150.0, offsetY, 300.0, 20.0)).rect.xy;
-			Draw.Text(label, xy.x + 10.0, xy.y + 5.0, DB.thicket, Colors.textMain);
+			Vec xy = g.Push(key, new Rect(-WIDTH / 2.0, offsetY, WIDTH, SLOT_HEIGHT)).rect.xy;
+			Draw.Text(label, xy.x + LPAD, xy.y + 5.0, DB.thicket, Colors.textMain);
 			MkArrow(g, downKey, 276 - width - 14, "<");
 			Draw.Text(value, xy.x + 276 - width / 2.0, xy.y + 5.0, DB.thicket, Colors.textMain, null, null, null, TAlign.Center);
 			MkArrow(g, upKey, 276, ">");

@@ -69,10 +69,10 @@ namespace CobaltCore
 
 			// Order is completed, then current, then queued, so the list keeps the original queue
 			// order while actions play.
-			List<CardAction> cards = completedActions.ToList();
+			List<CardAction> actions = completedActions.ToList();
 			if (currentAction != null)
-				cards.Add(currentAction);
-			cards.AddRange(actionQueue);
+				actions.Add(currentAction);
+			actions.AddRange(actionQueue);
 
 			Draw.Sprite(Spr.bg_rewards, 0,0);
 			Draw.Sprite(Spr.effects_glow_512, 240, 135, false, false, 0, null, new Vec(.5, .5), color: new Color(0, 1, 1, 1).gain(0.2), blend: BlendMode.Screen);
@@ -87,16 +87,16 @@ namespace CobaltCore
 
 			Draw.Text(Loc.T("shipUpgrades.shipStatus", "SHIP STATUS"), 366, 23, dropShadow: Colors.black, color: new Color("e86eff"));
 			int j = 9, i = 0;
-			foreach (CardAction c in cards)
+			foreach (CardAction c in actions)
 			{
 				string? upgradeText = c.GetUpgradeText(g.state);
 				if (upgradeText != null)
 				{
 					Color defaultColor = new Color("77c0ff");
-					Color upcomingColor = Colors.white;
+					Color currentColor = Colors.white;
 					// Rows are 9 pixels apart, and i only advances for actions with text, so
 					// silent actions leave no gaps. The running action is drawn white.
-					Draw.Text(upgradeText, 366, 33 + (j * i++), dropShadow: Colors.black, color: currentAction == c ? upcomingColor : defaultColor);
+					Draw.Text(upgradeText, 366, 33 + (j * i++), dropShadow: Colors.black, color: currentAction == c ? currentColor : defaultColor);
 				}
 			}
 		}

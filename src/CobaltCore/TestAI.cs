@@ -181,7 +181,7 @@ public class TestMissileVariety : AI
 		
         // The asteroid is keyed by its own x of 13, in line with the stuff entries added
         // elsewhere.
-        c.stuff.Add(13, (StuffBase)new Asteroid { x = 13 });
+        c.stuff.Add(13, new Asteroid { x = 13 });
 	}
 	
 	public override EnemyDecision PickNextIntent(State s, Combat c, Ship ownShip) => new()

@@ -25,7 +25,7 @@ namespace CobaltCore
 		{
 			cost = 0,
 			floppable = true,
-			art = (Spr)(flipped ? Spr.cards_Dodge : Spr.cards_TestCardV2),
+			art = flipped ? Spr.cards_Dodge : Spr.cards_TestCardV2,
 			artTint = "ffffff"
         };
 

@@ -106,7 +106,7 @@ public partial class Vault : Route, OnMouseDown, OnInputPhase
 			subRoute.Render(g);
 			return;
 		}
-		if (!playedIntroSound && introAnimTime < 2.0)
+		if (!playedIntroSound && introAnimTime < INTRO_DURATION)
 		{
 			playedIntroSound = true;
 			Audio.Play(FSPRO.Event.VaultIntro);
@@ -131,12 +131,12 @@ public partial class Vault : Route, OnMouseDown, OnInputPhase
 		BGVault.DrawVaultBg(g, new Vec(0.0, -80.0 * Mutil.EaseInOutCubic(Mutil.RemapClamped(1.0, 2.0, 0.0, 1.0, introAnimTime))), num + Math.Sin(g.state.time * 2.0) * 0.02, true, false, false, introAnimTime < 1.0 || flag, false, false, false, false, introAnimTime > 1.0, flag, 0.0);
 		// GetSlideIn is passed the time relative to the end of the intro, so the offset starts at
 		// 5 and falls to 0 over the first 0.1 seconds after the intro.
-		int b = GetSlideIn(introAnimTime - 2.0);
+		int b = GetSlideIn(introAnimTime - INTRO_DURATION);
 		// Advancing the timer after the background is drawn means the current frame still renders
 		// with the old time. The early return below keeps the memory grid and buttons hidden until
 		// the two-second intro has finished.
 		introAnimTime += g.dt;
-		if (introAnimTime < 2.0)
+		if (introAnimTime < INTRO_DURATION)
 		{
 			return;
 		}
