@@ -81,12 +81,11 @@ public struct Color {
 
 	public static Color Lerp(Color a, Color b, double n) {
 		var rev = 1 - n;
-		var other = new Color(a.r * rev + b.r * n,
+		return new Color(a.r * rev + b.r * n,
 			a.g * rev + b.g * n,
 			a.b * rev + b.b * n,
 			a.a * rev + b.a * n
 		);
-		return other;
 	}
 
 	/// <summary>

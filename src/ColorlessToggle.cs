@@ -82,7 +82,7 @@ public class AdaptabilityCard : Card
                 _ => throw new ArgumentOutOfRangeException()
             },
             floppable = true,
-            art = (Spr)(flipped ? 393 : 394),
+            art = flipped ? Spr.cards_Adaptability_Flipped : Spr.cards_Adaptability,
             artTint = "ffffff"
         };
     }

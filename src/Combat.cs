@@ -447,7 +447,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 			c.UpdateAnimation(g, false, instant);
 		}
 
-		CardUtils.FanOut(hand, cardCenter, 60, 260);
+		CardUtils.FanOut(hand, cardCenter, 60, MAX_HAND_WIDTH);
 		foreach (Card c in hand)
 		{
 			c.UpdateAnimation(g, true, instant);
@@ -1167,14 +1167,12 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 		MusicState? overrideMus = otherShip.ai?.GetMusicState(g.state);
 		if (overrideMus is not null) return overrideMus;
 
-		MusicState ms = new()
+		return new MusicState
 		{
 			scene = otherShip.ai?.GetSong(g.state) ?? g.state.map.GetSong(g.state),
 			sceneLayer = hasEnemyShip ? SceneLayer.ship_rough : SceneLayer.ship_undamaged,
 			combat = hasEnemyShip ? 1 : 0
 		};
-
-		return ms;
 	}
 
 	public override bool TryCloseSubRoute(G g, Route r, object arg)
@@ -1273,7 +1271,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 
 		if (!Input.GetKeyHeld(Keys.F3))
 		{
-			if (introTimer > 1 && !hideEnemy)
+			if (introTimer > SHIP_UI_DELAY && !hideEnemy)
 			{
 				RenderShipUIs(g);
 			}
@@ -1358,7 +1356,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 				
 				if (eyeballPeek)
 					Glow.Draw(new Vec(451, 29), 50, new Color(0xFFFF9944).gain(0.25 + anim * 0.1));
-				SharedArt.ButtonSprite(g, new Rect(442, 20, 17, 18), UK.eyeball, (Spr)(eyeballPeek ? 322 : 320), (Spr)(eyeballPeek ? 323 : 321), null, null, false, false, false, this, false, false, Input.GetGpHeld(Btn.Y));
+				SharedArt.ButtonSprite(g, new Rect(442, 20, 17, 18), UK.eyeball, eyeballPeek ? Spr.buttons_eyeball_peek : Spr.buttons_eyeball, eyeballPeek ? Spr.buttons_eyeball_peek_on : Spr.buttons_eyeball_on, null, null, false, false, false, this, false, false, Input.GetGpHeld(Btn.Y));
 				if (Input.gamepadIsActiveInput)
 					Draw.Sprite(PlatformIcons.GetPlatformIcon(Btn.Y), 451, 29, color: PlatformIcons.GetPlatform() == Platform.NX ? (Color?)Colors.textMain : null);
 				g.Push(UK.eyeball_gamepad_listener, onInputPhase: this);
@@ -1681,18 +1679,18 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 
 		// draw player node
 		if(ShouldDrawPlayerUI(g))
-			g.state.ship.RenderShipUI(g, GetCamOffset() + new Vec(0, 113) + new Vec(0, Mutil.AnimHelper(introTimer, 300, 0, 1200, 0)), "combat_ship_player", true, false, true);
+			g.state.ship.RenderShipUI(g, GetCamOffset() + new Vec(0, 113) + new Vec(0, Mutil.AnimHelper(introTimer, 300, 0, 1200, PLAYER_SHIP_DELAY)), "combat_ship_player", true, false, true);
 
 		// draw enemy node
 		if(ShouldDrawEnemyUI(g))
-		otherShip.RenderShipUI(g, GetCamOffset() + new Vec(0, 11) + new Vec(0, Mutil.AnimHelper(introTimer, -300, 0, 1200, 0.2)), "combat_ship_enemy", true, false, true);
+		otherShip.RenderShipUI(g, GetCamOffset() + new Vec(0, 11) + new Vec(0, Mutil.AnimHelper(introTimer, -300, 0, 1200, ENEMY_SHIP_DELAY)), "combat_ship_enemy", true, false, true);
 
 		g.Pop();
 	}
 
 	public void RenderEnergy(G g)
 	{
-		Box box = g.Push(UK.combat_energy, new Rect(Mutil.AnimHelper(introTimer, -90, 0, 360, 0.35), 0, 30, 29) + energyPos, null, false, false, true);
+		Box box = g.Push(UK.combat_energy, new Rect(Mutil.AnimHelper(introTimer, -90, 0, 360, ENERGY_DELAY), 0, 30, 29) + energyPos, null, false, false, true);
 		Vec vec = box.rect.xy;
 
 		if (box.IsHover()) g.tooltips.AddGlossary(vec + new Vec(31, 0), "combat.energyCounter");
@@ -1713,7 +1711,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 
 	public void RenderDeck(G g)
 	{
-		Box box = g.Push(rect: new Rect(deckPos.x + Mutil.AnimHelper(introTimer, -90, 0, 360, 0.3), deckPos.y, 25, 34), key: UK.combat_deck, onMouseDown: (g.state.deck.Count > 0) ? this : null);
+		Box box = g.Push(rect: new Rect(deckPos.x + Mutil.AnimHelper(introTimer, -90, 0, 360, DECK_DELAY), deckPos.y, 25, 34), key: UK.combat_deck, onMouseDown: (g.state.deck.Count > 0) ? this : null);
 		Vec vec = box.rect.xy;
 
 		if (box.IsHover())
@@ -1724,7 +1722,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 			g.tooltips.AddGlossary(pos, "destination.drawPile");
 			if (hasCardsInPile) g.tooltips.AddText(pos, SeeMoreText());
 		}
-		Draw.Sprite((Spr)((g.state.deck.Count == 0) ? 1209 : (box.IsHover() ? 1210 : 1208)), vec.x - 1, vec.y - 1);
+		Draw.Sprite((g.state.deck.Count == 0) ? Spr.combat_pile_empty : (box.IsHover() ? Spr.combat_pile_hover : Spr.combat_pile), vec.x - 1, vec.y - 1);
 		Vec position = vec + new Vec(5, 26) + ((g.state.deck.Count == 0) ? default(Vec) : new Vec(-2, -2));
 		Draw.Text(DB.IntStringCache(g.state.deck.Count()), (int)position.x, (int)position.y, null, Colors.textMain);
 		g.Pop();
@@ -1732,7 +1730,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 
 	public void RenderDiscard(G g)
 	{
-		Box box = g.Push(rect: new Rect(discardPos.x + Mutil.AnimHelper(introTimer, 90, 0, 360, 0.4), discardPos.y, 25, 34), key: UK.combat_discard, onMouseDown: (discard.Count > 0) ? this : null, noLerpPos: discard.Count <= 0);
+		Box box = g.Push(rect: new Rect(discardPos.x + Mutil.AnimHelper(introTimer, 90, 0, 360, DISCARD_DELAY), discardPos.y, 25, 34), key: UK.combat_discard, onMouseDown: (discard.Count > 0) ? this : null, noLerpPos: discard.Count <= 0);
 		Vec vec = box.rect.xy;
 
 		if (box.IsHover())
@@ -1743,7 +1741,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 			if (hasCardsInPile) g.tooltips.AddText(pos, SeeMoreText());
 		}
 
-		Draw.Sprite((Spr)((discard.Count == 0) ? 1209 : (box.IsHover() ? 1210 : 1208)), vec.x - 1, vec.y - 1);
+		Draw.Sprite((discard.Count == 0) ? Spr.combat_pile_empty : (box.IsHover() ? Spr.combat_pile_hover : Spr.combat_pile), vec.x - 1, vec.y - 1);
 		Vec position = vec + new Vec(5, 26) + ((discard.Count == 0) ? default(Vec) : new Vec(-2, -2));
 		Draw.Text(DB.IntStringCache(discard.Count), (int)position.x, (int)position.y, null, Colors.textMain);
 		g.Pop();
@@ -1762,7 +1760,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 			if (hasCardsInPile) g.tooltips.AddText(pos, SeeMoreText());
 		}
 
-		Draw.Sprite((Spr)(1209 + ((exhausted.Count == 0) ? 4 : (box.IsHover() ? 5 : 3))), vec.x - 1, vec.y - 1);
+		Draw.Sprite((exhausted.Count == 0) ? Spr.combat_exhaustPile_empty : (box.IsHover() ? Spr.combat_exhaustPile_hover : Spr.combat_exhaustPile), vec.x - 1, vec.y - 1);
 		Vec position = vec + new Vec(5, 15) + ((exhausted.Count == 0) ? default(Vec) : new Vec(-2, -2));
 		Draw.Text(DB.IntStringCache(exhausted.Count), (int)position.x, (int)position.y, null, Colors.textMain);
 		g.Pop();
@@ -1940,7 +1938,7 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 		Vec offset = g.Push(UK.tooltip_reminder, new Rect(0, 0, 61, 25) + ((PlatformIcons.GetPlatform() == Platform.NX) ? gamepadCornerCta_top : gamepadCornerCta_bottom)).rect.xy + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, 0.45), 0) + new Vec(61, 6);
 		Draw.Sprite(PlatformIcons.GetPlatformIcon(Btn.X), offset.x, offset.y, false, false, 0, null, new Vec(1, 0), null, null, (PlatformIcons.GetPlatform() == Platform.NX) ? (Color?)Colors.textMain : null);
 
-		Draw.Sprite((Spr)(!hideCardTooltips ? 1731 : 1730), offset.x - 34, offset.y);
+		Draw.Sprite(!hideCardTooltips ? Spr.miscUI_tooltipReminder_on : Spr.miscUI_tooltipReminder_off, offset.x - 34, offset.y);
 		g.Pop();
 	}
 
@@ -1969,14 +1967,14 @@ public partial class Combat : Route, IScriptTarget, OnMouseDown, OnMouseDownRigh
 		bool hasUsedAllCards = energy <= 0 && !hand.Any((c)=>c.GetCurrentCost(g.state)==0) && PlayerCanAct(g.state);
 		if (!Input.gamepadIsActiveInput && PlatformIcons.GetPlatform() == Platform.PC)
 		{
-			if (SharedArt.ButtonText(g, endTurnPos + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, 0.45), 0), UK.combat_endTurn, Loc.T("combat.endTurn"), textColor: hasUsedAllCards ? Colors.textMain : Colors.textFaint, onMouseDown: this, showAsPressed: Input.GetGpHeld(Btn.Y)).isHover)
+			if (SharedArt.ButtonText(g, endTurnPos + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, END_TURN_DELAY), 0), UK.combat_endTurn, Loc.T("combat.endTurn"), textColor: hasUsedAllCards ? Colors.textMain : Colors.textFaint, onMouseDown: this, showAsPressed: Input.GetGpHeld(Btn.Y)).isHover)
 			{
 				isHoveringEndTurn = 2;
 			}
 		}
 		else
         {
-			Vec v = g.Push(UK.combat_endTurn, new Rect(0, 0, 61, 25) +  ((PlatformIcons.GetPlatform()== Platform.NX) ? gamepadCornerCta_bottom : gamepadCornerCta_top)).rect.xy + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, 0.45), 0) + new Vec(61, 6);
+			Vec v = g.Push(UK.combat_endTurn, new Rect(0, 0, 61, 25) +  ((PlatformIcons.GetPlatform()== Platform.NX) ? gamepadCornerCta_bottom : gamepadCornerCta_top)).rect.xy + new Vec(Mutil.AnimHelper(introTimer, 90, 0, 360, END_TURN_DELAY), 0) + new Vec(61, 6);
 
 			if (hasUsedAllCards)
 			{

@@ -84,7 +84,7 @@ public class DemoEnding : Route, OnMouseDown
         Draw.Text(Loc.T("demoEnding.moreInfo", "<c=white>This is a small slice of the final game, which has:</c>\n- <c=keyword>200</c>+ cards, with 2 unique upgrades per card\n- <c=keyword>80</c>+ artifacts\n- <c=keyword>8</c> playable characters\n- <c=keyword>3</c> full length sectors\n- <c=keyword>5</c> playable ships\n- More!"), 140.0, 150.0, DB.pinch, Colors.textMain, null, null, null, null, dontDraw: false, null, Colors.black);
         // Buttons appear only after ADVANCE_DELAY seconds have passed, once the fade-in (age 1 to
         // 3) is partly through.
-        if (age > 2.0)
+        if (age > ADVANCE_DELAY)
         {
             if (FeatureFlags.Demo == DemoMode.NextFest)
             {

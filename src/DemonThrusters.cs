@@ -16,9 +16,9 @@ public class DemonThrusters : Artifact
 	{
 		int? num = state.ship.evadeMax;
 		// Lowers the cap to 3 only if it was higher or unset; a lower cap is left alone.
-		if (num > 3 || !num.HasValue)
+		if (num > maxEvade || !num.HasValue)
 		{
-			state.ship.evadeMax = 3;
+			state.ship.evadeMax = maxEvade;
 		}
 	}
 
@@ -27,7 +27,7 @@ public class DemonThrusters : Artifact
 		combat.QueueImmediate(new AStatus
 		{
 			status = Status.evade,
-			statusAmount = 1,
+			statusAmount = perTurn,
 			targetPlayer = true,
 			artifactPulse = Key()
 		});

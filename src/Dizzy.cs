@@ -496,15 +496,15 @@ public class ShieldGun : Card
 	/// </summary>
 	int GetShieldAmt(State s)
 	{
-		int sharpCounter = 0;
+		int shieldAmt = 0;
 		if (s.route is Combat)
 		{
-			sharpCounter = s.ship.Get(Status.shield);
+			shieldAmt = s.ship.Get(Status.shield);
 			// Only upgrade B adds temp shield to X. This matches the secondStatus hint on B's
 			// AVariableHint. Example: shield 2 and temp shield 3 give 5.
 			if (upgrade is Upgrade.B)
 			{
-				sharpCounter += s.ship.Get(Status.tempShield);
+				shieldAmt += s.ship.Get(Status.tempShield);
 			}
 			// Upgrade A counts the shield it is about to gain: the +1 matches the AStatus shield 1
 			// that runs first in the A list. Boost is added as well, and the total is capped at
@@ -512,16 +512,16 @@ public class ShieldGun : Card
 			// 3, boost 1, max 4 gives 3 + 1 + 1 = 5, clamped to 4.
 			if (upgrade is Upgrade.A)
 			{
-				sharpCounter++;
-				sharpCounter += s.ship.Get(Status.boost);
-				if (sharpCounter > s.ship.GetMaxShield())
+				shieldAmt++;
+				shieldAmt += s.ship.Get(Status.boost);
+				if (shieldAmt > s.ship.GetMaxShield())
 				{
-					sharpCounter = s.ship.GetMaxShield();
+					shieldAmt = s.ship.GetMaxShield();
 				}
 			}
 		}
 		
-		return sharpCounter;
+		return shieldAmt;
 	}
 
 	public override List<CardAction> GetActions(State s, Combat c)
@@ -790,13 +790,13 @@ public class Converter : Card
 	/// </summary>
 	int GetShieldAmt(State s)
 	{
-		int sharpCounter = 0;
+		int shieldAmt = 0;
 		if (s.route is Combat)
 		{
-			sharpCounter = s.ship.Get(Status.shield);
+			shieldAmt = s.ship.Get(Status.shield);
 		}
 		
-		return sharpCounter;
+		return shieldAmt;
 	}
 
 	public override List<CardAction> GetActions(State s, Combat c)

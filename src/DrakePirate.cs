@@ -81,8 +81,7 @@ public class DrakePirate : AI
 
 	public override Song? GetSong(State s)
 	{
-		Song? result = new Song?(Song.Elite);
-		return result;
+		return Song.Elite;
 	}
 
 	public override FightModifier? GetModifier(State s, Combat c)

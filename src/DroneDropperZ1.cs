@@ -20,7 +20,7 @@ public class DroneDropperZ1 : AI
 		{
 			type = "biped"
 		};
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 7,
 			hull = 4,
@@ -53,7 +53,6 @@ public class DroneDropperZ1 : AI
 				}
 			}
 		};
-		return result;
 	}
 
 	public override FightModifier? GetModifier(State s, Combat c)

@@ -372,10 +372,10 @@ public class Editor
 		ImGui.SameLine();
 		if (ImGui.Button("+ one seen"))
 		{
-			var seenAll = Vault.GetVaultMemories(g.state)
+			var unseenUnlocked = Vault.GetVaultMemories(g.state)
 				.SelectMany((m) => m.memoryKeys)
 				.Where((m) => m.unlocked && !m.seen);
-			var firstKey = seenAll.FirstOrDefault()?.key;
+			var firstKey = unseenUnlocked.FirstOrDefault()?.key;
 			if (firstKey != null)
 				DB.story.MarkNodeSeen(g.state, firstKey);
 		}

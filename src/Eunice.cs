@@ -120,7 +120,7 @@ public class HeatDistiller : Artifact
 	public override void OnTurnStart(State state, Combat combat)
 	{
 		turnCount++;
-		if (turnCount >= 3)
+		if (turnCount >= TRIGGER_TURN)
 		{
 			combat.QueueImmediate(new AStatus
 			{

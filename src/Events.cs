@@ -732,9 +732,7 @@ public static class Events
                 }
             }
         });
-        // choices and list are the same object, so adds through either name land in one list. The
-        // order stays: a little, a lot, no thanks.
-        List<Choice> choices = list;
+        // The choices are, in order: a little, a lot, no thanks.
         Choice aLotChoice = new Choice();
         // The label shows the same hullloss that AHurt applies below.
         aLotChoice.label = s.GetHardEvents() ? Loc.T("DraculaTime_ALotHard", "Ok, I'll take a lot.\n<c=heal> - Gain two <c=card>Leeches</c></c>, </c><c=hurt>lose 60% hull ({0})</c>", hullloss) : Loc.T("DraculaTime_ALot", "Ok, I'll take a lot.\n<c=heal> - Gain two <c=card>Leeches</c></c>, </c><c=hurt>lose 30% hull ({0})</c>", hullloss);
@@ -757,8 +755,8 @@ public static class Events
                 omitFromTooltips = true
             }
         };
-        // Adds the "a lot" option through the alias, putting it second.
-        choices.Add(aLotChoice);
+        // Adds the "a lot" option, putting it second.
+        list.Add(aLotChoice);
         list.Add(new Choice
         {
             label = Loc.T("DraculaTime_NoThanks", "No thanks, Dracula!"),

@@ -281,10 +281,9 @@ namespace CobaltCore
         {
             // The tooltip shows the direction word and the magnitude of dir separately, so dir =
             // -2 reads "left 2".
-            List<Tooltip> tips = [
+            return [
                 new TTText(Loc.T("env.MSolarWind.desc", "A thin plasma stream is pulling small objects in its wake. Before the start of your turn, <c=drone>midrow objects</c> <c=keyword>move {0} {1}</c>.", dir > 0 ? Loc.T("env.MSolarWind.desc.right", "right") : Loc.T("env.MSolarWind.desc.left", "left"), $"<c=boldPink>{Math.Abs(dir)}</c>")), 
             ];
-            return tips;
         }
     }
 
@@ -310,10 +309,9 @@ namespace CobaltCore
         public override List<Tooltip> GetTooltips(State s, Combat c)
         {
             var dir = Loc.T("mSports.left", "left");
-            List<Tooltip> tips = [
+            return [
                 new TTText(Loc.T("env.MSports.desc", "Sports! Score a goal on the {0} to win! The excitement of sports lets you start the fight with {1} <c=status>ACE</c>.", Loc.T("mSports.right", "right"), "1")),
             ];
-            return tips;
         }
     }
 
