@@ -153,7 +153,7 @@ public class FinaleFrienemy : AI
         // Each stack of the survive status used up moves one phase on. The count is 9 at combat
         // start, so it runs start/dizzy, riggs, and so on down to 1 (bigcrystal). Zero, or any
         // value outside 1 to 10, gives boundary.
-        var phase = currentPhaseCounter switch
+        return currentPhaseCounter switch
         {
             10 => FinaleCombatPhase.start,
             9 => FinaleCombatPhase.dizzy,
@@ -167,7 +167,6 @@ public class FinaleFrienemy : AI
             1 => FinaleCombatPhase.bigcrystal,
             _ => FinaleCombatPhase.boundary,
         };
-        return phase;
     }
     public override void OnCombatStart(State s, Combat c)
     {
@@ -788,8 +787,7 @@ public class FinaleFrienemy : AI
             }
             return ret;
         }
-        List<Intent> none = new();
-        return none;
+        return new();
     }
     List<CardAction> PhaseActions(State s, Combat c)
     {
@@ -812,10 +810,10 @@ public class FinaleFrienemy : AI
         {
             // This moves the enemy's x onto the player's x. Together with autododgeRight, the
             // riggs form keeps dodging back over the player.
-            int remainNonneg = s.ship.x - c.otherShip.x;
+            int moveDir = s.ship.x - c.otherShip.x;
             return new() {
             new AStatus { status = Status.autododgeRight, statusAmount = 3, targetPlayer = false},
-            new AMove { dir = remainNonneg }
+            new AMove { dir = moveDir }
             };
         }
         if (phase == FinaleCombatPhase.peri)
@@ -834,8 +832,8 @@ public class FinaleFrienemy : AI
         {
             // This goes left and right by 2 on turns of opposite parity, sending the Tiderunner
             // back and forth.
-            int remainNonneg = ((aiCounter + 1) % 2 == 0) ? 2 : -2;
-            return new() { new AMove { dir = remainNonneg } };
+            int moveDir = ((aiCounter + 1) % 2 == 0) ? 2 : -2;
+            return new() { new AMove { dir = moveDir } };
         }
         if (phase == FinaleCombatPhase.shard)
         {

@@ -28,38 +28,37 @@ public static class FxPositions
 
 	public static Vec WallImpact(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-6.0) : 6.0);
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? WALL_IMPACT_OFFSET : (-WALL_IMPACT_OFFSET));
 	}
 
 	public static Vec Miss(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? 150.0 : (-150.0));
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? MISS_OFFSET : (-MISS_OFFSET));
 	}
 
 	public static Vec Shield(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-25.0) : 25.0);
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-SHIELD_OFFSET) : SHIELD_OFFSET);
 	}
 
 	public static Vec Cannon(int worldX, bool isPlayer)
 	{
-		// The literals repeat the private constants, so changing a constant alone moves nothing.
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-21.0) : 21.0);
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-CANNON_LENGTH) : CANNON_LENGTH);
 	}
 
 	public static Vec Back(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? 21.0 : (-21.0));
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-BACK_OFFSET) : BACK_OFFSET);
 	}
 
 	public static Vec WayBack(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? 300.0 : (-300.0));
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-WAYBACK_OFFSET) : WAYBACK_OFFSET);
 	}
 
 	public static Vec Missile(int worldX, bool isPlayer)
 	{
-		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-14.0) : 14.0);
+		return Hull(worldX, isPlayer) + new Vec(0.0, isPlayer ? (-MISSILE_LENGTH) : MISSILE_LENGTH);
 	}
 
 	public static Vec Drone(int worldX)

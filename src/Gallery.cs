@@ -50,7 +50,7 @@ public class CardGallery: IScreenshotTask
 		};
 	}
 
-	public static void ReportFromCard(Card card, string locale, Rect nameRext, Rect descRect)
+	public static void ReportFromCard(Card card, string locale, Rect nameRect, Rect descRect)
 	{
 		if (!reports.ContainsKey(locale))
 			reports[locale] = new();
@@ -65,7 +65,7 @@ public class CardGallery: IScreenshotTask
 			Upgrade.B => "_B",
 		})] = new()
 		{
-			nameRect = nameRext,
+			nameRect = nameRect,
 			descRect = descRect,
 		};
 	}
@@ -106,10 +106,10 @@ public class CardGallery: IScreenshotTask
 				key += $"_{card.upgrade}";
 			g.mg.TakeScreenshot(Path.Combine("..", "epoch-tools", "public", "cards", cur.Item1, $"{key}.png"), new Rectangle(99, 99, 69, 100));
 		}
-		NextEnemy(g);
+		NextCard(g);
 	}
 
-	public void NextEnemy(G g)
+	public void NextCard(G g)
 	{
 		if (queue.TryDequeue(out var next))
 		{

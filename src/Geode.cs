@@ -38,9 +38,7 @@ public class Geode : StuffBase
     /// </summary>
     public override List<CardAction>? GetActionsOnDestroyed(State s, Combat c, bool wasPlayer, int worldX)
     {
-        var artifacts = s.EnumerateAllArtifacts();
-
-        foreach (var item in artifacts)
+        foreach (var item in s.EnumerateAllArtifacts())
         {
             item.OnAsteroidIsDestroyed(s, c, wasPlayer, worldX);
         }

@@ -49,7 +49,7 @@ public class HeavyFighter : AI
 			type = "chunk"
 		};
 		// Cannons sit at 1, 3 and 5. The weak missile bays sit at 2 and 4.
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 6,
 			hull = 16,
@@ -99,7 +99,6 @@ public class HeavyFighter : AI
 				}
 			}
 		};
-		return result;
 	}
 
 	public override EnemyDecision PickNextIntent(State s, Combat c, Ship ownShip)

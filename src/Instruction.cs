@@ -47,10 +47,10 @@ public class Say : Instruction
 			var crew = g.state.characters.FirstOrDefault(c => c.type == shout.who);
 			if(crew == null)
             {
-				var ai = c.otherShip.ai?.character;
-				if (ai?.type == shout.who)
+				var aiCharacter = c.otherShip.ai?.character;
+				if (aiCharacter?.type == shout.who)
 				{
-					crew = ai;
+					crew = aiCharacter;
 					shout.flipped = true;
                 }
 			}
@@ -102,15 +102,13 @@ public class SaySwitch : Instruction
     {
 		// Lines for characters outside the crew roster count as present in dialogue, so guest
 		// speakers are never filtered out.
-		List<Say> presentLines = lines
+		return lines
 			.Where((Say line) => 
 				g.state.characters.Any((Character ch) => ch.type == line.who) || // a character who is there
 				(target is Dialogue && line.who == "comp") || // comp during a dialogue
 				(target is Combat c && c.otherShip?.ai?.character.type == line.who) || // ai character in a fight
 				(target is Dialogue && NewRunOptions.allChars.All((Deck ch) => ch.Key() != line.who)) // a character who is not crew, during a dialogue
 			).ToList();
-
-		return presentLines;
     }
 	Say? RandomLineForGenericCrew(G g)
     {

@@ -52,7 +52,7 @@ public class LightFighterFirstEnemyEver : AI
 		{
 			type = "scrap"
 		};
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 7,
 			hull = 8,
@@ -89,7 +89,6 @@ public class LightFighterFirstEnemyEver : AI
 				}
 			}
 		};
-		return result;
 	}
 
 	/// <summary>

@@ -53,7 +53,7 @@ public class LightScouter : AI
 		{
 			type = "scrap"
 		};
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 8,
 			hull = num,
@@ -81,7 +81,6 @@ public class LightScouter : AI
 				}
 			}
 		};
-		return result;
 	}
 
 	public override FightModifier? GetModifier(State s, Combat c)
@@ -89,11 +88,10 @@ public class LightScouter : AI
 		if (s.GetWeirdWithIt())
 		{
 			// Weird runs get a minefield 15% of the time, with 10% fill.
-			FightModifier result = s.rngAi.Next().Roll<FightModifier>(new ValueTuple<double, FightModifier>(0.85, null), new ValueTuple<double, FightModifier>(0.15, new MMinefield
+			return s.rngAi.Next().Roll<FightModifier>(new ValueTuple<double, FightModifier>(0.85, null), new ValueTuple<double, FightModifier>(0.15, new MMinefield
 			{
 				mineFillChance = 0.1
 			}));
-			return result;
 		}
 		return null;
 	}

@@ -104,34 +104,34 @@ public class MG : Game
 
 	public void UpdateRenderPipelineIfNeeded()
 	{
-		bool valueOrDefault = FeatureFlags.NX || g.settings?.fullscreen == true;
+		bool fullscreen = FeatureFlags.NX || g.settings?.fullscreen == true;
 		DisplayMode currentDisplayMode = base.GraphicsDevice.Adapter.CurrentDisplayMode;
 		int width = currentDisplayMode.Width;
 		int height = currentDisplayMode.Height;
 		// Windowed mode leaves a 100 px margin for window chrome. Example: 1920x1080 gives
 		// min(1820/480, 980/270) = 3.
-		int num = (valueOrDefault ? 0 : 100);
+		int num = (fullscreen ? 0 : 100);
 		int num2 = System.Math.Min((width - num) / this.PIX_W, (height - num) / this.PIX_H);
 		// The render target never drops below 4x even if the window scale is smaller; this only
 		// changes the size of the upscaled image.
 		this.PIX_SCALE = System.Math.Max(num2, 4);
-		int num3 = (valueOrDefault ? width : (this.PIX_W * num2));
-		int num4 = (valueOrDefault ? height : (this.PIX_H * num2));
+		int num3 = (fullscreen ? width : (this.PIX_W * num2));
+		int num4 = (fullscreen ? height : (this.PIX_H * num2));
 		int num5 = this.PIX_SCALE * this.PIX_W;
 		int num6 = this.PIX_SCALE * this.PIX_H;
 		// Rebuilds only on a real change, since disposing and reallocating targets every frame
 		// costs a lot.
-		if (num3 != graphics.PreferredBackBufferWidth || num4 != graphics.PreferredBackBufferHeight || renderTarget == null || renderTarget.Width != num5 || renderTarget.Height != num6 || graphics.IsFullScreen != valueOrDefault)
+		if (num3 != graphics.PreferredBackBufferWidth || num4 != graphics.PreferredBackBufferHeight || renderTarget == null || renderTarget.Width != num5 || renderTarget.Height != num6 || graphics.IsFullScreen != fullscreen)
 		{
-			graphics.PreferredBackBufferWidth = (valueOrDefault ? width : (this.PIX_W * num2));
-			graphics.PreferredBackBufferHeight = (valueOrDefault ? height : (this.PIX_H * num2));
+			graphics.PreferredBackBufferWidth = (fullscreen ? width : (this.PIX_W * num2));
+			graphics.PreferredBackBufferHeight = (fullscreen ? height : (this.PIX_H * num2));
 			// Set to null here and recreated elsewhere at the new size.
 			upscaleRenderTarget?.Dispose();
 			upscaleRenderTarget = null;
 			renderTarget?.Dispose();
 			renderTarget = new RenderTarget2D(base.GraphicsDevice, PIX_SCALE * PIX_W, PIX_SCALE * PIX_H);
 			g.e?.UpdateImguiTex(this);
-			if (graphics.IsFullScreen != valueOrDefault)
+			if (graphics.IsFullScreen != fullscreen)
 			{
 				graphics.ToggleFullScreen();
 			}
@@ -198,15 +198,15 @@ public class MG : Game
 			Microsoft.Xna.Framework.Rectangle rect2 = rect.Value;
 			// The rect comes in game pixels; scale it to render-target pixels.
 			rect2 = new Microsoft.Xna.Framework.Rectangle(rect2.X * PIX_SCALE, rect2.Y * PIX_SCALE, rect2.Width * PIX_SCALE, rect2.Height * PIX_SCALE);
-			using Texture2D texture2D = new Texture2D(((Game)this).GraphicsDevice, rect2.Width, rect2.Height, mipmap: false, ((Texture)renderTarget).Format);
+			using Texture2D texture2D = new Texture2D(GraphicsDevice, rect2.Width, rect2.Height, mipmap: false, renderTarget.Format);
 			Microsoft.Xna.Framework.Color[] array = new Microsoft.Xna.Framework.Color[rect2.Width * rect2.Height];
-			((Texture2D)renderTarget).GetData(0, rect2, array, 0, array.Length);
+			renderTarget.GetData(0, rect2, array, 0, array.Length);
 			texture2D.SetData(array);
 			texture2D.SaveAsPng(fileStream, texture2D.Width, texture2D.Height);
 		}
 		else
 		{
-			((Texture2D)renderTarget).SaveAsPng(fileStream, ((Texture2D)renderTarget).Width, ((Texture2D)renderTarget).Height);
+			renderTarget.SaveAsPng(fileStream, renderTarget.Width, renderTarget.Height);
 		}
 		fileStream.Flush();
 	}

@@ -47,7 +47,7 @@ public class MapDemo :MapBase
 	/// </summary>
 	public override MapEnemyPool GetEnemyPools(State s)
 	{
-		var pools = new MapEnemyPool
+		return new MapEnemyPool
 		{
 			easy =
 			{
@@ -71,8 +71,5 @@ public class MapDemo :MapBase
 				new CrystalBoss()
 			}
 	};
-
-
-		return pools;
 	}
 }

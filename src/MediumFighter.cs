@@ -21,7 +21,7 @@ public class MediumFighter : AI
 		{
 			type = "wasp"
 		};
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 6,
 			hull = num,
@@ -64,7 +64,6 @@ public class MediumFighter : AI
 				}
 			}
 		};
-		return result;
 	}
 
 	public override void OnCombatStart(State s, Combat c)

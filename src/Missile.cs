@@ -127,22 +127,21 @@ public class Missile : StuffBase
 		{
 			num = GetSeekerDirection(g.state, c);
 		}
-		int num2 = num;
 		Vec vec2 = v + vec;
 		bool flipX = false;
 		Spr spr;
 		if (missileType == MissileType.seeker && skin == null)
 		{
 			// Flips the sprite frame every half second of game time.
-			bool num3 = g.state.time * 2.0 % 1.0 < 0.5;
-			flipX = num2 > 0;
-			if (num2 == 0)
+			bool showLeftFrame = g.state.time * 2.0 % 1.0 < 0.5;
+			flipX = num > 0;
+			if (num == 0)
 			{
-				spr = (num3 ? Spr.drones_yehudi_left : Spr.drones_yehudi_right);
+				spr = (showLeftFrame ? Spr.drones_yehudi_left : Spr.drones_yehudi_right);
 			}
 			else
 			{
-				spr = (num3 ? Spr.drones_yehudi_windup_left : Spr.drones_yehudi_windup_right);
+				spr = (showLeftFrame ? Spr.drones_yehudi_windup_left : Spr.drones_yehudi_windup_right);
 			}
 		}
 		else
@@ -152,11 +151,11 @@ public class Missile : StuffBase
 		// Leans the exhaust toward the seeker's turn, and drops it below the body when the missile
 		// flies away from the player.
 		Vec vec3 = default(Vec);
-		if (num2 < 0)
+		if (num < 0)
 		{
 			vec3 += new Vec(-6.0, targetPlayer ? 4 : (-4));
 		}
-		if (num2 > 0)
+		if (num > 0)
 		{
 			vec3 += new Vec(6.0, targetPlayer ? 4 : (-4));
 		}
@@ -186,8 +185,7 @@ public class Missile : StuffBase
 			double num = Math.Pow((yAnimation - 1.0) / 2.5, 3.0);
 			if (g.state.route is Combat c)
 			{
-				double num2 = (double)(GetSeekerImpact(g.state, c) - x) * 16.0 * num;
-				offset.x += num2;
+				offset.x += (double)(GetSeekerImpact(g.state, c) - x) * 16.0 * num;
 			}
 		}
 		return offset;

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Input;
 
 public static class MouseUtil
 {
-	private static int? lastMousRes;
+	private static int? lastMouseRes;
 
 	private static CursorType? lastCursor;
 
@@ -92,14 +92,14 @@ public static class MouseUtil
 		}
 		// Skip when neither scale nor cursor changed; a null cursor never matches, so hiding
 		// reruns every call.
-		if (lastMousRes == scale && lastCursor.HasValue && lastCursor == cursor)
+		if (lastMouseRes == scale && lastCursor.HasValue && lastCursor == cursor)
 		{
 			return;
 		}
 		// A null cursor hides the system cursor and sets no sprite.
 		MG.inst.IsMouseVisible = cursor.HasValue;
 		lastCursor = cursor;
-		lastMousRes = scale;
+		lastMouseRes = scale;
 		Spr? spr = cursor switch
 		{
 			CursorType.Pointer => cursorPointerSizes[scale],

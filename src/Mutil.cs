@@ -295,8 +295,7 @@ public class Mutil
             ms.Position = 0;
             using (StreamReader sr = new StreamReader(ms, null, true, bufferSize: -1, leaveOpen: true))
             {
-                var v = (T)serializer.Deserialize(sr, obj.GetType());
-                return v;
+                return (T)serializer.Deserialize(sr, obj.GetType());
             }
         }
     }

@@ -487,12 +487,12 @@ public class DailyScaffold : Artifact
 	}
 	public override void OnReceiveArtifact(State state)
 	{
-		int added;
+		int middleIndex;
 		// Inserting twice at the same index puts both scaffolds at the middle, with the first
 		// pushed right by the second. With 5 parts the index is 3, so the new parts sit at
 		// positions 3 and 4. Each insert gets its own deep copy so the two parts are never one
 		// shared object.
-		added = (int)Math.Ceiling(state.ship.parts.Count/2.0);
+		middleIndex = (int)Math.Ceiling(state.ship.parts.Count/2.0);
 		var part = new Part() {
 			type = PType.empty,
 			skin = "scaffolding"
@@ -503,8 +503,8 @@ public class DailyScaffold : Artifact
 			skin = "scaffolding_boat"
 		};
 		}
-		state.ship.parts.Insert(added, Mutil.DeepCopy(part));
-		state.ship.parts.Insert(added, Mutil.DeepCopy(part));
+		state.ship.parts.Insert(middleIndex, Mutil.DeepCopy(part));
+		state.ship.parts.Insert(middleIndex, Mutil.DeepCopy(part));
 	}
 }
 
@@ -811,7 +811,7 @@ public class HARDMODE : Artifact
 				{
 					// Below difficulty 3 the cockpit is made weak. At 3 or more it is made
 					// brittle.
-					combat.QueueImmediate(difficulty < 3 ? new AWeaken {
+					combat.QueueImmediate(difficulty < MAX_DIFFICULTY ? new AWeaken {
 						targetPlayer = true,
 						worldX = state.ship.x + i
 					} : new ABrittle {

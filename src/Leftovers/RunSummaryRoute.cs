@@ -98,9 +98,9 @@ public class RunSummaryRoute: Route, OnInputPhase, OnMouseDown
 
         Draw.Text(Loc.T("runSummary.difficulty", "Difficulty"), position.x + totalWidth / 2, position.y + yOffset, null, Colors.textMain);
         // An out-of-range difficulty index falls back to the first entry rather than failing.
-        var difficuld = NewRunOptions.difficulties.ElementAtOrDefault(runSummary.difficulty) ?? NewRunOptions.difficulties[0];
-        var difficultyLoc = Loc.T(difficuld.locKey);
-        Draw.Text(difficultyLoc, position.x + totalWidth, position.y + yOffset, null, difficuld.color, align: TAlign.Right);
+        var difficulty = NewRunOptions.difficulties.ElementAtOrDefault(runSummary.difficulty) ?? NewRunOptions.difficulties[0];
+        var difficultyLoc = Loc.T(difficulty.locKey);
+        Draw.Text(difficultyLoc, position.x + totalWidth, position.y + yOffset, null, difficulty.color, align: TAlign.Right);
         
         // The fixed 45 px step clears both the deck portraits and the stats column. Adding stat
         // rows may make them overlap the artifacts header.
