@@ -278,7 +278,7 @@ public partial class NewRunOptions : Route, OnMouseDown, OnInputPhase
 
 		Draw.Text(Loc.T("newRunOptions.crew", "Crew"), offset.x + 1 + Mutil.GetPulse(g.time, charSelectVibrateTimer, 0.5) * 2, offset.y - 17, null, Colors.white);
 		// The count turns red until exactly three crew are selected.
-		Draw.Text(Loc.T("newRunOptions.crewCount", "{0} of {1}", charCount, CHAR_COUNT_NEEDED), offset.x + 1 + Mutil.GetPulse(g.time, charSelectVibrateTimer, 0.5) * 2, offset.y - 9, null, charCount == 3 ? Colors.textMain : Colors.redd);
+		Draw.Text(Loc.T("newRunOptions.crewCount", "{0} of {1}", charCount, CHAR_COUNT_NEEDED), offset.x + 1 + Mutil.GetPulse(g.time, charSelectVibrateTimer, 0.5) * 2, offset.y - 9, null, charCount == CHAR_COUNT_NEEDED ? Colors.textMain : Colors.redd);
 
 		if (g.state.storyVars.winCount > 0)
 		{

@@ -17,18 +17,18 @@ public class PaybackBruiserZ1 : AI
 
 	public override Ship BuildShipForSelf(State s)
 	{
-		// hullBase sets the shield maximum (16 on harder elites, otherwise 12). Hull stays at 6.
-		var hullBase = (s.GetHarderElites() ? 16 : 12);
+		// Shield maximum is 16 on harder elites, otherwise 12. Hull stays at 6.
+		var shieldMax = (s.GetHarderElites() ? 16 : 12);
 		this.character = new Character
 		{
 			type = "spike"
 		};
-		Ship result = new Ship
+		return new Ship
 		{
 			x = 8,
 			hull = 6,
 			hullMax = 6,
-			shieldMaxBase = hullBase,
+			shieldMaxBase = shieldMax,
 			ai = this,
 			chassisUnder = "chassis_bramblepelt",
 			parts =
@@ -63,7 +63,6 @@ public class PaybackBruiserZ1 : AI
 				}
 			]
 		};
-		return result;
 	}
 
 	public override void OnCombatStart(State s, Combat c)

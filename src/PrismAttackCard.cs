@@ -17,7 +17,7 @@ public class PrismAttackCard : Card
     // attack resolves.
     public override CardData GetData(State state)
     {
-        CardData data = new CardData {
+        return new CardData {
             cost = upgrade switch
             {
                 Upgrade.None => 1,
@@ -39,7 +39,6 @@ public class PrismAttackCard : Card
                                _ => "?"
                            })}</c>." : ".")
         };
-        return data;
     }
 
     // On A the draw runs first and on B the discard runs first, so the attack counts the hand

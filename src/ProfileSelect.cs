@@ -55,9 +55,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
         {
             deleteTimer = 0.0;
         }
-        // The threshold and the divisor below repeat the 4.0 of DELETE_DELAY_SECS; all three must
-        // change together.
-        if (deleteConfirmIdx.HasValue && deleteTimer > 4.0)
+        if (deleteConfirmIdx.HasValue && deleteTimer > DELETE_DELAY_SECS)
         {
             State.Delete(deleteConfirmIdx.Value);
             ReloadSlotsCache();
@@ -78,7 +76,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
         {
             // Fraction of the hold done, for example 2 s held gives 2 / 4 = 0.5. Only the slot
             // being deleted gets a value above 0.
-            double deletePercent = ((deleteConfirmIdx.HasValue && i == deleteConfirmIdx) ? (deleteTimer / 4.0) : 0.0);
+            double deletePercent = ((deleteConfirmIdx.HasValue && i == deleteConfirmIdx) ? (deleteTimer / DELETE_DELAY_SECS) : 0.0);
             // Slots are spaced 48 px apart, that is SLOT_HEIGHT 33 plus SLOT_MARGIN 15.
             MkSlot(new Vec(0.0, 48 * i), g, _slotsCache[i], i, deletePercent);
         }
@@ -88,7 +86,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
     public void MkSlot(Vec localV, G g, State.SaveSlot st, int n, double deletePercent)
     {
         bool isSelectedSlot = n == g.settings.saveSlot;
-        Rect r = new Rect(0.0, 0.0, 200.0, 33.0) + localV;
+        Rect r = new Rect(0.0, 0.0, 200.0, SLOT_HEIGHT) + localV;
         // A corrupted slot gets no click handler, so it can be deleted or shown in the file
         // browser but never selected.
         SharedArt.ButtonResult res = SharedArt.ButtonSprite(g, r, new UIKey(UK.profile_select, n), Spr.ButtonBox_tlr_main, Spr.ButtonBox_tlr_light, null, Colors.buttonBoxNormal, st.isCorrupted, false, false, st.isCorrupted ? null : this, isSelectedSlot);
@@ -102,7 +100,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
         Draw.Text(slotSummary, at.x + 6.0, at.y + 19.0 + (double)(res.isHover ? 1 : 0), null, st.isCorrupted ? Color.Lerp(Colors.redd, Colors.white, 0.3).fadeAlpha(0.5) : ((st.state == null) ? Colors.textMain.fadeAlpha(0.5) : Colors.textMain));
         if (st.state != null || st.isCorrupted)
         {
-            SharedArt.ButtonResult text = SharedArt.ButtonText(g, localV + new Vec(210.0, 0.0), new UIKey(UK.profile_delete, n), Loc.T("profileSelect.delete", "DELETE"), null, null, inactive: false, this);
+            SharedArt.ButtonResult deleteButton = SharedArt.ButtonText(g, localV + new Vec(210.0, 0.0), new UIKey(UK.profile_delete, n), Loc.T("profileSelect.delete", "DELETE"), null, null, inactive: false, this);
             if (st.isCorrupted && !FeatureFlags.NX)
             {
                 SharedArt.ButtonText(g, localV + new Vec(273.0, 0.0), new UIKey(UK.profile_backup, n), Loc.T("profileSelect.backupDelete", "SHOW FILE"), null, null, inactive: false, this);
@@ -115,7 +113,7 @@ public class ProfileSelect : Route, OnInputPhase, OnMouseDown
                 // once about 83% of the hold has passed, for example 3.33 of 4 s.
                 timer = Loc.T("profileSelect.deleting", "DELETING TIMELINE IN") + " " + rawTimer.Substring(0, (int)(Math.Min(deletePercent * 1.2, 1.0) * (double)rawTimer.Length));
             }
-            Draw.Text(timer, text.v.x + 1.0, text.v.y + 27.0, null, Color.Lerp(Colors.redd, Colors.white, 0.3));
+            Draw.Text(timer, deleteButton.v.x + 1.0, deleteButton.v.y + 27.0, null, Color.Lerp(Colors.redd, Colors.white, 0.3));
         }
     }
     

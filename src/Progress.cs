@@ -18,10 +18,10 @@ public static class Progress
     {
         // Counts map events visited at least once; visits to nodes outside allMapEvents are not
         // counted.
-        int s = allMapEvents.Count((string x) => state.storyVars.visitedNodesCount.ContainsKey(x));
+        int mapEventsFound = allMapEvents.Count((string x) => state.storyVars.visitedNodesCount.ContainsKey(x));
         ProgressItem(g, 0, Loc.T("progress.cards", "Cards Found"), state.storyVars.cardsOwned.Count, DB.releasedCards.Count);
         ProgressItem(g, 1, Loc.T("progress.artifacts", "Artifacts Found"), state.storyVars.artifactsOwned.Count, DB.releasedArtifacts.Count);
-        ProgressItem(g, 2, Loc.T("progress.mapEvents", "Map Events Found"), s, allMapEvents.Count);
+        ProgressItem(g, 2, Loc.T("progress.mapEvents", "Map Events Found"), mapEventsFound, allMapEvents.Count);
         List<Vault.MemorySet> vaultMemories = Vault.GetVaultMemories(state);
         ProgressItem(g, 3, Loc.T("progress.memories", "Memories Unlocked"), vaultMemories.Sum((Vault.MemorySet ms) => ms.memoryKeys.Count((Vault.MemoryEntry m) => m.unlocked)), vaultMemories.Sum((Vault.MemorySet ms) => ms.memoryKeys.Count()));
     }
@@ -36,12 +36,12 @@ public static class Progress
         bool c = done >= total;
         Color color2 = (c ? Colors.cheevoGold : Colors.buttonBoxNormal);
         Draw.Sprite(Spr.icons_cheevo, p.x - 12.0, p.y + 3.0, flipX: false, flipY: false, 0.0, null, null, null, null, (c ? Colors.cheevoGold : Colors.buttonBoxNormal.gain(0.3)));
-        Draw.Rect(p.x, p.y, 140.0, h, color2.gain(0.2));
+        Draw.Rect(p.x, p.y, w, h, color2.gain(0.2));
         // The fill width is done / total of the 140 px bar, for example 30 of 120 cards gives 35
         // px. When total is 0 the division is a floating-point division and does not throw.
-        Draw.Rect(p.x, p.y, (double)done / (double)total * 140.0, h, color2);
+        Draw.Rect(p.x, p.y, (double)done / (double)total * w, h, color2);
         Draw.Text(str, p.x, p.y + (double)h + 2.0, null, color2);
-        Draw.Text($"{done} / {total}", p.x + 140.0, p.y + (double)h + 2.0, null, color2, null, null, null, TAlign.Right);
+        Draw.Text($"{done} / {total}", p.x + w, p.y + (double)h + 2.0, null, color2, null, null, null, TAlign.Right);
         g.Pop();
     }
 }

@@ -16,7 +16,7 @@ public class Rand {
     }
     public double Next() {
         // NextInt is at most int.MaxValue, so the result lies in [0, 1].
-        return NextInt() / 2147483647d;
+        return NextInt() / (double)int.MaxValue;
     }
     public int NextInt() {
         // halving keeps the result within the positive int range

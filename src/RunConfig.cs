@@ -57,24 +57,24 @@ public class RunConfig
                 }
             }
         }
-        var ev3 = shipsToChoose.ToList();
+        var ships = shipsToChoose.ToList();
         var startingShip = shipsToChoose[selectedShip];
-        var current = ev3.FindIndex(kv => kv.Key == selectedShip);
-        return (ev3, startingShip, current);
+        var current = ships.FindIndex(kv => kv.Key == selectedShip);
+        return (ships, startingShip, current);
     }
 
     public void CycleShip(int dir)
     {
-        var (ev3, _, current) = GetSelectionState();
+        var (ships, _, current) = GetSelectionState();
         // Wraps around both ends, so stepping back from index 0 with five ships lands on 4.
-        var npos = Mutil.Mod(current + dir, ev3.Count);
-        this.selectedShip = ev3[npos].Key;
+        var npos = Mutil.Mod(current + dir, ships.Count);
+        this.selectedShip = ships[npos].Key;
     }
 
     public void SetShipIdx(int idx)
     {
-        var (ev3, _, current) = GetSelectionState();
-        var npos = Mutil.Clamp(idx, 0, ev3.Count - 1);
-        this.selectedShip = ev3[npos].Key;
+        var (ships, _, current) = GetSelectionState();
+        var npos = Mutil.Clamp(idx, 0, ships.Count - 1);
+        this.selectedShip = ships[npos].Key;
     }
 }

@@ -41,7 +41,7 @@ public class RunSummary
             difficulty = s.GetDifficulty(),
             timestamp = DateTime.Now.Ticks,
             runId = s.runId,
-            seed = (uint)s.seed,
+            seed = s.seed,
 
             ship = s.ship.key,
             combatTurns = s.storyVars.combatTurnsThisRun,

@@ -22,7 +22,7 @@ public class SharpEdges : Artifact
 	public override Spr GetSprite()
 	{
 		// The off sprite shows once the per-turn cap is reached.
-		if (count >= 3)
+		if (count >= cap)
 		{
 			return Spr.artifacts_SharpEdges_off;
 		}
@@ -32,7 +32,7 @@ public class SharpEdges : Artifact
 	public override void OnPlayerDeckShuffle(State state, Combat combat)
 	{
 		// Caps damage at 3 shuffles per turn; count resets at turn and combat end.
-		if (count < 3)
+		if (count < cap)
 		{
 			count++;
 			combat.QueueImmediate(new AHurt

@@ -14,10 +14,9 @@ public class ShieldHit : FX
 			// Sine makes the frame index rise to the last frame at 0.2 s and fall back to the
 			// first by 0.4 s.
 			double num2 = System.Math.Sin(System.Math.PI * age / num);
-			int num3 = 1;
 			// At the peak the index equals Count; GetClamped is used for it.
 			int index = (int)(num2 * (double)sprites.Count);
-			Draw.Sprite(sprites.GetClamped(index), v.x + pos.x, v.y + pos.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), null, null, new Color(1.0, 1.0, 1.0, 1.0).gain(num3), BlendMode.Add);
+			Draw.Sprite(sprites.GetClamped(index), v.x + pos.x, v.y + pos.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), null, null, new Color(1.0, 1.0, 1.0, 1.0).gain(1.0), BlendMode.Add);
 		}
 	}
 }

@@ -139,9 +139,8 @@ public class Ship
 
 	public void PulseStatus(Status status)
 	{
-		// Same value as STATUS_CHANGE_PULSE_DURATION; Update counts it down and drops the entry
-		// once it goes below zero.
-		this.statusEffectPulses[status] = 0.25;
+		// Update counts it down and drops the entry once it goes below zero.
+		this.statusEffectPulses[status] = STATUS_CHANGE_PULSE_DURATION;
 		// Consumed once by RenderStatusRow, which fires a particle burst for corrode or heat and
 		// then removes the entry.
 		this.pendingOneShotStatusAnimations.Add(status);
@@ -421,7 +420,7 @@ public class Ship
 		// A negative amount, or hull already above max, would make num negative and reduce hull.
 		int num = Math.Min(this.hullMax - this.hull, amount);
 		this.hull += num;
-		this.ghostHpTimer = 1.0;
+		this.ghostHpTimer = GHOST_HP_DURATION;
 		this.ghostHull -= num;
 		if (this.hull > this.hullMax)
 		{
@@ -463,7 +462,7 @@ public class Ship
 		}
 		// ghostHull records the lost chunks so the health bar shows them for GHOST_HP_DURATION.
 		this.ghostHull += amt;
-		this.ghostHpTimer = 1.0;
+		this.ghostHpTimer = GHOST_HP_DURATION;
 		this.hull -= amt;
 		if (this.hull <= 0)
 		{
@@ -541,7 +540,7 @@ public class Ship
 			num -= shieldLoss;
 			this.ghostShield += shieldLoss;
 			this.ghostTempShield += tempShieldLoss;
-			this.ghostHpTimer = 1.0;
+			this.ghostHpTimer = GHOST_HP_DURATION;
 		}
 		int hullLoss = num;
 		this.DirectHullDamage(s, c, hullLoss);
@@ -550,7 +549,7 @@ public class Ship
 			double rumble = 0.5;
 			if (shieldLoss > 0 || tempShieldLoss > 0)
 			{
-				this.shieldOverlayPulse = 1.0;
+				this.shieldOverlayPulse = SHIELD_OVERLAY_PULSE_DURATION;
 			}
 			if (hullLoss > 0)
 			{
@@ -741,8 +740,7 @@ public class Ship
 			foreach (Part part in this.parts)
 			{
 				PDamMod? overrideOrig = part.damageModifierOverrideWhileActive;
-				PDamMod pdamMod = PDamMod.armor;
-				if (overrideOrig.GetValueOrDefault() == pdamMod & overrideOrig.HasValue)
+				if (overrideOrig == PDamMod.armor)
 				{
 					part.damageModifierOverrideWhileActive = null;
 				}
@@ -1003,11 +1001,11 @@ public class Ship
 		}
 		while (this.pendingMaxHullParticles > 0.0)
 		{
-			Vec pontificate = Mutil.RandVel().normalized() * (0.3f + Mutil.NextRand() * 0.7);
+			Vec vel = Mutil.RandVel().normalized() * (0.3f + Mutil.NextRand() * 0.7);
 			PFX.screenSpaceAlpha.Add(new Particle
 			{
-				pos = v + shipCenter + pontificate * 40.0,
-				vel = pontificate * 50.0,
+				pos = v + shipCenter + vel * 40.0,
+				vel = vel * 50.0,
 				dragCoef = 5.0,
 				dragVel = new Vec(0.0, -12.0),
 				size = 2.0,
@@ -1447,8 +1445,7 @@ public class Ship
 				urgent = false;
 				break;
 			}
-			bool isUrgentFlashing = urgent;
-			SpriteUtil.ThreeSlice(isFlashPulsing ? Spr.icons_status_border_white : Spr.icons_status_border, (int)pos.x, (int)pos.y, plan.boxWidth, 13, 20, 3, 3, (isUrgentFlashing && isUrgentFlashingOn) ? urgentFlashingColor : statusBorderCol);
+			SpriteUtil.ThreeSlice(isFlashPulsing ? Spr.icons_status_border_white : Spr.icons_status_border, (int)pos.x, (int)pos.y, plan.boxWidth, 13, 20, 3, 3, (urgent && isUrgentFlashingOn) ? urgentFlashingColor : statusBorderCol);
 			Vec posIcon = new Vec(pos.x + 3.0, pos.y + 2.0);
 			Draw.Sprite(new Spr?(DB.statuses[pair.Key].icon), posIcon.x, posIcon.y, false, false, 0.0, null, null, null, null, null, null, null, null);
 			if (plan.asText && plan.txt != null)
@@ -1475,7 +1472,7 @@ public class Ship
 					ParticleBursts.Heat(new Vec(pos.x + 2.0, pos.y) + new Vec(4.0, 4.0));
 				}
 			}
-			if (isUrgentFlashing && isUrgentFlashingOn)
+			if (urgent && isUrgentFlashingOn)
 			{
 				Draw.Sprite(new Spr?(Spr.icons_heat_warning), posIcon.x - 1.0, posIcon.y - 1.0, false, false, 0.0, null, null, null, null, null, null, null, null);
 			}
@@ -1510,7 +1507,7 @@ public class Ship
 		Vec barPos = healthBarBox.rect.xy;
 		if (healthBarBox.IsHover())
 		{
-			string hull = Loc.T("combat.healthbar.hull", "Hull: {0}/{1}", new object[]
+			string hullText = Loc.T("combat.healthbar.hull", "Hull: {0}/{1}", new object[]
 			{
 				this.hull,
 				this.hullMax
@@ -1524,7 +1521,7 @@ public class Ship
 			{
 				this.Get(Status.tempShield)
 			}) : null;
-			string str = "<c=hurt>" + hull + "</c>\n<c=healthBarShield>" + shieldText + "</c>";
+			string str = "<c=hurt>" + hullText + "</c>\n<c=healthBarShield>" + shieldText + "</c>";
 			if (tempShieldText != null)
 			{
 				str = str + "\n<c=healthBarTempShield>" + tempShieldText + "</c>";
@@ -1658,23 +1655,23 @@ public class Ship
 		if (intentAttack != null)
 		{
 			// Multi-hit intents shift the number 5 px left to make room for the "xN" label.
-			int intenetHitXOffset = (intentAttack.multiHit <= 1) ? 0 : (-5);
+			int intentHitXOffset = (intentAttack.multiHit <= 1) ? 0 : (-5);
 			// Damage is drawn twice with a 1 px offset to make it bold; two-digit numbers start 3
 			// px further left.
 			int cachedDam = Card.GetActualDamage(g.state, intentAttack.damage, true, null);
 			if (cachedDam <= 9)
 			{
-				BigNumbers.Render(cachedDam, regionPos.x + (double)intenetHitXOffset + 5.0 + 1.0, regionPos.y + 35.0, Colors.redd);
-				BigNumbers.Render(cachedDam, regionPos.x + (double)intenetHitXOffset + 5.0, regionPos.y + 35.0, Colors.redd);
+				BigNumbers.Render(cachedDam, regionPos.x + (double)intentHitXOffset + 5.0 + 1.0, regionPos.y + 35.0, Colors.redd);
+				BigNumbers.Render(cachedDam, regionPos.x + (double)intentHitXOffset + 5.0, regionPos.y + 35.0, Colors.redd);
 			}
 			else
 			{
-				BigNumbers.Render(cachedDam, regionPos.x + (double)intenetHitXOffset + 2.0 + 1.0, regionPos.y + 35.0, Colors.redd);
-				BigNumbers.Render(cachedDam, regionPos.x + (double)intenetHitXOffset + 2.0, regionPos.y + 35.0, Colors.redd);
+				BigNumbers.Render(cachedDam, regionPos.x + (double)intentHitXOffset + 2.0 + 1.0, regionPos.y + 35.0, Colors.redd);
+				BigNumbers.Render(cachedDam, regionPos.x + (double)intentHitXOffset + 2.0, regionPos.y + 35.0, Colors.redd);
 			}
 			if (intentAttack.multiHit > 1)
 			{
-				Draw.Text("x" + intentAttack.multiHit, regionPos.x + (double)intenetHitXOffset + 12.0, regionPos.y + 38.0, null, new Color?(Colors.white), null, null, null, null, false, null, new Color?(Colors.black.fadeAlpha(0.5)), null, null, null, true, 0.0, 1.0);
+				Draw.Text("x" + intentAttack.multiHit, regionPos.x + (double)intentHitXOffset + 12.0, regionPos.y + 38.0, null, new Color?(Colors.white), null, null, null, null, false, null, new Color?(Colors.black.fadeAlpha(0.5)), null, null, null, true, 0.0, 1.0);
 			}
 			if (intentAttack.status != null)
 			{
@@ -1736,8 +1733,7 @@ public class Ship
 		double hintBounceOffset = Math.Round(0.5 + 0.5 * Math.Sin(g.state.time * 8.0));
 		if (intentSpr != null)
 		{
-			Spr sprIntent = intentSpr.Value;
-			Draw.Sprite(new Spr?(sprIntent), hintMisc.x + 1.0, hintMisc.y + hintBounceOffset, false, false, 0.0, null, null, null, null, null, null, null, null);
+			Draw.Sprite(intentSpr, hintMisc.x + 1.0, hintMisc.y + hintBounceOffset, false, false, 0.0, null, null, null, null, null, null, null, null);
 		}
 		Color colGlow = new Color(1.0, 1.0, 1.0, 0.8 + Math.Sin(g.state.time * 4.0) * 0.3);
 		if (part.invincible)
