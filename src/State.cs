@@ -985,10 +985,10 @@ public class State : OnInputPhase
 		foreach (var character in characters)
 			_artifactScratch.AddRange(character.artifacts);
 
-		bool equal = false;
+		bool changed = false;
 		if (_artifactCache.Count != _artifactScratch.Count)
 		{
-			equal = true;
+			changed = true;
 		}
 		else
 		{
@@ -996,13 +996,13 @@ public class State : OnInputPhase
 			{
 				if (!ReferenceEquals(_artifactCache[i], _artifactScratch[i]))
 				{
-					equal = true;
+					changed = true;
 					break;
 				}
 			}
 		}
 
-		if (equal)
+		if (changed)
 		{
 			_artifactCache.Clear();
 			_artifactCache.AddRange(_artifactScratch);

@@ -162,13 +162,11 @@ public class TTGlossary : Tooltip
 
     public static string BuildString(string key, object[] vals)
     {
-        string text = key;
         bool needFormat = true;
         // Each value is wrapped in boldPink color tags before formatting; a null vals becomes an
         // empty array.
         object[] array_1 = vals?.Select((v) => CachedStringExtensions.FF("<c=boldPink>{0}</c>", v.ToString() ?? "")).ToArray();
-        object[] array_2 = array_1 ?? Array.Empty<string>();
-        return Loc.T(text, needFormat, array_2);
+        return Loc.T(key, needFormat, array_1 ?? Array.Empty<string>());
     }
 
     /// <summary>

@@ -656,14 +656,14 @@ public class TrailerSet07 : AI
         {
             // Does nothing unless the enemy ship is still driven by this AI type, so a leftover
             // queued action cannot touch another enemy.
-            if ((object) c.otherShip.ai is TrailerSet07 trailerSet)
+            if (c.otherShip.ai is TrailerSet07 trailerSet)
             {
                 trailerSet.isWalking = true;
                 // Uses += so bursts add up; DrawUnderPart spends this count down to zero.
                 trailerSet.standUpParticleCount += 30;
                 c.otherShip.chassisOver = null;
                 s.shake++;
-                if ((object) c.bg is BGDesert desert)
+                if (c.bg is BGDesert desert)
                 {
                     // The background is created with direction 0, which keeps the desert still.
                     // This change makes it start scrolling once the foe stands up.
@@ -918,7 +918,7 @@ public class TrailerSet07 : AI
         {
             // Particles are added only when the route is a Combat with a desert background;
             // otherwise the pending count is kept for later.
-            if ((object) g.state.route is Combat { bg: BGDesert standUpDesert })
+            if (g.state.route is Combat { bg: BGDesert standUpDesert })
             {
                 while (standUpParticleCount > 0)
                 {
@@ -947,7 +947,7 @@ public class TrailerSet07 : AI
         double phase = ((partIdx == 2) ? 0.0 : 0.5);
         // PingPong over 24 shifted by -22 keeps the offset in -22..2. Above -2 counts as the foot
         // touching the ground.
-        footOffset = (double)Mutil.PingPong((g.state.time + phase) * 48.0, 24.0) + -22.0;
+        footOffset = Mutil.PingPong((g.state.time + phase) * 48.0, 24.0) + -22.0;
         if (footOffset > -2.0)
         {
             // Particles build up at 100 per second of contact and are spawned as whole units. The
@@ -955,7 +955,7 @@ public class TrailerSet07 : AI
             pendingStepParticles += g.dt * 100.0;
         }
 
-        if ((object) g.state.route is Combat { bg: BGDesert stepDesert })
+        if (g.state.route is Combat { bg: BGDesert stepDesert })
         {
             while (pendingStepParticles > 0.0)
             {
@@ -972,7 +972,7 @@ public class TrailerSet07 : AI
             }
         }
 
-        Draw.Sprite(Spr.parts_foot_stone, (int)v.x - 1, (int)((double)v.y - 1.0 + (double)(ship.isPlayerShip ? 6 : (-6)) * part.pulse + footOffset), part.flip, !ship.isPlayerShip);
+        Draw.Sprite(Spr.parts_foot_stone, (int)v.x - 1, (int)(v.y - 1.0 + (double)(ship.isPlayerShip ? 6 : (-6)) * part.pulse + footOffset), part.flip, !ship.isPlayerShip);
     }
 }
 

@@ -137,7 +137,7 @@ public class Tutorial
 		{
 			// After a long idle with the demo timeout on, the hint was hidden; resetting timeShown
 			// makes it come back with the usual delay.
-			if (FeatureFlags.DemoEyecatchTimeout && idleTime > 20.0)
+			if (FeatureFlags.DemoEyecatchTimeout && idleTime > IDLE_TIME_MAX)
 			{
 				timeShown = 0.0;
 			}
@@ -178,7 +178,7 @@ public class Tutorial
 	{
 		if (timeShown >= 1.0)
 		{
-			if (!(idleTime < 20.0))
+			if (!(idleTime < IDLE_TIME_MAX))
 			{
 				return !FeatureFlags.DemoEyecatchTimeout;
 			}
@@ -192,9 +192,9 @@ public class Tutorial
 	/// </summary>
 	private bool IsReadyToShow()
 	{
-		if (timeShown >= 0.5)
+		if (timeShown >= APPEAR_DELAY_TIME)
 		{
-			if (!(idleTime < 20.0))
+			if (!(idleTime < IDLE_TIME_MAX))
 			{
 				return !FeatureFlags.DemoEyecatchTimeout;
 			}
@@ -237,7 +237,7 @@ public class Tutorial
 		{
 			// The half-second delay is subtracted so the item's animation starts at 0 when it
 			// first appears.
-			item.Render(g, timeShown - 0.5);
+			item.Render(g, timeShown - APPEAR_DELAY_TIME);
 		}
 	}
 

@@ -38,7 +38,7 @@ public class TutorialItem
 			Vec valueOrDefault = focusPos.GetValueOrDefault();
 			// Over the first 0.25 s the focus ring shrinks from 0.15 to 0.1 of focusSize and
 			// darkens from alpha 0 to 0.6.
-			Draw.Sprite(Spr.miscUI_tutorial_focus, (int)valueOrDefault.x, (int)valueOrDefault.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), focusSize * Mutil.RemapClamped(0.0, 0.25, 0.15, 0.1, timeShown), null, Colors.black.fadeAlpha(Mutil.RemapClamped(0.0, 0.25, 0.0, 0.6, timeShown)), null, SamplerState.LinearClamp, null);
+			Draw.Sprite(Spr.miscUI_tutorial_focus, (int)valueOrDefault.x, (int)valueOrDefault.y, flipX: false, flipY: false, 0.0, null, new Vec(0.5, 0.5), focusSize * Mutil.RemapClamped(0.0, Tutorial.SHADOW_ANIM_TIME, 0.15, 0.1, timeShown), null, Colors.black.fadeAlpha(Mutil.RemapClamped(0.0, Tutorial.SHADOW_ANIM_TIME, 0.0, 0.6, timeShown)), null, SamplerState.LinearClamp, null);
 		}
 		// The continue prompt is added only for hints that any click dismisses, since the other
 		// hints need a specific box or button.

@@ -22,7 +22,7 @@ public static class ViewBg
     {
         // Builds a fresh BG from its registered type each time, so no state carries over between
         // selections.
-        void selectNode(string name)
+        void selectBackground(string name)
         {
             BG bg = (BG)Activator.CreateInstance(DB.backgrounds[name]);
             // In this mode nothing happens unless a combat is the current route; the route is
@@ -62,7 +62,7 @@ public static class ViewBg
         if (ImGui.InputText("Search", ref search, 255u, ImGuiInputTextFlags.AutoSelectAll | ImGuiInputTextFlags.EnterReturnsTrue) && orderedBackgroundsSearch.Count != 0)
         {
             var selected = orderedBackgroundsSearch.ElementAt(Math.Min(cursorPos, orderedBackgroundsSearch.Count - 1));
-            selectNode(selected.Key);
+            selectBackground(selected.Key);
         }
 
         // Movement flags are pushed every frame, so toggling a checkbox affects the current
@@ -82,7 +82,7 @@ public static class ViewBg
                 {
                     cursorPos = i;
                     var selected = orderedBackgroundsSearch.ElementAt(cursorPos);
-                    selectNode(selected.Key);
+                    selectBackground(selected.Key);
                 }
             }
 

@@ -12,16 +12,15 @@ public static class Voronois {
   /// </summary>
   public static int ScatterVoronoi(G g, List<Spr> sprites, Vec voronoiGrid, double fuzz, Vec viewSize, Vec camPos, Vec? offset = null, Vec? spriteOriginRel = null, Vec? scaleMin = null, BlendState? blend = null, Color? color = null, bool rotateRandom90deg = false, bool rotateRandomFree = false, bool flipRandomX = false, bool flipRandomY = false, bool flipX = false, bool flipY = false) {
 		Vec offsetActual = offset ?? new Vec();
-        Vec voronoiGridActual = voronoiGrid;
         Vec spriteOriginActual = spriteOriginRel ?? new Vec();
         Color colorActual = color ?? new Color(1, 1, 1, 1);
 
 		// The view is widened by a full grid cell so that sprites jittered by fuzz from just
 		// outside the view still get drawn.
-		double viewMinX = camPos.x - offsetActual.x - (viewSize.x / 2 + voronoiGridActual.x);
-		double viewMinY = camPos.y - offsetActual.y - (viewSize.y / 2 + voronoiGridActual.y);
-		double viewMaxX = camPos.x - offsetActual.x + (viewSize.x / 2 + voronoiGridActual.x);
-		double viewMaxY = camPos.y - offsetActual.y + (viewSize.y / 2 + voronoiGridActual.y);
+		double viewMinX = camPos.x - offsetActual.x - (viewSize.x / 2 + voronoiGrid.x);
+		double viewMinY = camPos.y - offsetActual.y - (viewSize.y / 2 + voronoiGrid.y);
+		double viewMaxX = camPos.x - offsetActual.x + (viewSize.x / 2 + voronoiGrid.x);
+		double viewMaxY = camPos.y - offsetActual.y + (viewSize.y / 2 + voronoiGrid.y);
 
 		// Snapping to grid multiples keeps cell coordinates fixed in world space, so the hash
 		// inputs stay stable while the camera moves.
