@@ -66,6 +66,9 @@ public class CombatTests
 		// The enemy moves first, then the player's first turn starts with full energy and a hand.
 		RunUntilPlayerCanAct(g, c);
 		Assert.Equal(1, c.turn);
+		// A save taken now keeps the enemy's intent on the part it fires from.
+		Combat saved = Assert.IsType<Combat>(Mutil.DeepCopy(s).route);
+		Assert.Equal(2, saved.otherShip.parts[2].intent?.fromX);
 		Assert.Equal(s.ship.baseEnergy, c.energy);
 		Assert.Equal(s.ship.baseDraw, c.hand.Count);
 		int enemyHull = c.otherShip.hull;
@@ -103,5 +106,31 @@ public class CombatTests
 		// The enemy's kick from there sends it in, and the fight ends.
 		new Football { x = 1 }.GetActionsOnShotWhileInvincible(s, c, false, 2);
 		Assert.Contains(c.cardActions, a => a is AEscape);
+	}
+
+	[Fact]
+	public void EachShipFiresWithItsOwnModifiersAndEachHitIsItsOwnAttack()
+	{
+		DB.InitSync();
+		State s = State.NewGame(null, skipTutorial: true);
+		s.artifacts.Clear();
+		foreach (Character ch in s.characters)
+			ch.artifacts.Clear();
+		var c = new Combat { otherShip = new TestTarget().BuildShipForSelf(s) };
+		s.route = c;
+		G g = new G { state = s, settings = new Settings() };
+		s.ship.Set(Status.overdrive, 2);
+
+		// The enemy's strafe shot on the player is not raised by the player's overdrive.
+		c.otherShip.Set(Status.strafe, 1);
+		new AMove { dir = 1, targetPlayer = false }.Begin(g, s, c);
+		AAttack strafe = Assert.IsType<AAttack>(Assert.Single(c.cardActions));
+		Assert.True(strafe.targetPlayer);
+		Assert.Equal(1, strafe.damage);
+
+		// A multi-hit intent queues one attack per hit, so what one hit changes stays with it.
+		c.cardActions.Clear();
+		new IntentAttack { damage = 1, fromX = 2, multiHit = 3 }.Apply(s, c, c.otherShip);
+		Assert.Equal(3, c.cardActions.Distinct().Count());
 	}
 }

@@ -76,11 +76,11 @@ public class AMove : CardAction
 		else
 		{
 			// Strafe fires at the other ship before moving, with damage scaled from the strafe
-			// stack.
+			// stack and the moving ship's own damage modifiers.
 			if (ship.Get(Status.strafe) > 0)
 				c.QueueImmediate(new AAttack
 				{
-					damage = Card.GetActualDamage(s, ship.Get(Status.strafe)),
+					damage = Card.GetActualDamage(s, ship.Get(Status.strafe), !targetPlayer),
 					targetPlayer = !targetPlayer,
 					fast = true,
 					storyFromStrafe = true

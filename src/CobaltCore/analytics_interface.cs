@@ -6,8 +6,7 @@ using Newtonsoft.Json.Linq;
 namespace CobaltCore
 {
 	/// <summary>
-	/// With OptIn, only [JsonProperty] members are serialized. fromX and dialogueTag are not
-	/// marked, so they are not saved with the intent.
+	/// With OptIn, only [JsonProperty] members are serialized.
 	/// </summary>
 	[JsonObject(MemberSerialization.OptIn)]
 	[DebuggerDisplay("typeName")]
@@ -28,7 +27,9 @@ namespace CobaltCore
 			};
 		}
 
+		[JsonProperty]
 		public int fromX;
+		[JsonProperty]
 		public string dialogueTag;
 	}
 
@@ -76,8 +77,8 @@ namespace CobaltCore
 		}
 
 		/// <summary>
-		/// A single AAttack instance is queued multiHit times. With multiHit 3, the queue holds
-		/// three references to the same object, and a multiHit of 0 or less queues nothing.
+		/// A copy of the AAttack is queued for each of the multiHit hits, so what one hit changes
+		/// on its attack does not carry over. A multiHit of 0 or less queues nothing.
 		/// </summary>
 		public override void Apply(State s, Combat c, Ship fromShip)
 		{
@@ -100,7 +101,7 @@ namespace CobaltCore
 
 			for (var i = 0; i < multiHit; i++)
 			{
-				c.Queue(attack);
+				c.Queue(Mutil.DeepCopy(attack));
 			}
 		}
 	}
